@@ -1,0 +1,12 @@
+using CYTEREN.UI.ViewModels.Dialogs.Settings.Controls;
+using NUnit.Framework;
+
+namespace CYTEREN.UI.UnitTests.Dialogs.Settings.Controls;
+
+/// <summary>
+/// This class holds no test methods, so NUnit runs nothing from it.
+/// </summary>
+public class SettingsOverviewTabViewModelTests
+{
+    
+}

@@ -1,0 +1,5 @@
+namespace CYTEREN.UI.UnitTests.Widgets;
+
+public class VoiceListViewModelTests
+{
+}

@@ -1,0 +1,7 @@
+namespace org.mortbay.jetty.nio
+{
+	public interface NIOConnector
+	{
+		bool getUseDirectBuffers();
+	}
+}
