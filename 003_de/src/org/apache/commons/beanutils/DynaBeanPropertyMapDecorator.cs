@@ -1,6 +1,9 @@
 namespace org.apache.commons.beanutils
 {
-	public class DynaBeanPropertyMapDecorator : BaseDynaBeanMapDecorator
+	/// <summary>
+	/// Map view of a DynaBean in which every key is a property name.
+	/// </summary>
+	public partial class DynaBeanPropertyMapDecorator : BaseDynaBeanMapDecorator
 	{
 		
 		/// <summary>

@@ -13,6 +13,12 @@ namespace de.cyteren.com.rpc.direct
     [SignatureAttribute ( "Lde/cyteren/com/rpc/server/RpcServerBase<Lde/cyteren/com/rpc/direct/DirectTransportToken;>;" )]
     public partial class DirectRpcServer : RpcServerBase
     {
+        // The name under which the server is registered for direct clients while it runs.
+        private string serverName;
+
+        // One factory per server object; it is registered under serverName from startupImpl
+        // onward and removed again in shutdownImpl.
+        private DirectRpcRequestExecutorFactory requestExecutorFactory;
 
         [SpecialName]
         public static void InitializeStatics()
@@ -44,6 +50,8 @@ namespace de.cyteren.com.rpc.direct
         private void registerRequestExecutorFactory()
         {
             DirectRpcRequestExecutorFactoryRegistry directRpcRequestExecutorFactoryRegistry = DirectRpcRequestExecutorFactoryRegistry.getInstance();
+            // The name becomes reachable only from startupImpl onward; a registry failure reaches
+            // the caller as RpcException.
             directRpcRequestExecutorFactoryRegistry.registerExecutorFactoryWithName(requestExecutorFactory, serverName);
         }
 
@@ -65,8 +73,9 @@ namespace de.cyteren.com.rpc.direct
         }
 
         [LineNumberTable(85)]
-        public virtual DirectTransportToken getServerAddress()
+        public override DirectTransportToken getServerAddress()
         {
+            // The address is only the server name, and each call returns a new token.
             DirectTransportToken directTransportToken = new DirectTransportToken(serverName);
             return directTransportToken;
         }
@@ -114,6 +123,8 @@ namespace de.cyteren.com.rpc.direct
         [SignatureAttribute("Ljava/lang/Object;Lde/cyteren/com/rpc/server/RequestExecutorFactory<Lde/cyteren/com/rpc/direct/DirectTransportToken;>;")]
         internal partial class DirectRpcRequestExecutorFactory : global::java.lang.Object, RequestExecutorFactory
         {
+            private readonly DirectRpcServer owner;
+
             [MethodParameters(new Modifiers[] { Modifiers.Final | Modifiers.Synthetic })]
             [LineNumberTable(30)]
             private DirectRpcRequestExecutorFactory(DirectRpcServer server)
@@ -125,6 +136,8 @@ namespace de.cyteren.com.rpc.direct
             [Signature("()Lde/cyteren/com/rpc/server/RequestExecutor<Lde/cyteren/com/rpc/direct/DirectTransportToken;>;")]
             public virtual RequestExecutor createRpcRequestExecutor()
             {
+                // Every executor is new and takes the registry and converter current at this
+                // moment, so later changes reach only executors created afterwards.
                 RequestExecutorImpl requestExecutorImpl = new RequestExecutorImpl();
                 requestExecutorImpl.setServerObjectRegistry(DirectRpcServer.GetProcessorRegistry(this.owner));
                 requestExecutorImpl.setAuthTokenConverter(DirectRpcServer.GetAuthTokenConverter(this.owner));

@@ -79,7 +79,7 @@ namespace de.cyteren.com.rpc.server
             RpcMethod serverMethod = this.serverMethod;
             if (serverMethod == null)
             {
-                serverMethod = RpcObjectRegistry.defaultRegistry.lookupRpcMethod(rpcMethodName);
+                serverMethod = RpcObjectRegistry.DEFAULT_REGISTRY.lookupRpcMethod(rpcMethodName);
             }
 
             this.serverMethod = serverMethod;
@@ -109,7 +109,7 @@ namespace de.cyteren.com.rpc.server
                     this.authTokenConverter);
             ((java.util.List) objectListList).add((object) authenticationRequestInterceptor);
             IncomingRequest request = this.request;
-            ValueTranslationRequestInterceptor translationRequestInterceptor =
+            IncomingRequestInterceptor translationRequestInterceptor =
                 ValueTranslationRequestInterceptor.createInterceptorForRequest(request,
                     this.serverMethod.getFileTranslator());
             ((java.util.List) objectListList).add((object) translationRequestInterceptor);

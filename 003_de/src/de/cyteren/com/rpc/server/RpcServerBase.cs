@@ -43,6 +43,15 @@ namespace de.cyteren.com.rpc.server
 		}
 
 		/// <summary>
+		/// Called from the static constructors of the subclasses before their own static setup.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		[SpecialName]
+		public static void fib()
+		{
+		}
+
+		/// <summary>
 		/// Shuts down the RPC server implementation. This method provides the actual implementation of shutting down
 		/// the RPC server.
 		/// </summary>

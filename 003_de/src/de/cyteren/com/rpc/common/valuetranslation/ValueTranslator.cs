@@ -217,7 +217,7 @@ namespace de.cyteren.com.rpc.common.valuetranslation
 		
 		public virtual object javaValueToRpcValue(object javaValue, java.lang.reflect.Type javaValueType)
 		{
-			return this.javaValueToRpcValue(javaValue, javaValueType, de.cyteren.com.rpc.annotation.RpcValueType.ffc);
+			return this.javaValueToRpcValue(javaValue, javaValueType, de.cyteren.com.rpc.annotation.RpcValueType.Automatic);
 		}
 
 		public ValueTranslator()
@@ -280,39 +280,39 @@ namespace de.cyteren.com.rpc.common.valuetranslation
 						}
 					}
 				}
-				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.ffc)
+				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.Automatic)
 				{
 					return this.javaValueToRpcAutomatic(javaValue, javaValueType, parameterizedType, @class);
 				}
-				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.fff)
+				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.String)
 				{
 					return this.javaValueToRpcString(javaValue, @class);
 				}
-				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.ffd)
+				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.Integer)
 				{
 					return objectToJavaInteger(javaValue);
 				}
-				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.ffe)
+				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.Boolean)
 				{
 					return objectToJavaBoolean(javaValue);
 				}
-				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.ffg)
+				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.Double)
 				{
 					return objectToJavaDouble(javaValue);
 				}
-				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.ffh)
+				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.DateTime)
 				{
 					return objectToJavaDate(javaValue);
 				}
-				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.ffi)
+				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.Base64)
 				{
 					return objectToJavaByteArray(javaValue);
 				}
-				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.ffj)
+				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.Struct)
 				{
 					return this.javaValueToRpcMap(javaValue, parameterizedType, @class);
 				}
-				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.ffk)
+				if (rpcValueType == de.cyteren.com.rpc.annotation.RpcValueType.Array)
 				{
 					return this.javaValueToRpcList(javaValue, parameterizedType, @class);
 				}

@@ -155,6 +155,11 @@ namespace de.cyteren.com.rpc.server.interceptor
 		}
 
 
+		// Called before the first interceptor is made, so the logger is set up by then.
+		public static void EnsureInitialized()
+		{
+		}
+
 		[LineNumberTable(26)]
 		static AuthenticationRequestInterceptor()
 		{

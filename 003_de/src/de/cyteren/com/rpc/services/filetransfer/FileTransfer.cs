@@ -27,6 +27,20 @@ namespace de.cyteren.com.rpc.services.filetransfer
 		void cancel();
 
 		/// <summary>
+		/// Codes of FileTransferFailedException besides the fixed ones: 1 the transfer was not
+		/// accepted, 2 cancelled by the client, 3 cancelled or failed on the server, 5 an RPC call
+		/// failed, 7 timed out.
+		/// </summary>
+		public static class ErrorCode
+		{
+			// Reading, writing or hashing the local file failed.
+			public const int COMMON_IO_ERROR = 4;
+
+			// The data did not match the declared size or digest.
+			public const int VALIDATION_ERROR = 6;
+		}
+
+		/// <summary>
 		/// Java-style enum; MD5 and SHA are the only instances, built in the static constructor.
 		/// </summary>
 		[Serializable]
@@ -104,7 +118,9 @@ namespace de.cyteren.com.rpc.services.filetransfer
 		}
 
 		/// <summary>
-		/// Transfer lifecycle; NEW and IN_PROGRESS are not final, the other four end a transfer.
+		/// Transfer lifecycle; INITIALIZING and RUNNING are not final, the others end a transfer.
+		/// REJECTED, TRANSFER_NOT_FOUND and FILE_NOT_FOUND are answers of the serving side to a
+		/// request it cannot take.
 		/// </summary>
 		[Serializable]
 		[Modifiers(Modifiers.Public | Modifiers.Final | Modifiers.Super | Modifiers.Enum), InnerClass(null, Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum), Signature("Ljava/lang/Enum<Lde/cyteren/com/rpc/services/filetransfer/FileTransfer$State;>;")]
@@ -122,6 +138,12 @@ namespace de.cyteren.com.rpc.services.filetransfer
 			internal static FileTransfer.State failed;
 			[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
 			internal static FileTransfer.State completed;
+			[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
+			internal static FileTransfer.State rejected;
+			[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
+			internal static FileTransfer.State transferNotFound;
+			[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
+			internal static FileTransfer.State fileNotFound;
 			[Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final | Modifiers.Synthetic)]
 			private static FileTransfer.State[] enumValues;
 
@@ -134,8 +156,8 @@ namespace de.cyteren.com.rpc.services.filetransfer
 			[Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Synthetic)]
 			private static FileTransfer.State[] createValues()
 			{
-				// Order here defines values() and must match the ordinals 0 to 5 given below.
-				return new FileTransfer.State[]{State.newState, State.inProgress, State.cancelled, State.timeout, State.failed, State.completed};
+				// Order here defines values() and must match the ordinals 0 to 8 given below.
+				return new FileTransfer.State[]{State.newState, State.inProgress, State.cancelled, State.timeout, State.failed, State.completed, State.rejected, State.transferNotFound, State.fileNotFound};
 			}
 
 			public static FileTransfer.State[] values()
@@ -155,25 +177,31 @@ namespace de.cyteren.com.rpc.services.filetransfer
 			[Serializable]
 			[HideFromJava]
 			public enum __Enum {
-				NEW,
-					IN_PROGRESS,
-					CANCELLED,
+				INITIALIZING,
+					RUNNING,
+					CANCELED,
 					TIMEOUT,
 					FAILED,
-					COMPLETED
+					COMPLETED,
+					REJECTED,
+					TRANSFER_NOT_FOUND,
+					FILE_NOT_FOUND
 			}
 			static State() {
-				newState = new FileTransfer.State("NEW", 0);
-				inProgress = new FileTransfer.State("IN_PROGRESS", 1);
-				cancelled = new FileTransfer.State("CANCELLED", 2);
+				newState = new FileTransfer.State("INITIALIZING", 0);
+				inProgress = new FileTransfer.State("RUNNING", 1);
+				cancelled = new FileTransfer.State("CANCELED", 2);
 				timeout = new FileTransfer.State("TIMEOUT", 3);
 				failed = new FileTransfer.State("FAILED", 4);
 				completed = new FileTransfer.State("COMPLETED", 5);
+				rejected = new FileTransfer.State("REJECTED", 6);
+				transferNotFound = new FileTransfer.State("TRANSFER_NOT_FOUND", 7);
+				fileNotFound = new FileTransfer.State("FILE_NOT_FOUND", 8);
 				// Runs last so every entry is already set.
 				enumValues = createValues();
 			}
 			[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
-			public static State NEW
+			public static State INITIALIZING
 			{
 				[HideFromJava]
 				get
@@ -183,7 +211,7 @@ namespace de.cyteren.com.rpc.services.filetransfer
 			}
 
 			[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
-			public static State IN_PROGRESS
+			public static State RUNNING
 			{
 				[HideFromJava]
 				get
@@ -193,7 +221,7 @@ namespace de.cyteren.com.rpc.services.filetransfer
 			}
 
 			[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
-			public static State CANCELLED
+			public static State CANCELED
 			{
 				[HideFromJava]
 				get
@@ -229,6 +257,36 @@ namespace de.cyteren.com.rpc.services.filetransfer
 				get
 				{
 					return completed;
+				}
+			}
+
+			[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
+			public static State REJECTED
+			{
+				[HideFromJava]
+				get
+				{
+					return rejected;
+				}
+			}
+
+			[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
+			public static State TRANSFER_NOT_FOUND
+			{
+				[HideFromJava]
+				get
+				{
+					return transferNotFound;
+				}
+			}
+
+			[Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final | Modifiers.Enum)]
+			public static State FILE_NOT_FOUND
+			{
+				[HideFromJava]
+				get
+				{
+					return fileNotFound;
 				}
 			}
 		}

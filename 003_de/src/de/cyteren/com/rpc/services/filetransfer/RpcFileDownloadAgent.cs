@@ -107,14 +107,14 @@ namespace de.cyteren.com.rpc.services.filetransfer
 					}
 					throw;
 				}
-				catch (global::de.cyteren.com.rpc.common.exceptions.RpcRuntimeException e)
+				catch (global::de.cyteren.com.rpc.RpcRuntimeException e)
 				{
 					this.cancelDownloadSilently(incomingFileTransfer);
 					incomingFileTransfer.failAndThrow(5, "An exception occurred during an XML-RPC call.", e);
 					return null;
 				}
 			}
-			catch (global::de.cyteren.com.rpc.common.exceptions.RpcRuntimeException e)
+			catch (global::de.cyteren.com.rpc.RpcRuntimeException e)
 			{
 				// An error in initializeDownload itself has no transfer yet, so a transfer with
 				// null id and file is created only to report code 5 to listeners and throw.

@@ -50,7 +50,7 @@ namespace de.cyteren.com.rpc.services.filetransfer
 		{
 			// FileInfo is built before any remote call, so errors from reading the file come out
 			// of it and not through the remote-call error handling below.
-			global::de.cyteren.com.rpc.services.filetransfer.common.FileInfo fileInfo = new global::de.cyteren.com.rpc.services.filetransfer.common.FileInfo(file, description, filename, mimeType);
+			global::de.cyteren.com.rpc.services.filetransfer.FileInfo fileInfo = new global::de.cyteren.com.rpc.services.filetransfer.FileInfo(file, description, filename, mimeType);
 			try
 			{
 				global::de.cyteren.com.rpc.services.filetransfer.common.InitializeUploadResult initializeUploadResult = this.fileUploadProxy.initializeUpload(fileInfo, hashMethod);
@@ -103,14 +103,14 @@ namespace de.cyteren.com.rpc.services.filetransfer
 					}
 					throw;
 				}
-				catch (global::de.cyteren.com.rpc.common.exceptions.RpcRuntimeException e)
+				catch (global::de.cyteren.com.rpc.RpcRuntimeException e)
 				{
 					this.cancelUploadSilently(outgoingFileTransfer);
 					outgoingFileTransfer.failAndThrow(5, "An exception occurred during an XML-RPC call.", e);
 					return null;
 				}
 			}
-			catch (global::de.cyteren.com.rpc.common.exceptions.RpcRuntimeException e)
+			catch (global::de.cyteren.com.rpc.RpcRuntimeException e)
 			{
 				// An error in initializeUpload has no transfer object, so the code 5 failure is
 				// built directly, sent to listeners, then thrown.

@@ -14,7 +14,7 @@ namespace de.cyteren.com.rpc.services.filetransfer
 	/// Wraps the upload implementation in a single RPC object; register and unregister must be
 	/// given the same registry.
 	/// </summary>
-	public class RpcFileUploadService : object, de.cyteren.com.rpc.serverAPI.RpcService
+	public class RpcFileUploadService : object, de.cyteren.com.rpc.services.RpcService
 	{
 		/// <summary>
 		/// Default call timeout in milliseconds, set to 30000 in the static constructor.
@@ -530,6 +530,15 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
 		static FileTransferBase()
 		{
 			FileTransferBase.DEFAULT_HASH_METHOD = FileTransfer.HashMethod.MD5;
+		}
+
+		/// <summary>
+		/// Called from the static constructors of the subclasses, so the default hash method is
+		/// set before they use it.
+		/// </summary>
+		[SpecialName]
+		public static void fji()
+		{
 		}
 	}
 }

@@ -8,7 +8,7 @@ public class HttpXmlRpcObjectBuilder : global::java.lang.Object, XmlRpcObjectBui
     [global::IKVM.Attributes.LineNumberTableAttribute(16)]
     public HttpXmlRpcObjectBuilder() {}
     
-    private global::de.cyteren.com.rpc.xmlrpc.XmlRpcObject buildResult;
+    private global::de.cyteren.com.rpc.xmlrpc.http.XmlRpcObject buildResult;
     
     [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 159, 167, 109 })]
     public virtual void createIncomingRequest(string method, object[] @params) {
@@ -29,7 +29,7 @@ public class HttpXmlRpcObjectBuilder : global::java.lang.Object, XmlRpcObjectBui
     /// Null until one of the create methods has been called, for example when parsing never reached
     /// a complete call or response.
     /// </summary>
-    public virtual global::de.cyteren.com.rpc.xmlrpc.XmlRpcObject getBuildResult() {
+    public virtual global::de.cyteren.com.rpc.xmlrpc.http.XmlRpcObject getBuildResult() {
         return buildResult;
     }
 }

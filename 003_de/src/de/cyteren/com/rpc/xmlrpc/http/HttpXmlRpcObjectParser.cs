@@ -10,7 +10,7 @@ public class HttpXmlRpcObjectParser : global::java.lang.Object
         "de.cyteren.com.rpc.RpcException"
     })]
     [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 159, 128, 162, 108, 135, 167, 103, 142, 136, 121, 63, 36, 235, 52, 255, 160, 207, 77, 98, 103, 100 })]
-    private global::de.cyteren.com.rpc.xmlrpc.XmlRpcObject parse(global::java.io.InputStream stream, bool isServer) {
+    private global::de.cyteren.com.rpc.xmlrpc.http.XmlRpcObject parse(global::java.io.InputStream stream, bool isServer) {
         try
         {
             global::java.io.InputStreamReader inputStreamReader = new global::java.io.InputStreamReader(stream, global::java.nio.charset.StandardCharsets.UTF_8);
@@ -56,7 +56,7 @@ public class HttpXmlRpcObjectParser : global::java.lang.Object
         "de.cyteren.com.rpc.RpcException"
     })]
     [global::IKVM.Attributes.LineNumberTableAttribute(40)]
-    public virtual global::de.cyteren.com.rpc.xmlrpc.XmlRpcObject parseStreamAsServer(global::java.io.InputStream stream) {
+    public virtual global::de.cyteren.com.rpc.xmlrpc.http.XmlRpcObject parseStreamAsServer(global::java.io.InputStream stream) {
         return this.parse(stream, true);
     }
     
@@ -64,7 +64,7 @@ public class HttpXmlRpcObjectParser : global::java.lang.Object
         "de.cyteren.com.rpc.RpcException"
     })]
     [global::IKVM.Attributes.LineNumberTableAttribute(53)]
-    public virtual global::de.cyteren.com.rpc.xmlrpc.XmlRpcObject parseStreamAsClient(global::java.io.InputStream stream) {
+    public virtual global::de.cyteren.com.rpc.xmlrpc.http.XmlRpcObject parseStreamAsClient(global::java.io.InputStream stream) {
         return this.parse(stream, false);
     }
 }

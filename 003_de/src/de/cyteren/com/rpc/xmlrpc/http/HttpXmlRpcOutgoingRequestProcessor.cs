@@ -124,7 +124,7 @@ public class HttpXmlRpcOutgoingRequestProcessor : global::de.cyteren.com.rpc.xml
         }
         
         global::de.cyteren.com.rpc.xmlrpc.http.HttpXmlRpcObjectParser parser = new global::de.cyteren.com.rpc.xmlrpc.http.HttpXmlRpcObjectParser();
-        global::de.cyteren.com.rpc.xmlrpc.XmlRpcObject response;
+        global::de.cyteren.com.rpc.xmlrpc.http.XmlRpcObject response;
         try
         {
             global::java.io.InputStream responseStream = postMethod.getResponseBodyAsStream();

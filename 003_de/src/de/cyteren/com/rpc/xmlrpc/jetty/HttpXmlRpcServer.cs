@@ -24,6 +24,45 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
     [Signature("Lde/cyteren/com/rpc/server/RpcServerBase<Lde/cyteren/com/rpc/xmlrpc/http/URL;>;")]
     public partial class HttpXmlRpcServer : RpcServerBase
     {
+        /// <summary>
+        /// One servlet per server object, kept across shutdown and startup, so its registry and
+        /// authentication settings survive a restart.
+        /// </summary>
+        private object servlet;
+
+        private de.cyteren.com.rpc.xmlrpc.http.URL.Protocol serverProtocol;
+
+        private string serverHost;
+
+        private int serverPort;
+
+        private string serverPath;
+
+        private string keyStorePath;
+
+        private string keyStorePassword;
+
+        private string trustStorePath;
+
+        private string trustStorePassword;
+
+        /// <summary>
+        /// The Jetty server of the current run; null while the RPC server is stopped.
+        /// </summary>
+        private Server server;
+
+        /// <summary>
+        /// The servlet class and its members are looked up by name on first use and cached in these
+        /// statics for all instances.
+        /// </summary>
+        private static Class servletClass;
+        private static CallerID callerId;
+        private static MH<object> servletConstructor;
+        private static MHV<object, RpcAuthTokenConverter> enableAuthenticationHandler;
+        private static MH<object, bool> isAuthenticationEnabledHandler;
+        private static MHV<object> disableAuthenticationHandler;
+        private static MH<object, RpcObjectRegistry> getRegistryHandler;
+        private static MHV<object, RpcObjectRegistry> setRegistryHandler;
 
         [SpecialName]
         public static void InitializeStatics()
@@ -35,7 +74,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
         {
             ByteCodeHelper.DynamicNewCheckOnly(HttpXmlRpcServer.GetServletClass());
             this.servlet = HttpXmlRpcServer.CreateServlet();
-            serverProtocol = de.cyteren.com.rpc.xmlrpc.http.URL.Protocol.fkl;
+            serverProtocol = de.cyteren.com.rpc.xmlrpc.http.URL.Protocol.HTTP;
         }
 
         [ThrowsAttribute("de.cyteren.com.rpc.RpcException")]
@@ -84,7 +123,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
             httpXmlRpcServer.keyStorePassword = keyStorePassword;
             httpXmlRpcServer.trustStorePath = trustStorePath;
             httpXmlRpcServer.trustStorePassword = trustStorePassword;
-            httpXmlRpcServer.serverProtocol = de.cyteren.com.rpc.xmlrpc.http.URL.Protocol.fkm;
+            httpXmlRpcServer.serverProtocol = de.cyteren.com.rpc.xmlrpc.http.URL.Protocol.HTTPS;
             return httpXmlRpcServer;
         }
 
@@ -92,7 +131,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
         [LineNumberTable(new byte[] { 104, 122, 136, 136 })]
         private void createNewServer()
         {
-            if (this.serverProtocol == de.cyteren.com.rpc.xmlrpc.http.URL.Protocol.fkm || this.serverProtocol == de.cyteren.com.rpc.xmlrpc.http.URL.Protocol.fkn)
+            if (this.serverProtocol == de.cyteren.com.rpc.xmlrpc.http.URL.Protocol.HTTPS || this.serverProtocol == de.cyteren.com.rpc.xmlrpc.http.URL.Protocol.SSL)
             {
                 this.createNewHttpsServer();
                 return;
@@ -104,7 +143,6 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
         [LineNumberTable(new byte[] { 127, 119, 121 })]
         private void deployRpcServlet()
         {
-            Context.wnf();
             Context context = new Context(this.server, "/", 1);
             context.addServlet(new ServletHolder(servlet), serverPath);
         }
@@ -125,12 +163,11 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
         [LineNumberTable(new byte[] { 112, 118 })]
         private void createNewHttpServer()
         {
-            Server.vuh();
             this.server = new Server(serverPort);
         }
 
         [LineNumberTable(245)]
-        public virtual de.cyteren.com.rpc.xmlrpc.http.URL getServerAddress()
+        public override de.cyteren.com.rpc.xmlrpc.http.URL getServerAddress()
         {
             return new de.cyteren.com.rpc.xmlrpc.http.URL(serverProtocol, serverHost, Integer.valueOf(serverPort), serverPath);
         }

@@ -3,6 +3,13 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 	using IKVM.Runtime;
 	public partial class XmlRpcRequestPacket : global::org.jivesoftware.smack.packet.IQ
 	{
+		private string _methodName;
+
+		private object[] _parameters;
+
+		// The XML-RPC text of each parameter; null until serializeParameters has run.
+		private string[] _serializedParameters;
+
 		/// <summary>
 		/// Builds a request for sending and serializes its parameters at once, so a value that
 		/// cannot be turned into XML fails here with RpcException code -12 rather than later while
@@ -43,7 +50,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			}
 			this._methodName = method;
 			this._parameters = @params;
-			this.setType(org.jivesoftware.smack.packet.IQ.Type.pmj);
+			this.setType(org.jivesoftware.smack.packet.IQ.Type.set);
 		}
 		private void serializeParameters()
 		{
@@ -54,7 +61,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 				this._serializedParameters = new string[this._parameters.Length];
 				for (int i = 0; i < this._parameters.Length; i++)
 				{
-					this._serializedParameters[i] = de.cyteren.com.rpc.xmlrpc.smack.XmlRpcObjectSerializer.serialize(this._parameters[i]);
+					this._serializedParameters[i] = de.cyteren.com.rpc.xmlrpc.XmlRpcObjectSerializer.serialize(this._parameters[i]);
 				}
 			}
 		}

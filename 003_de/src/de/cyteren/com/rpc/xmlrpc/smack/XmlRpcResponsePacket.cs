@@ -3,6 +3,17 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 	using IKVM.Runtime;
 	public partial class XmlRpcResponsePacket : global::org.jivesoftware.smack.packet.IQ, de.cyteren.com.rpc.xmlrpc.XmlRpcResponse
 	{
+		private bool _fault;
+
+		private object _result;
+
+		// The XML-RPC text of _result; null until serializeResult has run.
+		private string _serializedResult;
+
+		private int _faultCode;
+
+		private string _faultMessage;
+
 		/// <summary>
 		/// A null result is rejected, so a non-fault reply always carries exactly one param.
 		/// </summary>
@@ -15,13 +26,13 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			}
 			this._fault = false;
 			this._result = result;
-			this.setType(org.jivesoftware.smack.packet.IQ.Type.pmk);
+			this.setType(org.jivesoftware.smack.packet.IQ.Type.result);
 		}
 		private void serializeResult()
 		{
 			if (this._result != null)
 			{
-				this._serializedResult = de.cyteren.com.rpc.xmlrpc.smack.XmlRpcObjectSerializer.serialize(this._result);
+				this._serializedResult = de.cyteren.com.rpc.xmlrpc.XmlRpcObjectSerializer.serialize(this._result);
 			}
 		}
 		/// <summary>
@@ -42,7 +53,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			this._result = hashMap;
 			this._faultCode = faultCode;
 			this._faultMessage = faultString;
-			this.setType(org.jivesoftware.smack.packet.IQ.Type.pmk);
+			this.setType(org.jivesoftware.smack.packet.IQ.Type.result);
 		}
 		/// <summary>
 		/// Serializes immediately so an unserializable return value fails here with RpcException

@@ -70,7 +70,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "org.jxmpp.stringprep.XmppStringprepException" })]
 		private void createConnection(string xmppUserName, string xmppResource, string xmppPassword, string xmppServerHostName, int xmppServerPort, bool xmppUseSSL, bool xmppAutoReconnect, bool xmppSendPresence)
 		{
-			_connector = new global::de.cyteren.com.xmpp.smack.XmppConnector(xmppUserName, xmppResource, xmppPassword, xmppServerHostName, xmppServerPort, xmppUseSSL, xmppAutoReconnect, xmppSendPresence);
+			_connector = new global::de.cyteren.com.xmpp.smack.XmppConnector(xmppUserName, xmppResource, xmppPassword, xmppServerHostName, xmppServerPort, xmppUseSSL, xmppAutoReconnect, xmppSendPresence, null);
 			_connection = _connector.getConnection();
 		}
 

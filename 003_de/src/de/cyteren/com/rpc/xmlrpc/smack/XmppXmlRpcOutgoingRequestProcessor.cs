@@ -16,6 +16,9 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 
 		private XMPPConnection connection;
 
+		// The call of the current request, built by createOutgoingPacket.
+		private XmlRpcRequestPacket packet;
+
 		private object getPacketXml()
 		{
 			return packet.toXML();
@@ -193,6 +196,11 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			internal static Supplier create(IQ result)
 			{
 				return new ResultXmlSupplier(result);
+			}
+
+			public object get()
+			{
+				return result.toXML();
 			}
 		}
 	}

@@ -4,6 +4,37 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 {
 	public partial class XmppXmlRpcServer : de.cyteren.com.rpc.server.RpcServerBase
 	{
+		/// <summary>
+		/// Namespace of the "query" element of XML-RPC calls over XMPP (jabber:iq:rpc).
+		/// </summary>
+		public const string RPC_NAMESPACE = "jabber:iq:rpc";
+
+		/// <summary>
+		/// Name of the system property that sets how many calls of one sender may wait; without it
+		/// 30 may wait.
+		/// </summary>
+		public const string XMPP_XML_RPC_SERVER_MAX_QUEUE_LENGTH = "de.cyteren.com.rpc.xmlrpc.smack.XmppXmlRpcServer.maxQueueLength";
+
+		private static readonly org.apache.logging.log4j.Logger log;
+
+		/// <summary>
+		/// True only when this server opened the connection itself; only then does it connect and
+		/// disconnect it.
+		/// </summary>
+		private readonly bool myConnection;
+
+		private readonly org.jivesoftware.smack.XMPPConnection _connection;
+
+		private readonly de.cyteren.com.xmpp.smack.XmppConnector _connector;
+
+		/// <summary>
+		/// Maps the sender's full JID string to its XmlRpcRequestHandler. An entry idle for 10
+		/// minutes is evicted, and its executor is shut down.
+		/// </summary>
+		private readonly global::com.google.common.cache.LoadingCache cache;
+
+		private readonly XmppXmlRpcServer.IqRequestHandler iqRequestHandler;
+
 		public static void initializeClass()
 		{
 		}
@@ -18,7 +49,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			return new XmppXmlRpcServer.XmlRpcRequestHandler(this, name);
 		}
 		
-		internal static com.google.common.cache.LoadingCache getCache(XmppXmlRpcServer server)
+		internal static global::com.google.common.cache.LoadingCache getCache(XmppXmlRpcServer server)
 		{
 			return server.cache;
 		}
@@ -28,9 +59,9 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 		/// listener shuts down the evicted handler's executor, so an idle sender's queued work is
 		/// discarded and a later call gets a fresh handler.
 		/// </summary>
-		private com.google.common.cache.LoadingCache buildCache()
+		private global::com.google.common.cache.LoadingCache buildCache()
 		{
-			return com.google.common.cache.CacheBuilder.newBuilder().expireAfterAccess(10L, java.util.concurrent.TimeUnit.MINUTES).removalListener(XmppXmlRpcServer.HandlerRemovalListener.getInstance()).build(new XmppXmlRpcServer.HandlerCacheLoader(this));
+			return global::com.google.common.cache.CacheBuilder.newBuilder().expireAfterAccess(10L, java.util.concurrent.TimeUnit.MINUTES).removalListener(XmppXmlRpcServer.HandlerRemovalListener.getInstance()).build(new XmppXmlRpcServer.HandlerCacheLoader(this));
 		}
 		
 		/// <summary>
@@ -58,7 +89,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			
 			myConnection = false;
 			myConnection = true;
-			this._connector = new de.cyteren.com.xmpp.smack.XmppConnector(xmppUserName, xmppResource, xmppPassword, xmppServerHostName, xmppServerPort, xmppUseSSL, xmppAutoReconnect, xmppSendPresence);
+			this._connector = new de.cyteren.com.xmpp.smack.XmppConnector(xmppUserName, xmppResource, xmppPassword, xmppServerHostName, xmppServerPort, xmppUseSSL, xmppAutoReconnect, xmppSendPresence, null);
 			this._connection = this._connector.getConnection();
 			log.trace("constructor: Xml-rpc server created.");
 			this.cache = this.buildCache();
@@ -123,12 +154,12 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			this._connection.registerIQRequestHandler(this.iqRequestHandler);
 		}
 		
-		public virtual global::de.cyteren.com.rpc.xmlrpc.smack.JID getServerAddress()
+		public override global::de.cyteren.com.rpc.xmlrpc.smack.JID getServerAddress()
 		{
 			return global::de.cyteren.com.rpc.xmlrpc.smack.JID.fetchFromConnection(this._connection);
 		}
 		
-		private static void shutdownRemovedHandler(com.google.common.cache.RemovalNotification notification)
+		private static void shutdownRemovedHandler(global::com.google.common.cache.RemovalNotification notification)
 		{
 			((XmppXmlRpcServer.XmlRpcRequestHandler)notification.getValue()).shutdown();
 		}
@@ -220,7 +251,16 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 		
 		internal partial class IqRequestHandler : org.jivesoftware.smack.iqrequest.AbstractIqRequestHandler
 		{
-			
+			private readonly XmppXmlRpcServer server;
+
+			/// <summary>
+			/// Handles the "set" IQs of the RPC namespace; Smack hands them over asynchronously.
+			/// </summary>
+			internal IqRequestHandler(XmppXmlRpcServer server)
+				: base("query", XmppXmlRpcServer.RPC_NAMESPACE, global::org.jivesoftware.smack.packet.IQ.Type.set, global::org.jivesoftware.smack.iqrequest.IQRequestHandler.Mode.async)
+			{
+				this.server = server;
+			}
 			
 			private static object requestToXml(org.jivesoftware.smack.packet.IQ request)
 			{
@@ -236,7 +276,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 				if (iqRequest is global::de.cyteren.com.rpc.xmlrpc.smack.XmlRpcRequestPacket)
 				{
 					XmppXmlRpcServer.getLog().trace("XmppXmlRpcPacketListener.processPacket: Received xml-rpc call: {}", new org.apache.logging.log4j.util.Supplier[]{XmppXmlRpcServer.IqRequestHandler.RequestXmlSupplier.create(iqRequest)});
-					((XmppXmlRpcServer.XmlRpcRequestHandler)XmppXmlRpcServer.getCache(flp).getUnchecked(iqRequest.getFrom().toString())).handle((global::de.cyteren.com.rpc.xmlrpc.smack.XmlRpcRequestPacket)iqRequest);
+					((XmppXmlRpcServer.XmlRpcRequestHandler)XmppXmlRpcServer.getCache(this.server).getUnchecked(iqRequest.getFrom().toString())).handle((global::de.cyteren.com.rpc.xmlrpc.smack.XmlRpcRequestPacket)iqRequest);
 				}
 				return null;
 			}
@@ -273,6 +313,14 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 		internal partial class XmlRpcRequestHandler : global::java.lang.Object
 		{
 			private readonly XmppXmlRpcServer server;
+
+			private readonly XmlRpcRequestExecutor requestExecutor;
+
+			private readonly string name;
+
+			private readonly de.cyteren.com.rpc.common.RpcThreadFactory threadFactory;
+
+			private readonly global::java.util.concurrent.ThreadPoolExecutor executor;
 			
 			/// <summary>
 			/// A terminated executor means this handler was shut down but a reference still reached
@@ -298,6 +346,11 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 				{
 					global::java.util.concurrent.RejectedExecutionException rejectedExecutionException = ex;
 					XmppXmlRpcServer.getLog().warn("" + this.name + " request rejected from executor " + this.executor + " " + rejectedExecutionException.getLocalizedMessage());
+					// A rejection means the single worker is stuck or slow, so a thread dump is
+					// logged to show where it is blocked.
+					XmppXmlRpcServer.getLog().error("===============Thread dump==================");
+					XmppXmlRpcServer.getLog().error(this.threadFactory.printStackTracesOfLiveThreads());
+					XmppXmlRpcServer.getLog().error("=============Thread dump end================");
 				}
 			}
 			

@@ -8,7 +8,7 @@ using IKVM.Runtime;
 namespace de.cyteren.integration.uci.v30.client
 {
 	[Serializable]
-	public class UciProxyConfigurationFailedException : java.lang.Exception
+	public class UciProxyConfigurationFailedException : global::java.lang.Exception
 	{
 		private const long serialVersionUID = 1L;
 

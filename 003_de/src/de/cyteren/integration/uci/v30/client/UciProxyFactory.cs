@@ -55,28 +55,28 @@ namespace de.cyteren.integration.uci.v30.client
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 159, 182, 105 })]
-		private UciProxyFactory(java.io.File file)
+		private UciProxyFactory(global::java.io.File file)
 			: base(file)
 		{
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(120)]
-		public static UciProxyFactory createFromPropertiesFile(java.io.File file)
+		public static UciProxyFactory createFromPropertiesFile(global::java.io.File file)
 		{
 			return new UciProxyFactory(file);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 159, 186, 105 })]
-		private UciProxyFactory(java.util.Map properties)
+		private UciProxyFactory(global::java.util.Map properties)
 			: base(properties)
 		{
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(142)]
-		public static UciProxyFactory createFromPropertiesMap(java.util.Map properties)
+		public static UciProxyFactory createFromPropertiesMap(global::java.util.Map properties)
 		{
 			return new UciProxyFactory(properties);
 		}

@@ -25,6 +25,12 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
 			FileTransferBase.fji();
 		}
 
+		public IncomingFileTransfer(string id, RpcFile rpcFile, FileTransfer.HashMethod hashMethod, FileTransferEventListener eventListener, bool isServerFile)
+			: base(id, rpcFile, hashMethod, eventListener, isServerFile)
+		{
+			incomingFile = new IncomingFile();
+		}
+
 		[LineNumberTable(new byte[]
 		{
 			159, 179, 102, 102,

@@ -23,6 +23,15 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
 
 		private byte[] dataBuffer;
 
+		public OutgoingFileTransfer(string id, RpcFile rpcFile, FileTransfer.HashMethod hashMethod, FileTransferEventListener eventListener, bool isServerFile)
+			: base(id, rpcFile, hashMethod, eventListener, isServerFile)
+		{
+			// Bytes read and sent per block.
+			BUFFER_SIZE = 65536;
+			outgoingFile = new OutgoingFile();
+			dataBuffer = new byte[BUFFER_SIZE];
+		}
+
 		[LineNumberTable(new byte[]
 		{
 			159, 187, 102, 102,

@@ -41,9 +41,9 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
     public virtual void setFileRegistry(RpcFileRegistry fileRegistry) => this.fileRegistry = fileRegistry;
 
     /// <summary>
-    /// With no registry set, lookups fall back to RpcFileRegistry.DEFAULT.
+    /// With no registry set, lookups fall back to RpcFileRegistry.DEFAULT_REGISTY.
     /// </summary>
-    public virtual RpcFileRegistry getFileRegistry() => this.fileRegistry != null ? this.fileRegistry : RpcFileRegistry.DEFAULT;
+    public virtual RpcFileRegistry getFileRegistry() => this.fileRegistry != null ? this.fileRegistry : RpcFileRegistry.DEFAULT_REGISTY;
 
     
     /// <summary>

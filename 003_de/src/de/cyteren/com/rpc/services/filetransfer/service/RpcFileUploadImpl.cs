@@ -31,7 +31,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
         /// </summary>
         private void updateRegistry(IncomingFileTransfer fileTransfer)
         {
-            if (fileTransfer.getState() != FileTransfer.State.StateUploadReady)
+            if (fileTransfer.getState() != FileTransfer.State.RUNNING)
             {
                 fileTransferRegistry.unregisterFileTransfer(fileTransfer);
             }
@@ -63,7 +63,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
             if (fileTransfer == null)
             {
                 // Unknown or expired ids are reported as a failed upload instead of throwing.
-                return new ContinueUploadResult(FileTransfer.State.StateUploadFailed);
+                return new ContinueUploadResult(FileTransfer.State.FAILED);
             }
             try
             {
@@ -83,7 +83,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
             IncomingFileTransfer fileTransfer = (IncomingFileTransfer) fileTransferRegistry.getFileTransfer(fileTransferId);
             if (fileTransfer == null)
             {
-                return new CompleteUploadResult(FileTransfer.State.StateUploadFailed);
+                return new CompleteUploadResult(FileTransfer.State.FAILED);
             }
             try
             {

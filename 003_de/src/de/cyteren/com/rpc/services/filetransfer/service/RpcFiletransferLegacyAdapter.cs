@@ -25,7 +25,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
                 // logged and turned into an empty id.
                 FileTransfer.HashMethod digest = FileTransfer.HashMethod.valueOf(digestName);
                 InitializeUploadResult result = fileUpload.initializeUpload(new FileInfo(description, fileName, mimeType, size), digest);
-                if (FileTransfer.State.StateUploadReady == result.getFileTransferState())
+                if (FileTransfer.State.RUNNING == result.getFileTransferState())
                 {
                     return result.getFileTransferId();
                 }
@@ -44,11 +44,11 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
         public virtual bool sendBlock(string fileId, int blockNumber, byte[] block, byte[] blockDigest)
         {
             // Returns true only while the transfer can still accept more blocks.
-            return FileTransfer.State.StateUploadReady == fileUpload.continueUpload(fileId, new FileBlock(block, blockDigest)).getFileTransferState();
+            return FileTransfer.State.RUNNING == fileUpload.continueUpload(fileId, new FileBlock(block, blockDigest)).getFileTransferState();
         }
         public virtual bool finishTransfer(string fileId, byte[] fileDigest)
         {
-            return FileTransfer.State.StateUploadFinished == fileUpload.completeUpload(fileId, new FileEnd(fileDigest)).getFileTransferState();
+            return FileTransfer.State.COMPLETED == fileUpload.completeUpload(fileId, new FileEnd(fileDigest)).getFileTransferState();
         }
     }
 }

@@ -289,7 +289,7 @@ namespace de.cyteren.integration.uci.java.v30.types
             // The id, state, timestamp, connectedTimestamp, the three lists and
             // doorlineImageProviderId are left null. Code that reads them from a freshly built
             // call must handle null.
-            this.forwardType = global::de.cyteren.integration.uci.java.v30.values.ForwardType.esv;
+            this.forwardType = global::de.cyteren.integration.uci.java.v30.values.ForwardType.NONE;
             this.forwarderCallerIdName = "";
             this.forwarderCallerIdNumber = "";
             this.conferenceRoomId = "";

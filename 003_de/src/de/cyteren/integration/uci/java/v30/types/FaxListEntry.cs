@@ -319,8 +319,8 @@ namespace de.cyteren.integration.uci.java.v30.types
 		[LineNumberTable(158)]
 		public virtual bool isIncomingFax()
 		{
-			// Any folder other than epu counts as incoming, including a null folder.
-			return this.folder != global::de.cyteren.integration.uci.java.v30.values.FaxListEntryFolder.epu;
+			// Any folder other than SENT counts as incoming, including a null folder.
+			return this.folder != global::de.cyteren.integration.uci.java.v30.values.FaxListEntryFolder.SENT;
 		}
 
 		public virtual string getCallerJabberId()

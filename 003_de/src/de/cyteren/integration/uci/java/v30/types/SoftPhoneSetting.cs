@@ -42,7 +42,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 		}
 		
 		// Fills in the default codecs and defaultNatType. The static constructor has already run
-		// by then, so natType is AUTO, not null.
+		// by then, so natType is DEFAULT, not null.
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 159, 186, 115 })]
 		public SoftPhoneSetting(global::System.String softPhoneId)
 			: 
@@ -159,11 +159,11 @@ namespace de.cyteren.integration.uci.java.v30.types
 				.toString();
 		}
 		
-		// Runs before any constructor, so the defaulting constructors always see AUTO here.
+		// Runs before any constructor, so the defaulting constructors always see DEFAULT here.
 		[global::IKVM.Attributes.LineNumberTable(25)]
 		static SoftPhoneSetting()
 		{
-			defaultNatType = values.SoftPhoneNatType.AUTO;
+			defaultNatType = values.SoftPhoneNatType.DEFAULT;
 		}
 		
 		[global::System.Security.SecurityCritical]

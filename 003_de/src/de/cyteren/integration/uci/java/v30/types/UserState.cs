@@ -215,7 +215,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 		{
 			// New instances start with this presence and empty strings instead of nulls. The
 			// telephonyState field stays null and accountId stays 0.
-			this.chatPresence = global::de.cyteren.integration.uci.java.v30.values.ChatPresence.env;
+			this.chatPresence = global::de.cyteren.integration.uci.java.v30.values.ChatPresence.UNAVAILABLE;
 			this.chatPresenceMessage = "";
 			this.avatarHash = "";
 		}
@@ -244,7 +244,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 		})]
 		public UserState(UserState source)
 		{
-			this.chatPresence = global::de.cyteren.integration.uci.java.v30.values.ChatPresence.env;
+			this.chatPresence = global::de.cyteren.integration.uci.java.v30.values.ChatPresence.UNAVAILABLE;
 			this.chatPresenceMessage = "";
 			this.avatarHash = "";
 			if (source != null)

@@ -42,7 +42,7 @@ public sealed class MonitorListEntryProperties : global::java.lang.Enum
 	internal static MonitorListEntryProperties durationConstant;
 
 	/// <summary>
-	/// Two directions are used: eyd for the start and end time keys, and eyc for all other keys.
+	/// Two directions are used: DESCENDING for the start and end time keys, and ASCENDING for all other keys.
 	/// </summary>
 	private OrderDirection defaultOrderDirection;
 
@@ -132,17 +132,17 @@ public sealed class MonitorListEntryProperties : global::java.lang.Enum
 	})]
 	static MonitorListEntryProperties()
 	{
-		idConstant = new MonitorListEntryProperties("id", 0, OrderDirection.eyc, (Class)ClassLiteral<global::java.lang.String>.Value);
-		callercalleridConstant = new MonitorListEntryProperties("callercallerid", 1, OrderDirection.eyc, (Class)ClassLiteral<global::java.lang.String>.Value);
-		calledcalleridConstant = new MonitorListEntryProperties("calledcallerid", 2, OrderDirection.eyc, (Class)ClassLiteral<global::java.lang.String>.Value);
-		callbacknumberConstant = new MonitorListEntryProperties("callbacknumber", 3, OrderDirection.eyc, (Class)ClassLiteral<global::java.lang.String>.Value);
-		fileConstant = new MonitorListEntryProperties("file", 4, OrderDirection.eyc, (Class)ClassLiteral<global::java.lang.String>.Value);
-		// The time keys use a different default direction from the rest, eyd instead of eyc.
-		monitortimestartConstant = new MonitorListEntryProperties("monitortimestart", 5, OrderDirection.eyd, (Class)ClassLiteral<Date>.Value);
-		monitortimeendConstant = new MonitorListEntryProperties("monitortimeend", 6, OrderDirection.eyd, (Class)ClassLiteral<Date>.Value);
-		// Duration is a Long and uses the same eyc default as the text keys, not the eyd default
+		idConstant = new MonitorListEntryProperties("id", 0, OrderDirection.ASCENDING, (Class)ClassLiteral<global::java.lang.String>.Value);
+		callercalleridConstant = new MonitorListEntryProperties("callercallerid", 1, OrderDirection.ASCENDING, (Class)ClassLiteral<global::java.lang.String>.Value);
+		calledcalleridConstant = new MonitorListEntryProperties("calledcallerid", 2, OrderDirection.ASCENDING, (Class)ClassLiteral<global::java.lang.String>.Value);
+		callbacknumberConstant = new MonitorListEntryProperties("callbacknumber", 3, OrderDirection.ASCENDING, (Class)ClassLiteral<global::java.lang.String>.Value);
+		fileConstant = new MonitorListEntryProperties("file", 4, OrderDirection.ASCENDING, (Class)ClassLiteral<global::java.lang.String>.Value);
+		// The time keys use a different default direction from the rest, DESCENDING instead of ASCENDING.
+		monitortimestartConstant = new MonitorListEntryProperties("monitortimestart", 5, OrderDirection.DESCENDING, (Class)ClassLiteral<Date>.Value);
+		monitortimeendConstant = new MonitorListEntryProperties("monitortimeend", 6, OrderDirection.DESCENDING, (Class)ClassLiteral<Date>.Value);
+		// Duration is a Long and uses the same ASCENDING default as the text keys, not the DESCENDING default
 		// of the time keys.
-		durationConstant = new MonitorListEntryProperties("duration", 7, OrderDirection.eyc, (Class)ClassLiteral<Long>.Value);
+		durationConstant = new MonitorListEntryProperties("duration", 7, OrderDirection.ASCENDING, (Class)ClassLiteral<Long>.Value);
 		// Must come after all eight assignments so the array has no null entries.
 		allValues = createValues();
 	}

@@ -152,20 +152,20 @@ namespace de.cyteren.integration.uci.java.v30.values
 		{
 			// The ordinals run 0 to 10 without gaps and must equal the values in __Enum below.
 			// Adding a field means appending it with the next ordinal and adding it to __values().
-			_id = new VoicemailListEntryProperties("id", 0, OrderDirection.ASC, ClassLiteral<string>.Value);
-			_mailboxId = new VoicemailListEntryProperties("mailboxId", 1, OrderDirection.ASC, ClassLiteral<string>.Value);
-			_mailboxName = new VoicemailListEntryProperties("mailboxName", 2, OrderDirection.ASC, ClassLiteral<string>.Value);
-			_folder = new VoicemailListEntryProperties("folder", 3, OrderDirection.ASC, ClassLiteral<string>.Value);
-			_calledNumber = new VoicemailListEntryProperties("calledNumber", 4, OrderDirection.ASC, ClassLiteral<string>.Value);
-			_callerNumber = new VoicemailListEntryProperties("callerNumber", 5, OrderDirection.ASC, ClassLiteral<string>.Value);
-			_callDescription = new VoicemailListEntryProperties("callDescription", 6, OrderDirection.ASC, ClassLiteral<string>.Value);
+			_id = new VoicemailListEntryProperties("id", 0, OrderDirection.ASCENDING, ClassLiteral<string>.Value);
+			_mailboxId = new VoicemailListEntryProperties("mailboxId", 1, OrderDirection.ASCENDING, ClassLiteral<string>.Value);
+			_mailboxName = new VoicemailListEntryProperties("mailboxName", 2, OrderDirection.ASCENDING, ClassLiteral<string>.Value);
+			_folder = new VoicemailListEntryProperties("folder", 3, OrderDirection.ASCENDING, ClassLiteral<string>.Value);
+			_calledNumber = new VoicemailListEntryProperties("calledNumber", 4, OrderDirection.ASCENDING, ClassLiteral<string>.Value);
+			_callerNumber = new VoicemailListEntryProperties("callerNumber", 5, OrderDirection.ASCENDING, ClassLiteral<string>.Value);
+			_callDescription = new VoicemailListEntryProperties("callDescription", 6, OrderDirection.ASCENDING, ClassLiteral<string>.Value);
 			// startTime is the one Date field and the one field that sorts descending by default.
-			_startTime = new VoicemailListEntryProperties("startTime", 7, OrderDirection.DESC, ClassLiteral<Date>.Value);
+			_startTime = new VoicemailListEntryProperties("startTime", 7, OrderDirection.DESCENDING, ClassLiteral<Date>.Value);
 			// duration is the only numeric field, so it is compared as an Integer rather than as
 			// text.
-			_duration = new VoicemailListEntryProperties("duration", 8, OrderDirection.ASC, ClassLiteral<Integer>.Value);
-			_groupId = new VoicemailListEntryProperties("groupId", 9, OrderDirection.ASC, ClassLiteral<string>.Value);
-			_callerJabberId = new VoicemailListEntryProperties("callerJabberId", 10, OrderDirection.ASC, ClassLiteral<string>.Value);
+			_duration = new VoicemailListEntryProperties("duration", 8, OrderDirection.ASCENDING, ClassLiteral<Integer>.Value);
+			_groupId = new VoicemailListEntryProperties("groupId", 9, OrderDirection.ASCENDING, ClassLiteral<string>.Value);
+			_callerJabberId = new VoicemailListEntryProperties("callerJabberId", 10, OrderDirection.ASCENDING, ClassLiteral<string>.Value);
 			// This must run after every constant is assigned. Otherwise the array would hold nulls
 			// and values() would return them.
 			enumValues = __values();

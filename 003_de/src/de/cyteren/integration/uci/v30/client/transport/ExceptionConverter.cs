@@ -6,13 +6,13 @@ using System.ComponentModel;
 
 namespace de.cyteren.integration.uci.v30.client.transport
 {
-	[Signature("Ljava/lang/Object;Lde/cyteren/com/rpc/client/RpcExceptionConverter<Lde/cyteren/com/rpc/common/RpcTransportToken;>;Lde/cyteren/integration/uci/v30/client/utils/EventsProvider<Lde/cyteren/integration/uci/v30/client/transport/UcpTransportEvents;>;")]
+	[Signature("Ljava/lang/Object;Lde/cyteren/com/rpc/client/RpcExceptionConverter<Lde/cyteren/com/rpc/common/RpcTransportToken;>;Lde/cyteren/com/rpc/common/events/EventsProvider<Lde/cyteren/integration/uci/v30/client/transport/UcpTransportEvents;>;")]
 	[Implements(new string[]
 	{
 		"de.cyteren.com.rpc.client.RpcExceptionConverter",
-		"de.cyteren.integration.uci.v30.client.utils.EventsProvider"
+		"de.cyteren.com.rpc.common.events.EventsProvider"
 	})]
-	public class ExceptionConverter : global::java.lang.Object, global::de.cyteren.com.rpc.client.RpcExceptionConverter, global::de.cyteren.integration.uci.v30.client.utils.EventsProvider
+	public class ExceptionConverter : global::java.lang.Object, global::de.cyteren.com.rpc.client.RpcExceptionConverter, global::de.cyteren.com.rpc.common.events.EventsProvider
 	{
 		[Modifiers(Modifiers.Private | Modifiers.Final)]
 		[Signature("Lde/cyteren/integration/uci/v30/client/utils/EventsProviderSupport<Lde/cyteren/integration/uci/v30/client/transport/UcpTransportEvents;>;")]

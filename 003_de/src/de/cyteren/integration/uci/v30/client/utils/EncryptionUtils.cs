@@ -7,9 +7,9 @@ using System.Runtime.CompilerServices;
 using ikvm.@internal;
 using IKVM.Attributes;
 using IKVM.Runtime;
-using java.nio.charset;
-using java.security;
-using java.util;
+using global::java.nio.charset;
+using global::java.security;
+using global::java.util;
 
 public class EncryptionUtils : global::java.lang.Object
 {

@@ -8,8 +8,8 @@ using System.Runtime.CompilerServices;
 using ikvm.@internal;
 using IKVM.Attributes;
 using IKVM.Runtime;
-using java.security;
-using java.util;
+using global::java.security;
+using global::java.util;
 
 public class MD5 : global::java.lang.Object
 {

@@ -13,6 +13,9 @@ internal partial class HttpUcpTransportServer : Object
 {
     private readonly HttpUcpTransportEventsReceiverRegistry eventReceiverRegistry = new HttpUcpTransportEventsReceiverRegistry();
 
+    // Receives the server's event calls at the callback address that is sent with each request.
+    private HttpXmlRpcServer httpXmlRpcServer;
+
     internal HttpUcpTransportServer(LoginUrlAuthTokenConverter converter, string applicationHost, int applicationPort, bool secure, string keyStorePath, string keyStorePassword)
     {
         Validate.notEmpty(applicationHost, "applicationHost=empty", new object[0]);

@@ -8,7 +8,6 @@ using de.cyteren.com.rpc.xmlrpc.smack;
 using de.cyteren.com.xmpp.smack;
 using de.cyteren.integration.uci.v30.client;
 using de.cyteren.integration.uci.v30.client.transport;
-using de.cyteren.integration.uci.v30.client.transport.xmpp.common;
 using de.cyteren.security.auth;
 using IKVM.Attributes;
 using IKVM.Runtime;
@@ -16,7 +15,7 @@ using org.jxmpp.stringprep;
 
 namespace de.cyteren.integration.uci.v30.client.transport.xmpp
 {
-	public partial class XmppUcpTransport : java.lang.Object, UcpTransport
+	public partial class XmppUcpTransport : global::java.lang.Object, UcpTransport
 	{
 		private const string UCI_XMPP_USER = "cyteren.xmpp.uci";
 
@@ -30,8 +29,12 @@ namespace de.cyteren.integration.uci.v30.client.transport.xmpp
 
 		private XmppXmlRpcClient xmppXmlRpcClient;
 
+		// Receives the server's event calls over the client's connection while listeners are
+		// registered; null otherwise.
+		private XmppXmlRpcServer xmppXmlRpcServer;
+
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
-		public virtual void registerUcpEventListener(object listener, java.lang.Class eventsInterface)
+		public virtual void registerUcpEventListener(object listener, global::java.lang.Class eventsInterface)
 		{
 			rpcObjectRegistry.registerRpcObject(listener, eventsInterface);
 			if (xmppXmlRpcClient != null)
@@ -41,7 +44,7 @@ namespace de.cyteren.integration.uci.v30.client.transport.xmpp
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
-		public virtual void unregisterUcpEventListener(java.lang.Class eventsInterface)
+		public virtual void unregisterUcpEventListener(global::java.lang.Class eventsInterface)
 		{
 			rpcObjectRegistry.unregisterRpcObject(eventsInterface);
 			if (rpcObjectRegistry.isEmpty())
@@ -51,7 +54,7 @@ namespace de.cyteren.integration.uci.v30.client.transport.xmpp
 		}
 
 		[LineNumberTable(new byte[] { 124, 134, 127, 3, 97, 113 })]
-		public virtual object getUcpRequests(java.lang.Class requestsInterface)
+		public virtual object getUcpRequests(global::java.lang.Class requestsInterface)
 		{
 			ensureOpen();
 			try
@@ -60,7 +63,7 @@ namespace de.cyteren.integration.uci.v30.client.transport.xmpp
 			}
 			catch (RpcException ex)
 			{
-				string str = new java.lang.StringBuilder().append("Could not create XML-RPC proxy for interface ").append(requestsInterface.getName()).toString();
+				string str = new global::java.lang.StringBuilder().append("Could not create XML-RPC proxy for interface ").append(requestsInterface.getName()).toString();
 				throw new UcpConnectionFailedException(1, str, ex);
 			}
 		}
@@ -220,7 +223,7 @@ namespace de.cyteren.integration.uci.v30.client.transport.xmpp
 		{
 			if (xmppXmlRpcClient == null)
 			{
-				throw new java.lang.IllegalStateException("This UcpTransport is not open");
+				throw new global::java.lang.IllegalStateException("This UcpTransport is not open");
 			}
 		}
 	}

@@ -1,0 +1,11 @@
+namespace com.google.common.collect
+{
+	// This class is a .NET compatible description of the Java ParametricNullness annotation interface
+	[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Abstract | global::IKVM.Attributes.Modifiers.Interface | global::IKVM.Attributes.Modifiers.Annotation)]
+	[global::IKVM.Attributes.AnnotationAttribute("com.google.common.collect.ParametricNullnessAttribute")]
+	[global::IKVM.Attributes.Implements(new string[] { "java.lang.annotation.Annotation" })]
+	public interface ParametricNullness : global::java.lang.annotation.Annotation
+	{
+		// A marker without elements.
+	}
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace de.cyteren.com.rpc.annotation
+{
+	// This class is a .NET compatible description of the Java RpcTimeout annotation interface
+	[global::IKVM.Attributes.Modifiers(global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Abstract | global::IKVM.Attributes.Modifiers.Interface | global::IKVM.Attributes.Modifiers.Annotation)]
+	[global::IKVM.Attributes.AnnotationAttribute("de.cyteren.com.rpc.annotation.RpcTimeoutAttribute")]
+	[global::java.lang.annotation.Documented(new object[] { (byte)64, "Ljava/lang/annotation/Documented;" })]
+	[global::java.lang.annotation.Inherited(new object[] { (byte)64, "Ljava/lang/annotation/Inherited;" })]
+	[global::java.lang.annotation.Retention(new object[] { (byte)64, "Ljava/lang/annotation/Retention;", "value", new object[] { (byte)101, "Ljava/lang/annotation/RetentionPolicy, IKVM/Java, Version=8/7/0/0, Culture=neutral, PublicKeyToken=13235d27fcbfff58;", "RUNTIME" } })]
+	[global::java.lang.annotation.Target(new object[] { (byte)64, "Ljava/lang/annotation/Target;", "value", new object[]
+	{
+		(byte)91,
+		new object[] { (byte)101, "Ljava/lang/annotation/ElementType, IKVM/Java, Version=8/7/0/0, Culture=neutral, PublicKeyToken=13235d27fcbfff58;", "METHOD" },
+		new object[] { (byte)101, "Ljava/lang/annotation/ElementType, IKVM/Java, Version=8/7/0/0, Culture=neutral, PublicKeyToken=13235d27fcbfff58;", "TYPE" }
+	} })]
+	[global::IKVM.Attributes.Implements(new string[]
+	{
+		"java.lang.annotation.Annotation"
+	})]
+	public interface RpcTimeout : global::java.lang.annotation.Annotation
+	{
+		// Milliseconds that the client waits for the answer of a call. The method's own value
+		// wins over the interface's; without either the client waits 30000 ms.
+		long value();
+	}
+}

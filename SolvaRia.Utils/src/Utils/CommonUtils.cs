@@ -1,0 +1,16 @@
+using System;
+
+namespace SolvaRia.Utils.Utils;
+
+public static class CommonUtils
+{
+    /// <summary>
+    /// Makes an absolute URI of an address typed without a scheme: "pbx.example.com/app" gives
+    /// "http://pbx.example.com/app"; an address with a scheme ("https://...") stays as it is.
+    /// </summary>
+    public static Uri CreateValidUri(this string uri)
+    {
+        var value = uri.Trim();
+        return value.Contains("://", StringComparison.Ordinal) ? new Uri(value) : new Uri("http://" + value);
+    }
+}

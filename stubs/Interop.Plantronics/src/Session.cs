@@ -1,0 +1,185 @@
+// Stand-in for the Poly (Plantronics) Hub COM interop (Interop.Plantronics): session manager, session, device and call commands.
+using System;
+using System.Collections.Generic;
+
+namespace Interop.Plantronics
+{
+	/// <summary>
+	/// The device that the stand-in Hub has active. None is, until a test sets one.
+	/// </summary>
+	public static class ConnectedDevices
+	{
+		private static readonly object Sync = new object();
+		private static readonly List<COMSessionManager> Managers = new List<COMSessionManager>();
+
+		internal static COMDevice? ActiveDevice { get; private set; }
+
+		public static void SetActiveDevice(COMDevice? device)
+		{
+			COMSessionManager[] managers;
+			lock (Sync)
+			{
+				if (ActiveDevice == device)
+				{
+					return;
+				}
+
+				ActiveDevice = device;
+				managers = Managers.ToArray();
+			}
+
+			foreach (var manager in managers)
+			{
+				manager.OnDeviceStateChanged();
+			}
+		}
+
+		internal static void Register(COMSessionManager manager)
+		{
+			lock (Sync)
+			{
+				Managers.Add(manager);
+			}
+		}
+
+		internal static void Unregister(COMSessionManager manager)
+		{
+			lock (Sync)
+			{
+				Managers.Remove(manager);
+			}
+		}
+	}
+
+	public class COMSessionManager : ICOMSessionManagerEvents_Event
+	{
+		private readonly List<COMSession> _sessions = new List<COMSession>();
+
+		public COMSessionManager()
+		{
+			ConnectedDevices.Register(this);
+		}
+
+		public event ICOMSessionManagerEvents_DeviceStateChangedEventHandler? DeviceStateChanged;
+
+		public COMSession Register(string pluginName)
+		{
+			var session = new COMSession(pluginName);
+			lock (_sessions)
+			{
+				_sessions.Add(session);
+			}
+
+			return session;
+		}
+
+		/// <summary>
+		/// Ends a session; the manager stops reporting when its last session is gone.
+		/// </summary>
+		public void Unregister(COMSession session)
+		{
+			lock (_sessions)
+			{
+				if (!_sessions.Remove(session) || _sessions.Count != 0)
+				{
+					return;
+				}
+			}
+
+			ConnectedDevices.Unregister(this);
+		}
+
+		internal void OnDeviceStateChanged()
+		{
+			DeviceStateChanged?.Invoke(new COMStateDeviceEventArgs());
+		}
+	}
+
+	public class COMSession
+	{
+		internal COMSession(string pluginName)
+		{
+			PluginName = pluginName;
+		}
+
+		public string PluginName { get; }
+
+		public COMCallCommand CallCommand { get; } = new COMCallCommand();
+
+		/// <summary>
+		/// Null while the Hub has no device.
+		/// </summary>
+		public COMDevice? ActiveDevice => ConnectedDevices.ActiveDevice;
+	}
+
+	public class COMDevice : ICOMDeviceListenerEvents_Event
+	{
+		public COMDevice(string productName)
+		{
+			ProductName = productName;
+		}
+
+		public string ProductName { get; }
+
+		public ICOMDeviceListenerEvents_Event DeviceListener => this;
+
+		public event ICOMDeviceListenerEvents_DeviceEventHandler? DeviceEvent;
+
+		/// <summary>
+		/// A button on the headset or its base.
+		/// </summary>
+		public void SendEvent(COMDeviceListenerEventArgs args)
+		{
+			DeviceEvent?.Invoke(args);
+		}
+	}
+
+	/// <summary>
+	/// Tells the Hub about the softphone's calls; the stand-in keeps the call that rings and the one
+	/// that is active.
+	/// </summary>
+	public class COMCallCommand
+	{
+		public int? RingingCallId { get; private set; }
+
+		public int? ActiveCallId { get; private set; }
+
+		public COMContact? Contact { get; private set; }
+
+		public void IncomingCall(COMCall call, COMContact contact, CallRingTone ringTone, CallAudioRoute audioRoute)
+		{
+			RingingCallId = call.Id;
+			Contact = contact;
+		}
+
+		public void OutgoingCall(COMCall call, COMContact contact, CallAudioRoute audioRoute)
+		{
+			ActiveCallId = call.Id;
+			Contact = contact;
+		}
+
+		public void AnsweredCall(COMCall call)
+		{
+			if (RingingCallId != call.Id)
+			{
+				throw new InvalidOperationException($"Call {call.Id} is not ringing");
+			}
+
+			RingingCallId = null;
+			ActiveCallId = call.Id;
+		}
+
+		public void TerminateCall(COMCall call)
+		{
+			if (RingingCallId == call.Id)
+			{
+				RingingCallId = null;
+			}
+
+			if (ActiveCallId == call.Id)
+			{
+				ActiveCallId = null;
+			}
+		}
+	}
+}
