@@ -8,7 +8,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using NLog;
 using CYTEREN.UI.Helper.DragDrop;
-using static SolvaRia.Utils.Utils;
+using SolvaRia.Utils.Utils;
 
 namespace CYTEREN.UI.Controls
 {

@@ -18,7 +18,7 @@ public partial class ExtendedGridContainer : UserControl
         this.GridAttachable = gridAttachable;
         this.GridFrame = gridAttachable.CreateGridFrame();
 
-        ContentControl.ViewModel = GridFrame.Visual ?? GridFrame;
+        ContentControl.ViewModel = (object) GridFrame.Visual ?? GridFrame;
     }
 
     /// <summary>
@@ -30,6 +30,6 @@ public partial class ExtendedGridContainer : UserControl
         this.GridAttachable = gridFrame.GridAttachable;
         this.GridFrame = gridFrame;
 
-        ContentControl.ViewModel = GridFrame.Visual ?? GridFrame;
+        ContentControl.ViewModel = (object) GridFrame.Visual ?? GridFrame;
     }
 }
