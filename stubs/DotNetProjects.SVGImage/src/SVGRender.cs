@@ -30,7 +30,7 @@ public class SVGRender
         using var reader = XmlReader.Create(stream, settings);
         var root = XDocument.Load(reader).Root ?? throw new InvalidDataException("The SVG document is empty.");
 
-        var content = ReadContainer(root, new SvgStyle());
+        var content = ReadContainer(root, new SvgStyle().Inherit(ReadProperties(root)));
 
         // The viewport is the width and height of the root, in the viewBox's units when only those
         // are given; the content is scaled uniformly and centred into it.
