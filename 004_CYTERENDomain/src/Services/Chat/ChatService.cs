@@ -1329,7 +1329,7 @@ namespace CYTEREN.Domain.Services.Chat
         /// <param name="outbound"></param>
         /// <param name="packet"></param>
         /// <param name="location"></param>
-        internal void LogPacket(bool outbound, Packet packet, string location)
+        internal void LogPacket(bool outbound, Packet packet, [System.Runtime.CompilerServices.CallerMemberName] string location = "")
         {
             var direction = outbound ? "OUT =>" : "IN <=";
             // ReSharper disable once EmptyGeneralCatchClause
@@ -1451,14 +1451,13 @@ namespace CYTEREN.Domain.Services.Chat
             
             LogPacket(false, receivedPacket, nameof(accept));
 
-            // Java class names of .NET types are prefixed by "cli."
             try
             {
                 switch (((java.lang.Object)receivedPacket).getClass().getCanonicalName())
                 {
-                    case "cli.CYTEREN.Domain.Models.Chat.IqCollectionListPacket":
-                    case "cli.CYTEREN.Domain.Models.Chat.IqChatPacket":
-                    case "cli.CYTEREN.Domain.Models.Chat.IqPingRequest":
+                    case "CYTEREN.Domain.Models.Chat.IqCollectionListPacket":
+                    case "CYTEREN.Domain.Models.Chat.IqChatPacket":
+                    case "CYTEREN.Domain.Models.Chat.IqPingRequest":
                     {
                         return true;
                     }

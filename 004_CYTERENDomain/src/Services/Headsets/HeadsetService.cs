@@ -15,7 +15,7 @@ namespace CYTEREN.Domain.Services.Headsets
     using SolvaRia.Utils.Utils;
     using Splat;
     using Uci.Interfaces;
-    using Utils;
+    using CYTEREN.Utils;
 
     /// <summary>
     /// Bridges the app and attached headsets: pushes call, connection and do-not-disturb state to

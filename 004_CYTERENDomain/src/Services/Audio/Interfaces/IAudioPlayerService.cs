@@ -25,6 +25,11 @@ public interface IAudioPlayerService
     void Pause();
 
     /// <summary>
+    /// Ends the sound that plays or is paused.
+    /// </summary>
+    void Stop();
+
+    /// <summary>
     /// Moves to the given position in seconds.
     /// </summary>
     void ChangePosition(double position);

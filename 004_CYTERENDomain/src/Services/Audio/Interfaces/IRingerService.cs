@@ -32,5 +32,10 @@ public interface IRingerService
 
     Task StartRingingAsync(Ringtone ringtone, string deviceName);
 
+    /// <summary>
+    /// Rings for an incoming call with the internal or the external ringtone, when ringing is used.
+    /// </summary>
+    Task StartRingingAsync(bool isInternalCall);
+
     Task StopRingingAsync();
 }

@@ -1,4 +1,5 @@
 using CYTEREN.Domain.WCF.Models;
+using CYTEREN.Domain.WCF.Wcf;
 
 namespace CYTEREN.Domain.WCF.Services.Interfaces;
 
@@ -22,6 +23,11 @@ public interface IWcfService
     /// The name of the Outlook contact with this number; null when none is found.
     /// </summary>
     Task<string> ResolveNumberToNameAsync(string phoneNumber);
+
+    /// <summary>
+    /// Offers the API to other programs until StopWcfService.
+    /// </summary>
+    void StartWcfService(WcfConnectionApi wcfConnectionApi);
 
     void StopWcfService();
 }

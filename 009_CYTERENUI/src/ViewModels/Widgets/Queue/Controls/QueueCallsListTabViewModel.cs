@@ -78,7 +78,7 @@ public class QueueCallsListTabViewModel : QueueCallsTabViewModel
     {
         // Calls placed from this tab are tracked with the source "iQueue" before dialing.
         TrackingUtils.TrackEvent(TrackedEvent.InitiatePhoneCallFromList, "Source", "iQueue");
-        _phoneService.PlaceCallWithPhone(phoneNumber, source: Domain.Models.Phone.PhoneNumberSource.CallList);
+        _phoneService.PlaceCallWithPhone(phoneNumber, phoneNumberSource: Domain.Models.Phone.PhoneNumberSource.CallList);
     }
 
     private void EditComment(Domain.Models.Uci.Lists.UciCallListEntry? uciCallListEntry)

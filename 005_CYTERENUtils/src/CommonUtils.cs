@@ -1,6 +1,7 @@
 using System;
+using System.IO;
 
-namespace SolvaRia.Utils.Utils;
+namespace CYTEREN.Utils;
 
 public static class CommonUtils
 {
@@ -12,5 +13,22 @@ public static class CommonUtils
     {
         var value = uri.Trim();
         return value.Contains("://", StringComparison.Ordinal) ? new Uri(value) : new Uri("http://" + value);
+    }
+
+    /// <summary>
+    /// Creates the folder unless it exists; false when it does not exist afterwards.
+    /// </summary>
+    public static bool TryCreateDirectoryIfNotExists(string directory)
+    {
+        try
+        {
+            Directory.CreateDirectory(directory);
+        }
+        catch (Exception)
+        {
+            // reported through the result
+        }
+
+        return Directory.Exists(directory);
     }
 }

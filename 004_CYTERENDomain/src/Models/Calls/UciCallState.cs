@@ -1,0 +1,56 @@
+namespace CYTEREN.Domain.Models.Calls;
+
+/// <summary>
+/// State of a call. The first sixteen are the server's call states in the server's order
+/// (incoming, outgoing, ringing, ringback, connected, parked, conference active, login/logout,
+/// music-on-hold test, linked voicemail, voicemail main menu, consultation, conference
+/// consultation, inactive conference, call completion on busy, hung up); the initiator names tell
+/// who placed the call: RingingInitiatorOutgoing is a call another party placed to this user. The
+/// states after them are the participant states of the call manager.
+/// </summary>
+public enum UciCallState
+{
+    RingingInitiatorOutgoing,
+    RingingInitiatorIncoming,
+    PendingInitiatorOutgoing,
+    PendingInitiatorIncoming,
+    Connected,
+    Parked,
+    Conference,
+    LoginLogout,
+    MusicOnHoldTest,
+    Voicemail,
+    VoicemailMain,
+    Consult,
+    ConferenceConsult,
+    ConferenceInactive,
+    CCBS,
+    BargeIn,
+
+    Initiated,
+    Dialing,
+    Offered,
+    Alerting,
+    Ringing,
+    Active,
+    Connect,
+    Up,
+    OnHold,
+    CallWaiting,
+    RetrieveEligible,
+    Conferenced,
+    ConferencedHold,
+    ConferenceLeft,
+    Reserved,
+    ReservedBusy,
+    ReservedBusyHold,
+    Preserved,
+    Released,
+    Hangup,
+    BoxActive,
+    VoicemailBox,
+    CONFERENCE,
+    CONFERENCE_PENDING,
+    DIALING_BUSY,
+    CALLBACK
+}

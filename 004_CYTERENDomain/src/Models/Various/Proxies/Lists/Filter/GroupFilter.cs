@@ -1,0 +1,37 @@
+namespace CYTEREN.Domain.Models.Various.Proxies.Lists.Filter;
+
+/// <summary>
+/// The group a list is restricted to: all entries (empty id), the user's own entries outside any
+/// group (id NON_GROUP), one group, or one voice mailbox (IsMailbox). Two filters are equal when
+/// they select the same entries.
+/// </summary>
+public class GroupFilter
+{
+    public const string NonGroupId = "NON_GROUP";
+
+    public static GroupFilter All { get; } = new(string.Empty, "All", false);
+
+    public static GroupFilter Own { get; } = new(NonGroupId, "Own", false);
+
+    public string GroupId { get; }
+    public string GroupName { get; }
+    public bool IsMailbox { get; }
+
+    public GroupFilter(string? groupId, string? groupName, bool isMailbox)
+    {
+        GroupId = groupId ?? string.Empty;
+        GroupName = groupName ?? string.Empty;
+        IsMailbox = isMailbox;
+    }
+
+    /// <summary>
+    /// The filters every list offers before the groups: All and Own.
+    /// </summary>
+    public static List<GroupFilter> GetDefault() => new() { All, Own };
+
+    public override bool Equals(object? obj) => obj is GroupFilter other && other.GroupId == GroupId && other.IsMailbox == IsMailbox;
+
+    public override int GetHashCode() => HashCode.Combine(GroupId, IsMailbox);
+
+    public override string ToString() => GroupName;
+}

@@ -1,0 +1,25 @@
+// Callers import the namespaces CYTEREN.Domain.Services.Messaging and
+// CYTEREN.Domain.Models.Events.Enums (ChatService.cs) and CYTEREN.Domain.ServiceHelper.XmppManager
+// (the UI's EntityStatusViewModel.cs) but use no type from them. A namespace exists for another
+// assembly only through a type in it, so each holds this one empty class.
+
+namespace CYTEREN.Domain.Services.Messaging
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+namespace CYTEREN.Domain.Models.Events.Enums
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+namespace CYTEREN.Domain.ServiceHelper.XmppManager
+{
+    internal static class NamespaceHolder
+    {
+    }
+}

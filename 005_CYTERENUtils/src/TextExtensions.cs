@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace CYTEREN.Utils;
+
+/// <summary>
+/// Helpers for texts of chat messages and file names.
+/// </summary>
+public static class TextExtensions
+{
+    private static readonly Regex MessageBodyRegex = new("(<body[^>]*>).*?(</body>)", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+
+    private static readonly string[] ImageFileExtensions = { ".bmp", ".gif", ".ico", ".jpeg", ".jpg", ".png", ".tif", ".tiff" };
+
+    /// <summary>
+    /// Hides the text of the message bodies in an XMPP packet, so a log holds no message text.
+    /// </summary>
+    public static string StripChatMessageBody(this string packetXml)
+    {
+        return string.IsNullOrEmpty(packetXml) ? packetXml : MessageBodyRegex.Replace(packetXml, "$1...$2");
+    }
+
+    /// <summary>
+    /// XMPP delivers line breaks as "\n"; they become "\r\n". Line breaks that are "\r\n"
+    /// already stay.
+    /// </summary>
+    public static string FixSmackLineBreak(this string text)
+    {
+        return text?.Replace("\r\n", "\n").Replace("\n", "\r\n");
+    }
+
+    /// <summary>
+    /// SHA-512 of the UTF-8 text as lower-case hex digits.
+    /// </summary>
+    public static string GetSha512HashStringLower(this string text)
+    {
+        return Convert.ToHexString(SHA512.HashData(Encoding.UTF8.GetBytes(text ?? string.Empty))).ToLowerInvariant();
+    }
+
+    /// <summary>
+    /// True for a file name, path or file URL with the extension of an image file.
+    /// </summary>
+    public static bool IsImageFilename(this string fileName)
+    {
+        if (string.IsNullOrEmpty(fileName))
+        {
+            return false;
+        }
+
+        return ImageFileExtensions.Contains(Path.GetExtension(fileName).ToLowerInvariant());
+    }
+}
