@@ -40,7 +40,7 @@ public class AudioPlayerService : IAudioPlayerService, IDisposable
             return Task.CompletedTask;
         }
 
-        return Task.Run(() => Play(() => new AudioFileReader(fileName)));
+        return Task.Run(() => Play(() => ToPcm(new WaveFileReader(fileName))));
     }
 
     public Task PlayAsync(Stream stream)

@@ -197,7 +197,7 @@ public class RingerService : IRingerService, IDisposable
 
         try
         {
-            _waveStream = new LoopWaveStream(new AudioFileReader(GetFilePath(fileName)));
+            _waveStream = new LoopWaveStream(new WaveFileReader(GetFilePath(fileName)));
             _wavePlayer = new WaveOutEvent { DeviceNumber = deviceNumber };
             _wavePlayer.Init(_waveStream);
             _wavePlayer.Play();
