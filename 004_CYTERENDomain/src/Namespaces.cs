@@ -1,6 +1,7 @@
 // Callers import the namespaces CYTEREN.Domain.Services.Messaging and
 // CYTEREN.Domain.Models.Events.Enums (ChatService.cs) and CYTEREN.Domain.ServiceHelper.XmppManager
-// (the UI's EntityStatusViewModel.cs) but use no type from them. A namespace exists for another
+// (the UI's EntityStatusViewModel.cs), and the UI tests CYTEREN.Domain.Services.Busylight.Interfaces,
+// but use no type from them. A namespace exists for another
 // assembly only through a type in it, so each holds this one empty class.
 
 namespace CYTEREN.Domain.Services.Messaging
@@ -18,6 +19,13 @@ namespace CYTEREN.Domain.Models.Events.Enums
 }
 
 namespace CYTEREN.Domain.ServiceHelper.XmppManager
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+namespace CYTEREN.Domain.Services.Busylight.Interfaces
 {
     internal static class NamespaceHolder
     {

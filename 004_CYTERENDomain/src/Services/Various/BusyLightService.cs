@@ -4,7 +4,7 @@ using SolvaRia.Utils.Utils;
 using Splat;
 using CYTEREN.Domain.Models.Events;
 using CYTEREN.Domain.Models.Uci.UserState;
-using CYTEREN.Domain.Services.Busylight.Interfaces;
+using CYTEREN.Domain.Services.Various.Interfaces;
 using CYTEREN.Domain.Services.Events.Interfaces;
 using CYTEREN.Domain.Services.Uci.Interfaces;
 

@@ -1,4 +1,4 @@
-namespace CYTEREN.Domain.Services.Busylight.Interfaces;
+namespace CYTEREN.Domain.Services.Various.Interfaces;
 
 /// <summary>
 /// Shows the own state on attached busylights while UseKuandoBusyLight is set.
