@@ -603,7 +603,7 @@ public class PhoneService : IPhoneService, IDisposable
 
         if (_callGroupsById.Values.All(x => !ReferenceEquals(x, callGroup)))
         {
-            ;
+            _callGroups.Remove(callGroup);
         }
     }
 

@@ -204,6 +204,7 @@ namespace CYTEREN.Domain.Services.Various.Proxies
             {
                 case CallFolder.Incoming when newCallListEntry.CallDirection == UciCallDirection.CdrOutbound:
                 case CallFolder.Outgoing when newCallListEntry.CallDirection == UciCallDirection.CdrInbound:
+                case CallFolder.Missed when newCallListEntry.CallResult == UciCallResult.CdrAnswered:
                 case CallFolder.Answered when newCallListEntry.CallResult == UciCallResult.CdrMissed:
                     return false;
             }
