@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Security;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using NUnit.Framework;
+using Splat;
+using CYTEREN.Domain.Models;
+using CYTEREN.Domain.Models.Events;
+using CYTEREN.Domain.Services.Events;
+using CYTEREN.Domain.Services.Events.Interfaces;
+using CYTEREN.Domain.Services.Rest;
+using CYTEREN.Domain.Services.Rest.Interfaces;
+
+namespace CYTEREN.Domain.UnitTests
+{
+    /// <summary>
+    /// The REST services as Bootstrapper joins them, against an HTTP listener on loopback that
+    /// answers as the phone server's REST interface.
+    /// </summary>
+    [ TestFixture ]
+    public class RestServiceTests
+    {
+        #region Methods
+
+        [ Test ]
+        public void TestRestLoginAfterUciLoginGivesTokenThatUsersServiceSends()
+        {
+            var eventService = new EventService( new List<EventType> { EventType.LocalEvent, EventType.Error } );
+            Locator.CurrentMutable.RegisterConstant<IEventService>( eventService );
+            Locator.CurrentMutable.RegisterConstant<IRestLoginService>( new RestLoginService() );
+            Locator.CurrentMutable.RegisterConstant<IRestUsersService>( new RestUsersService() );
+            var receiver = new RestStateReceiver();
+            eventService.Register( receiver );
+
+            int port = FreePort();
+            var requests = new ConcurrentQueue<string>();
+            using var listener = new HttpListener();
+            listener.Prefixes.Add( $"http://127.0.0.1:{port}/rest/" );
+            listener.Start();
+            var serverTask = Task.Run( () => Serve( listener, requests ) );
+
+            // The account of the UCI login, as UciConnectionService hands it on after its login.
+            var password = new SecureString();
+            foreach ( char c in "secret" ) password.AppendChar( c );
+            ( (IEventService) eventService ).Enqueue( new XmppConfigurationEvent(
+                new ConnectionSettings { NetworkHost = "127.0.0.1", ManualWebPortOverride = port.ToString(), LoginId = "0001", Password = password } ) );
+
+            Assert.IsTrue( receiver.Received.TryTake( out var state, 10000 ), string.Join( " | ", requests ) );
+            Assert.IsTrue( state!.RestConnected );
+            Assert.AreEqual( "Ada Lovelace", Locator.Current.GetService<IRestUsersService>()!.GetOwnName() );
+            CollectionAssert.AreEqual( new[] { "POST /rest/login", "GET /rest/users/me Bearer tok-1" }, requests );
+            listener.Stop();
+        }
+
+        // The REST interface: a login with the UCI account gives a token, the own user needs it.
+        private static void Serve( HttpListener listener, ConcurrentQueue<string> requests )
+        {
+            while ( listener.IsListening )
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = listener.GetContext();
+                }
+                catch ( HttpListenerException )
+                {
+                    return;
+                }
+                catch ( ObjectDisposedException )
+                {
+                    return;
+                }
+
+                string body = new StreamReader( context.Request.InputStream ).ReadToEnd();
+                string authorization = context.Request.Headers[ "Authorization" ];
+                string path = context.Request.Url!.AbsolutePath;
+                requests.Enqueue( $"{context.Request.HttpMethod} {path}{( authorization != null ? " " + authorization : "" )}" );
+                string answer = null;
+                if ( path == "/rest/login" && body.Contains( "\"loginId\":\"0001\"" ) && body.Contains( "\"password\":\"secret\"" ) )
+                {
+                    answer = "{\"token\":\"tok-1\"}";
+                }
+                else if ( path == "/rest/users/me" && authorization == "Bearer tok-1" )
+                {
+                    answer = "{\"firstName\":\"Ada\",\"familyName\":\"Lovelace\"}";
+                }
+
+                context.Response.StatusCode = answer != null ? 200 : 401;
+                byte[] bytes = Encoding.UTF8.GetBytes( answer ?? string.Empty );
+                context.Response.ContentType = "application/json";
+                context.Response.OutputStream.Write( bytes, 0, bytes.Length );
+                context.Response.Close();
+            }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener( IPAddress.Loopback, 0 );
+            listener.Start();
+            int port = ( (IPEndPoint) listener.LocalEndpoint ).Port;
+            listener.Stop();
+            return port;
+        }
+
+        #endregion
+
+        #region Nested Types
+
+        private class RestStateReceiver : IEventReceiver
+        {
+            public readonly BlockingCollection<RestConnectionStateEvent> Received = new BlockingCollection<RestConnectionStateEvent>();
+
+            public List<EventTypeFilter> EventTypeFilters { get; } = new List<EventTypeFilter> { EventTypeFilter.ConnectionEvents };
+            public List<EventType> EventTypes { get; } = new List<EventType> { EventType.RestConnectionStateEvent };
+
+            public Task OnEventReceived( EventBase eventBase )
+            {
+                Received.Add( (RestConnectionStateEvent) eventBase );
+                return Task.CompletedTask;
+            }
+
+            public void CleanUpData( bool userChanged )
+            {
+            }
+        }
+
+        #endregion
+    }
+}
