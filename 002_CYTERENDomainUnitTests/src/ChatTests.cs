@@ -2,6 +2,7 @@ using System;
 using NUnit.Framework;
 using org.jivesoftware.smack.packet;
 using CYTEREN.Domain.Models.Chat;
+using CYTEREN.Domain.Models.Contacts;
 using CYTEREN.Domain.Models.Events;
 using CYTEREN.Utils;
 

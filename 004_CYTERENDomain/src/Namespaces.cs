@@ -1,6 +1,7 @@
 // Callers import the namespaces CYTEREN.Domain.Services.Messaging and
 // CYTEREN.Domain.Models.Events.Enums (ChatService.cs) and CYTEREN.Domain.ServiceHelper.XmppManager
-// (the UI's EntityStatusViewModel.cs), and the UI tests CYTEREN.Domain.Services.Busylight.Interfaces,
+// (the UI's EntityStatusViewModel.cs), and the tests CYTEREN.Domain.Services.Busylight.Interfaces and
+// CYTEREN.Domain.Models.Contacts,
 // but use no type from them. A namespace exists for another
 // assembly only through a type in it, so each holds this one empty class.
 
@@ -26,6 +27,13 @@ namespace CYTEREN.Domain.ServiceHelper.XmppManager
 }
 
 namespace CYTEREN.Domain.Services.Busylight.Interfaces
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+namespace CYTEREN.Domain.Models.Contacts
 {
     internal static class NamespaceHolder
     {
