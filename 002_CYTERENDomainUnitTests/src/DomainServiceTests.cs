@@ -1,9 +1,6 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Security;
 using System.Threading;
 using System.Threading.Tasks;
@@ -136,16 +133,16 @@ namespace CYTEREN.Domain.UnitTests
         [ Test ]
         public void TestLoginToUnreachableServerReportsBadGateway()
         {
-            var receiver = new ConnectionStateReceiver();
+            var receiver = new EventCollector( new List<EventTypeFilter> { EventTypeFilter.ConnectionEvents }, new List<EventType> { EventType.UciConnectionStateEvent } );
             _eventService.Register( receiver );
             var password = new SecureString();
             password.AppendChar( 'x' );
             var connectionService = Locator.Current.GetService<IUciConnectionService>();
 
-            connectionService!.Login( new ConnectionSettings { NetworkHost = "127.0.0.1", UciPort = ClosedPort(), LoginId = "0001", Password = password } );
+            connectionService!.Login( new ConnectionSettings { NetworkHost = "127.0.0.1", UciPort = TestSupport.FreePort(), LoginId = "0001", Password = password } );
 
-            Assert.IsTrue( receiver.Received.TryTake( out var connectionState, 30000 ) );
-            Assert.AreEqual( 502, connectionState!.ErrorCode );
+            var connectionState = receiver.Take<UciConnectionStateEvent>( 30000 );
+            Assert.AreEqual( 502, connectionState.ErrorCode );
             Assert.AreEqual( UciConnectionState.ConnectionStateFailed, connectionState.ConnectionState );
             Assert.IsFalse( connectionState.UciConnected );
         }
@@ -185,37 +182,6 @@ namespace CYTEREN.Domain.UnitTests
             entry.setCalledNumber( "200" );
             entry.setStartTime( new java.util.Date() );
             return entry;
-        }
-
-        private static int ClosedPort()
-        {
-            var listener = new TcpListener( IPAddress.Loopback, 0 );
-            listener.Start();
-            int port = ( (IPEndPoint) listener.LocalEndpoint ).Port;
-            listener.Stop();
-            return port;
-        }
-
-        #endregion
-
-        #region Nested Types
-
-        private class ConnectionStateReceiver : IEventReceiver
-        {
-            public readonly BlockingCollection<UciConnectionStateEvent> Received = new BlockingCollection<UciConnectionStateEvent>();
-
-            public List<EventTypeFilter> EventTypeFilters { get; } = new List<EventTypeFilter> { EventTypeFilter.ConnectionEvents };
-            public List<EventType> EventTypes { get; } = new List<EventType> { EventType.UciConnectionStateEvent };
-
-            public Task OnEventReceived( EventBase eventBase )
-            {
-                Received.Add( (UciConnectionStateEvent) eventBase );
-                return Task.CompletedTask;
-            }
-
-            public void CleanUpData( bool userChanged )
-            {
-            }
         }
 
         #endregion

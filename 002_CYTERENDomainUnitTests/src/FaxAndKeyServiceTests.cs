@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reactive.Subjects;
 using System.Threading;
 using System.Threading.Tasks;
 using de.cyteren.integration.uci.java.v30.messages.events;
@@ -37,7 +36,7 @@ namespace CYTEREN.Domain.UnitTests
         #region Fields
 
         private StandInServer _server;
-        private StandInConnection _connection;
+        private LoggedInConnection _connection;
 
         #endregion
 
@@ -47,7 +46,7 @@ namespace CYTEREN.Domain.UnitTests
         public void SetUp()
         {
             _server = new StandInServer();
-            _connection = new StandInConnection( _server );
+            _connection = new LoggedInConnection( _server );
             Locator.CurrentMutable.RegisterConstant<IEventService>( new EventService( new List<EventType> { EventType.LocalEvent, EventType.Error } ) );
             Locator.CurrentMutable.RegisterConstant<IUciConnectionService>( _connection );
         }
@@ -196,46 +195,6 @@ namespace CYTEREN.Domain.UnitTests
             public java.util.List getSubscribedModuleInstanceUuids() => throw new NotSupportedException();
             public void unsubscribeFromModuleInstanceState( java.util.List uuid ) => throw new NotSupportedException();
             public void unsubscribeFromAllModuleInstanceState() => throw new NotSupportedException();
-        }
-
-        /// <summary>
-        /// Stand-in for a logged-in UCI connection to the stand-in server.
-        /// </summary>
-        private class StandInConnection : IUciConnectionService
-        {
-            private readonly object _server;
-            private readonly List<object> _listeners = new List<object>();
-
-            public StandInConnection( object server ) => _server = server;
-
-            public UciConnectionState ConnectionState => UciConnectionState.ConnectionStateLoggedIn;
-            public IObservable<bool> IsUciConnectedChanged { get; } = new BehaviorSubject<bool>( true );
-            public Version ServerVersion => null;
-            public bool SoftPhoneEnabled => false;
-            public bool IsActiveDirectoryLogin => false;
-
-            public TEvents Listener<TEvents>() where TEvents : class
-            {
-                lock ( _listeners ) return _listeners.OfType<TEvents>().Single();
-            }
-
-            public TRequests GetRequests<TRequests>() where TRequests : class => _server as TRequests;
-
-            public bool SubscribeEvents<TEvents>( TEvents listener ) where TEvents : class
-            {
-                lock ( _listeners ) _listeners.Add( listener );
-                return true;
-            }
-
-            public void UnsubscribeEvents<TEvents>( TEvents listener ) where TEvents : class
-            {
-                lock ( _listeners ) _listeners.Remove( listener );
-            }
-
-            public void Login( ConnectionSettings connectionSettings ) => throw new NotSupportedException();
-            public void Logout( bool notifyUciServer ) => throw new NotSupportedException();
-            public Task<bool> WaitForUciConnectionState( UciConnectionState connectionState, TimeSpan timeout ) => Task.FromResult( true );
-            public bool IsPermissionGranted( string permission ) => true;
         }
 
         #endregion

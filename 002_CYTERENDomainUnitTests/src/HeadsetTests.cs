@@ -1,4 +1,3 @@
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
@@ -27,7 +26,8 @@ namespace CYTEREN.Domain.UnitTests
             var eventService = new EventService( new List<EventType> { EventType.LocalEvent, EventType.Error } );
             Locator.CurrentMutable.RegisterConstant<IEventService>( eventService );
             Locator.CurrentMutable.RegisterConstant<IUciUserStateService>( new UciUserStateService() );
-            var receiver = new HeadsetActionReceiver();
+            // Listens for headset actions as PhoneService and SipService do.
+            var receiver = new EventCollector( new List<EventTypeFilter> { EventTypeFilter.HardwareEvents }, new List<EventType> { EventType.HeadsetActionEvent } );
             eventService.Register( receiver );
 
             var device = new Device( "headset-test", "Stand-in headset", 0x1234 );
@@ -46,8 +46,8 @@ namespace CYTEREN.Domain.UnitTests
 
                 // Lifting the hook while ringing answers the call that rings.
                 device.CallControl.SendSignal( SignalType.HookSwitch, true );
-                Assert.IsTrue( receiver.Received.TryTake( out var action, 5000 ) );
-                Assert.AreEqual( HeadsetAction.AnswerCall, action!.HeadsetAction );
+                var action = receiver.Take<HeadsetActionEvent>();
+                Assert.AreEqual( HeadsetAction.AnswerCall, action.HeadsetAction );
                 Assert.AreEqual( 7, action.PjCallId );
 
                 ( (IEventService) eventService ).Enqueue( new AudioStateEvent { PhoneAudioState = PhoneAudioState.Connected, PjCallId = 7 } );
@@ -60,26 +60,5 @@ namespace CYTEREN.Domain.UnitTests
             }
         }
 
-        /// <summary>
-        /// Listens for headset actions as PhoneService and SipService do.
-        /// </summary>
-        private class HeadsetActionReceiver : IEventReceiver
-        {
-            public BlockingCollection<HeadsetActionEvent> Received { get; } = new BlockingCollection<HeadsetActionEvent>();
-
-            public List<EventTypeFilter> EventTypeFilters { get; } = new List<EventTypeFilter> { EventTypeFilter.HardwareEvents };
-
-            public List<EventType> EventTypes { get; } = new List<EventType> { EventType.HeadsetActionEvent };
-
-            public Task OnEventReceived( EventBase eventBase )
-            {
-                Received.Add( (HeadsetActionEvent) eventBase );
-                return Task.CompletedTask;
-            }
-
-            public void CleanUpData( bool userChanged )
-            {
-            }
-        }
     }
 }

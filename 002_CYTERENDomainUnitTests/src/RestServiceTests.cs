@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Security;
 using System.Text;
 using System.Threading;
@@ -35,10 +34,10 @@ namespace CYTEREN.Domain.UnitTests
             Locator.CurrentMutable.RegisterConstant<IEventService>( eventService );
             Locator.CurrentMutable.RegisterConstant<IRestLoginService>( new RestLoginService() );
             Locator.CurrentMutable.RegisterConstant<IRestUsersService>( new RestUsersService() );
-            var receiver = new RestStateReceiver();
+            var receiver = new EventCollector( new List<EventTypeFilter> { EventTypeFilter.ConnectionEvents }, new List<EventType> { EventType.RestConnectionStateEvent } );
             eventService.Register( receiver );
 
-            int port = FreePort();
+            int port = TestSupport.FreePort();
             var requests = new ConcurrentQueue<string>();
             using var listener = new HttpListener();
             listener.Prefixes.Add( $"http://127.0.0.1:{port}/rest/" );
@@ -51,8 +50,8 @@ namespace CYTEREN.Domain.UnitTests
             ( (IEventService) eventService ).Enqueue( new XmppConfigurationEvent(
                 new ConnectionSettings { NetworkHost = "127.0.0.1", ManualWebPortOverride = port.ToString(), LoginId = "0001", Password = password } ) );
 
-            Assert.IsTrue( receiver.Received.TryTake( out var state, 10000 ), string.Join( " | ", requests ) );
-            Assert.IsTrue( state!.RestConnected );
+            var state = receiver.Take<RestConnectionStateEvent>( 10000, string.Join( " | ", requests ) );
+            Assert.IsTrue( state.RestConnected );
             Assert.AreEqual( "Ada Lovelace", Locator.Current.GetService<IRestUsersService>()!.GetOwnName() );
             CollectionAssert.AreEqual( new[] { "POST /rest/login", "GET /rest/users/me Bearer tok-1" }, requests );
             listener.Stop();
@@ -96,37 +95,6 @@ namespace CYTEREN.Domain.UnitTests
                 context.Response.ContentType = "application/json";
                 context.Response.OutputStream.Write( bytes, 0, bytes.Length );
                 context.Response.Close();
-            }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener( IPAddress.Loopback, 0 );
-            listener.Start();
-            int port = ( (IPEndPoint) listener.LocalEndpoint ).Port;
-            listener.Stop();
-            return port;
-        }
-
-        #endregion
-
-        #region Nested Types
-
-        private class RestStateReceiver : IEventReceiver
-        {
-            public readonly BlockingCollection<RestConnectionStateEvent> Received = new BlockingCollection<RestConnectionStateEvent>();
-
-            public List<EventTypeFilter> EventTypeFilters { get; } = new List<EventTypeFilter> { EventTypeFilter.ConnectionEvents };
-            public List<EventType> EventTypes { get; } = new List<EventType> { EventType.RestConnectionStateEvent };
-
-            public Task OnEventReceived( EventBase eventBase )
-            {
-                Received.Add( (RestConnectionStateEvent) eventBase );
-                return Task.CompletedTask;
-            }
-
-            public void CleanUpData( bool userChanged )
-            {
             }
         }
 

@@ -53,8 +53,8 @@ namespace CYTEREN.Domain.UnitTests
         [ Test ]
         public void TestIncomingSipCallRingsAndAutoAnswerCallIsAnswered()
         {
-            var receiver = new EventReceiver( new List<EventTypeFilter> { EventTypeFilter.CallEvents, EventTypeFilter.AudioEvents, EventTypeFilter.ConnectionEvents },
-                                              new List<EventType> { EventType.SipIncomingCallEvent, EventType.AudioStateEvent, EventType.SipRegistrationStateEvent } );
+            var receiver = new EventCollector( new List<EventTypeFilter> { EventTypeFilter.CallEvents, EventTypeFilter.AudioEvents, EventTypeFilter.ConnectionEvents },
+                                                new List<EventType> { EventType.SipIncomingCallEvent, EventType.AudioStateEvent, EventType.SipRegistrationStateEvent } );
             _eventService.Register( receiver );
             SipService.InitializeSipStack();
             Locator.CurrentMutable.RegisterConstant<ISipService>( new SipService() );
@@ -148,47 +148,6 @@ namespace CYTEREN.Domain.UnitTests
         #endregion
 
         #region Nested Types
-
-        private class EventReceiver : IEventReceiver
-        {
-            private readonly BlockingCollection<EventBase> _received = new BlockingCollection<EventBase>();
-
-            public EventReceiver( List<EventTypeFilter> eventTypeFilters, List<EventType> eventTypes )
-            {
-                EventTypeFilters = eventTypeFilters;
-                EventTypes = eventTypes;
-            }
-
-            public List<EventTypeFilter> EventTypeFilters { get; }
-            public List<EventType> EventTypes { get; }
-
-            /// <summary>
-            /// The next event of the type; events of other types before it are skipped.
-            /// </summary>
-            public T Take<T>() where T : EventBase
-            {
-                while ( _received.TryTake( out var eventBase, 5000 ) )
-                {
-                    if ( eventBase is T wanted )
-                    {
-                        return wanted;
-                    }
-                }
-
-                Assert.Fail( $"No {typeof( T ).Name}" );
-                return null;
-            }
-
-            public Task OnEventReceived( EventBase eventBase )
-            {
-                _received.Add( eventBase );
-                return Task.CompletedTask;
-            }
-
-            public void CleanUpData( bool userChanged )
-            {
-            }
-        }
 
         /// <summary>
         /// Stand-in for the phone server's call requests: notes the numbers placed.

@@ -1,5 +1,3 @@
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using NUnit.Framework;
 using de.cyteren.com.rpc.server;
@@ -32,7 +30,7 @@ namespace CYTEREN.Domain.UnitTests
         public void TestRequestAndEventOverHttpTransport()
         {
             // The phone server side: the library's XML-RPC server on loopback, serving the stand-in.
-            int serverPort = FreePort(), callbackPort = FreePort();
+            int serverPort = TestSupport.FreePort(), callbackPort = TestSupport.FreePort();
             PhoneServer phoneServer = new PhoneServer();
             HttpXmlRpcServer server = HttpXmlRpcServer.createHttpServerWithHostName( "127.0.0.1", serverPort, "/xml-rpc" );
             server.setRegistry( new RpcObjectRegistry() );
@@ -80,15 +78,6 @@ namespace CYTEREN.Domain.UnitTests
 
         public void receivePermissionsChange( PermissionSetting permissions )
         {
-        }
-
-        private static int FreePort()
-        {
-            TcpListener listener = new TcpListener( IPAddress.Loopback, 0 );
-            listener.Start();
-            int port = ( (IPEndPoint) listener.LocalEndpoint ).Port;
-            listener.Stop();
-            return port;
         }
 
         #endregion

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reactive.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using de.cyteren.integration.uci.java.v30.messages.requests;
@@ -165,45 +164,6 @@ namespace CYTEREN.Domain.UnitTests
         #endregion
 
         #region Nested Types
-
-        /// <summary>
-        /// Stand-in for the logged-in UCI connection: hands out the test's server as request object.
-        /// </summary>
-        private class LoggedInConnection : IUciConnectionService
-        {
-            private readonly object _server;
-
-            public LoggedInConnection( object server )
-            {
-                _server = server;
-            }
-
-            public UciConnectionState ConnectionState => UciConnectionState.ConnectionStateLoggedIn;
-            public IObservable<bool> IsUciConnectedChanged => Observable.Return( true );
-            public Version ServerVersion => null;
-            public bool SoftPhoneEnabled => false;
-            public bool IsActiveDirectoryLogin => false;
-
-            public void Login( ConnectionSettings connectionSettings )
-            {
-            }
-
-            public void Logout( bool notifyUciServer )
-            {
-            }
-
-            public Task<bool> WaitForUciConnectionState( UciConnectionState connectionState, TimeSpan timeout ) => Task.FromResult( connectionState == ConnectionState );
-
-            public bool IsPermissionGranted( string permission ) => true;
-
-            public TRequests GetRequests<TRequests>() where TRequests : class => _server as TRequests;
-
-            public bool SubscribeEvents<TEvents>( TEvents listener ) where TEvents : class => true;
-
-            public void UnsubscribeEvents<TEvents>( TEvents listener ) where TEvents : class
-            {
-            }
-        }
 
         /// <summary>
         /// Server with one redirect: ALWAYS for number 100, disabled.

@@ -110,22 +110,4 @@ public class UciCallListService : UciService<UciCallListEvents, UciCallListReque
     {
         EventService?.Enqueue(new UciCallListChangedEvent { DeletedEntryIds = entryIds.ConvertToStringList() });
     }
-
-    private async Task RunAsync(Action<UciCallListRequests> request)
-    {
-        await Task.Run(() =>
-        {
-            try
-            {
-                if (Requests is { } requests)
-                {
-                    request(requests);
-                }
-            }
-            catch (Exception e)
-            {
-                Logger.Error(e);
-            }
-        });
-    }
 }

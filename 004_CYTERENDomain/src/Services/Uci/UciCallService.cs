@@ -213,22 +213,4 @@ public class UciCallService : UciService<UciCallEvents, UciCallRequests>, IUciCa
     {
         Logger.Debug($"Server asks to accept call {request.getUciCallId()} on phone {request.getPhone()}");
     }
-
-    private async Task RunAsync(Action<UciCallRequests> request)
-    {
-        await Task.Run(() =>
-        {
-            try
-            {
-                if (Requests is { } requests)
-                {
-                    request(requests);
-                }
-            }
-            catch (Exception e)
-            {
-                Logger.Error(e);
-            }
-        });
-    }
 }

@@ -74,22 +74,4 @@ public class UciConferenceService : UciService<UciConferenceCallEvents, UciConfe
     {
         EventService?.Enqueue(new UciConferenceCallStateEvent { ConferenceCall = conferenceCall });
     }
-
-    private async Task RunAsync(Action<UciConferenceCallRequests> request)
-    {
-        await Task.Run(() =>
-        {
-            try
-            {
-                if (Requests is { } requests)
-                {
-                    request(requests);
-                }
-            }
-            catch (Exception e)
-            {
-                Logger.Error(e);
-            }
-        });
-    }
 }

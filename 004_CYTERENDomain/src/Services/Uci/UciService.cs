@@ -107,6 +107,27 @@ public abstract class UciService<TEvents, TRequests> : AsyncQueue<Func<Task>>, I
         return UciConnectionService?.IsPermissionGranted(permission) ?? false;
     }
 
+    /// <summary>
+    /// Runs a request on the thread pool; without a connection it does nothing, and a failure is logged.
+    /// </summary>
+    protected async Task RunAsync(Action<TRequests> request)
+    {
+        await Task.Run(() =>
+        {
+            try
+            {
+                if (Requests is { } requests)
+                {
+                    request(requests);
+                }
+            }
+            catch (Exception e)
+            {
+                Logger.Error(e);
+            }
+        });
+    }
+
     private void Connect()
     {
         // A repeated login notice (after the client reconnected) subscribes anew, not twice.
