@@ -31,4 +31,35 @@ public static class CommonUtils
 
         return Directory.Exists(directory);
     }
+
+    /// <summary>
+    /// A new Guid as URL- and file-name-safe Base64 ('-' and '_' instead of '+' and '/', no padding).
+    /// </summary>
+    public static string GetBase64EncodedGuid()
+    {
+        return Convert.ToBase64String(Guid.NewGuid().ToByteArray()).Replace('+', '-').Replace('/', '_').TrimEnd('=');
+    }
+
+    /// <summary>
+    /// The user's settings folder (%LocalAppData%\CYTEREN); it is created when missing.
+    /// </summary>
+    public static string GetSettingsPath()
+    {
+        var settingsPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CYTEREN");
+        TryCreateDirectoryIfNotExists(settingsPath);
+        return settingsPath;
+    }
+
+    public static string GetCombinedSettingsPath(string fileName)
+    {
+        return Path.Combine(GetSettingsPath(), fileName);
+    }
+
+    /// <summary>
+    /// A path relative to the program's folder, e.g. "customsettings.xml" beside the executable.
+    /// </summary>
+    public static string GetBaseDirectoryWithArgument(string relativePath)
+    {
+        return Path.Combine(AppContext.BaseDirectory, relativePath);
+    }
 }
