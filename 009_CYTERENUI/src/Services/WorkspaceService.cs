@@ -867,6 +867,7 @@ public class WorkspaceService : IWorkspaceService
                     null);
             case WorkspaceFrameContentType.DoorCamera:
             case WorkspaceFrameContentType.CustomPage:
+            case WorkspaceFrameContentType.WebViewUrl:
                 if (!IsWebViewValid(workspaceFrame, out WebView webView) || webView == null)
                 {
                     return null;

@@ -1,0 +1,10 @@
+namespace CYTEREN.UI.Models.WebViews;
+
+public enum WebViewType
+{
+    Url,
+    CallResponse,
+    DoorCamera,
+    Website,
+    Browser
+}
