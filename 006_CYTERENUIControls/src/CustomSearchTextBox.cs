@@ -5,7 +5,8 @@ namespace CYTEREN.UI.Controls;
 /// <summary>
 /// A search box that lists ItemsSource as suggestions below itself while it has text. A suggestion
 /// chosen by click or by Enter becomes SelectedItem, and PostSelectionFinished tells how it was
-/// chosen. The Down key moves from the text into the list, Escape closes it.
+/// chosen. The Down key moves from the text into the list, Escape closes it. When the DataContext is
+/// an <see cref="ISuggestionProvider"/>, the box asks it for the suggestions to the typed text.
 /// </summary>
 public class CustomSearchTextBox : WatermarkTextBox
 {
@@ -36,7 +37,10 @@ public class CustomSearchTextBox : WatermarkTextBox
 
     public CustomSearchTextBox()
     {
-        _suggestions = new ListBox { MaxHeight = 240 };
+        // Each suggestion is a view model and shows as its view.
+        var suggestionView = new FrameworkElementFactory( typeof( ReactiveContentControl ) );
+        suggestionView.SetBinding( ReactiveContentControl.ViewModelProperty, new Binding() );
+        _suggestions = new ListBox { MaxHeight = 240, ItemTemplate = new DataTemplate { VisualTree = suggestionView } };
         _suggestions.SetBinding( ItemsControl.ItemsSourceProperty,
             new Binding( nameof(ItemsSource) ) { Source = this } );
         _suggestions.PreviewMouseLeftButtonUp += OnSuggestionClicked;
@@ -50,7 +54,37 @@ public class CustomSearchTextBox : WatermarkTextBox
             Child = _suggestions,
         };
 
-        TextChanged += ( _, _ ) => UpdateSuggestions();
+        TextChanged += ( _, _ ) => RequestSuggestions();
+    }
+
+    /// <summary>
+    /// An emptied box clears the suggestions; a text the provider takes as valid is searched, and
+    /// the list is shown again once the search has finished.
+    /// </summary>
+    private async void RequestSuggestions()
+    {
+        UpdateSuggestions();
+
+        if( DataContext is not ISuggestionProvider suggestionProvider )
+        {
+            return;
+        }
+
+        string searchTerm = Text;
+
+        if( string.IsNullOrEmpty( searchTerm ) )
+        {
+            suggestionProvider.ClearSuggestions();
+            return;
+        }
+
+        if( !suggestionProvider.IsSearchTermValid( searchTerm ) )
+        {
+            return;
+        }
+
+        await suggestionProvider.GetSuggestionsAsync( searchTerm );
+        UpdateSuggestions();
     }
 
     protected override void OnPreviewKeyDown( KeyEventArgs e )

@@ -23,6 +23,7 @@ using CYTEREN.Domain.Services.Phone.Interfaces;
 using CYTEREN.Domain.Services.Uci.Interfaces;
 using CYTEREN.Localization;
 using CYTEREN.UI.Controls;
+using CYTEREN.UI.Models.Chat;
 using CYTEREN.UI.Models.Dialogs;
 using CYTEREN.UI.Models.Filter;
 using CYTEREN.UI.Models.Workspace;
@@ -396,7 +397,7 @@ public class ChatViewModel : WidgetViewModel, IContentFilter<ChatFilterViewModel
             switch (chatFilter.ChatSearchMode)
             {
                 // Use currently selected chat session if the filter mode is set to search in current chat session only.
-                case ChatSearchModes.Me:
+                case ChatSearchMode.Me:
                 {
                     // In Me mode with no session selected, IsSearching stays true but no search is
                     // started.

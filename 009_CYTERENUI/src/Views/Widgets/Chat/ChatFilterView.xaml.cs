@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Reactive;
 using System.Reactive.Disposables;
@@ -5,6 +6,7 @@ using System.Reactive.Linq;
 using System.Windows.Controls;
 using ReactiveUI;
 using CYTEREN.UI.Controls;
+using CYTEREN.UI.Models.Chat;
 using CYTEREN.UI.ViewModels.Widgets.Chat;
 
 namespace CYTEREN.UI.Views.Widgets.Chat
@@ -20,6 +22,8 @@ namespace CYTEREN.UI.Views.Widgets.Chat
         public ChatFilterView()
         {
             InitializeComponent();
+
+            ListBoxChatSearchMode.ItemsSource = Enum.GetValues<ChatSearchMode>();
 
             // Subscriptions live only while the view is active; each is added to the activation
             // disposable so deactivation tears down the Return-key handler and all three bindings

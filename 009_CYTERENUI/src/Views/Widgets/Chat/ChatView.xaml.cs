@@ -78,6 +78,44 @@ namespace CYTEREN.UI.Views.Widgets.Chat
                                  viewModel => viewModel.CommandSendMessage,
                                  view => view.ButtonSendMessage)
                     .DisposeWith(disposable);
+                this.BindCommand(ViewModel,
+                                 viewModel => viewModel.CommandPlaceCall,
+                                 view => view.MenuItemPlaceCall)
+                    .DisposeWith(disposable);
+                this.BindCommand(ViewModel,
+                                 viewModel => viewModel.CommandSendEmail,
+                                 view => view.MenuItemSendEmail)
+                    .DisposeWith(disposable);
+                this.BindCommand(ViewModel,
+                                 viewModel => viewModel.CommandHideChatSession,
+                                 view => view.MenuItemHideChatSession)
+                    .DisposeWith(disposable);
+                this.OneWayBind(ViewModel,
+                                viewModel => viewModel.ChatSessionViewModels,
+                                view => view.ListBoxChatSessions.ItemsSource)
+                    .DisposeWith(disposable);
+                this.OneWayBind(ViewModel,
+                                viewModel => viewModel.SelectedChatSessionViewModel.ChatMessages,
+                                view => view.ItemsControlChatMessages.ItemsSource)
+                    .DisposeWith(disposable);
+                this.OneWayBind(ViewModel,
+                                viewModel => viewModel.ChatSearchResults,
+                                view => view.ItemsControlChatSearchResults.ItemsSource)
+                    .DisposeWith(disposable);
+                // Scrolling to the end of the search results loads the next page of hits, and
+                // scrolling to the top of the messages loads older ones from the history.
+                ScrollViewerChatSearchResults.Events()
+                                             .ScrollChanged
+                                             .Where(e => e.VerticalChange > 0 && e.VerticalOffset + e.ViewportHeight >= e.ExtentHeight)
+                                             .Select(_ => Unit.Default)
+                                             .InvokeCommand(ViewModel, viewModel => viewModel.CommandLoadChatSearchResults)
+                                             .DisposeWith(disposable);
+                scrollViewerChatMessages?.Events()
+                                        .ScrollChanged
+                                        .Where(e => e.VerticalChange < 0 && e.VerticalOffset <= 0)
+                                        .Select(_ => Unit.Default)
+                                        .InvokeCommand(ViewModel, viewModel => viewModel.CommandLoadChatMessages)
+                                        .DisposeWith(disposable);
                 this.OneWayBind(ViewModel,
                                 viewModel => viewModel.FilterViewModel,
                                 view => view.ContentControlFilter.ViewModel)

@@ -8,6 +8,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using ReactiveUI;
 using ReactiveUI.Validation.Extensions;
+using CYTEREN.Domain.Models.Conferences;
 using CYTEREN.UI.Controls;
 using CYTEREN.UI.Models.Dialogs;
 using CYTEREN.UI.ViewModels.Controls;
@@ -30,6 +31,8 @@ public partial class AddConferenceView : IDialogView
     public AddConferenceView()
     {
         InitializeComponent();
+
+        ComboBoxOccurence.ItemsSource = Enum.GetValues<RestOccurence>();
 
         // Everything registered here is disposed when the view deactivates, so reactivating it
         // does not stack duplicate handlers.
