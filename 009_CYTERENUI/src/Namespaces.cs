@@ -1,0 +1,26 @@
+// Callers import namespaces that hold no type they use. A namespace exists only through a type in
+// it, so each holds this one empty class; the comment names the importer.
+
+// Models/Workspace/AttachableInfo.cs
+namespace CYTEREN.UI.ViewModels.Pages.WorkspacePages
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// Services/WorkspaceService.cs
+namespace CYTEREN.UI.ViewModels.Settings
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// Services/WorkspaceService.cs
+namespace CYTEREN.UI.ViewModels.Workspace.Interfaces
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
