@@ -24,3 +24,35 @@ namespace CYTEREN.UI.ViewModels.Workspace.Interfaces
     {
     }
 }
+
+// ViewModels/Dialogs/FloatingCallManager/Controls/CallActions/Consultation/*EntityStatusFieldViewModel.cs
+namespace CYTEREN.UI.Events
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Dialogs/FloatingCallManager/Controls/CallParticipantViewModel.cs
+namespace CYTEREN.UI.ViewModels.Dialogs.FloatingCallManager.Controls.CallActions.Conversation
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Dialogs/FloatingCallManager/Controls/CallParticipantViewModel.cs
+namespace CYTEREN.UI.ViewModels.Dialogs.FloatingCallManager.Controls.CallActions.ConversationHold
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Dialogs/FloatingCallManager/Controls/CallParticipantViewModel.cs
+namespace CYTEREN.UI.ViewModels.Dialogs.FloatingCallManager.Controls.CallActions.ConversationResume
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
