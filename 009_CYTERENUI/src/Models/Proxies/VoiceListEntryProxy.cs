@@ -35,6 +35,8 @@ public class VoiceListEntryProxy:AbstractNotifyPropertyChanged, IDisposable
     public DateTime StartTime => UciVoiceListEntry.StartTime;
 
     public TimeSpan Duration => UciVoiceListEntry.Duration;
+
+    public bool IsRecordedCall => UciVoiceListEntry.IsRecordedCall;
     
     public VoiceListEntryProxy(UciVoiceListEntry uciVoiceVoiceListEntry)
     {
