@@ -1,6 +1,14 @@
 // Callers import namespaces that hold no type they use. A namespace exists only through a type in
 // it, so each holds this one empty class; the comment names the importer.
 
+// Models/Settings.cs
+namespace CYTEREN.UI.Models.Updater
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
 // Models/Workspace/AttachableInfo.cs
 namespace CYTEREN.UI.ViewModels.Pages.WorkspacePages
 {
