@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Microsoft.Win32;
 
 namespace CYTEREN.Utils;
 
@@ -61,5 +62,109 @@ public static class CommonUtils
     public static string GetBaseDirectoryWithArgument(string relativePath)
     {
         return Path.Combine(AppContext.BaseDirectory, relativePath);
+    }
+
+    private const string FaxPrinterKey = @"SOFTWARE\CYTEREN\WINAPP\FaxPrinter";
+
+    /// <summary>
+    /// Asks a yes/no question in a message box: true for yes, false for no, null when no box
+    /// could be shown.
+    /// </summary>
+    public static bool? TryShowQuestionMessageBox(string text, string caption)
+    {
+        // MB_YESNO | MB_ICONQUESTION | MB_TOPMOST; IDYES is 6 and IDNO 7.
+        return TryShowMessageBox(text, caption, 0x00000004 | 0x00000020 | 0x00040000) switch
+        {
+            6 => true,
+            7 => false,
+            _ => null
+        };
+    }
+
+    /// <summary>
+    /// Shows an error in a message box; false when none could be shown.
+    /// </summary>
+    public static bool TryShowErrorMessageBox(string text, string caption)
+    {
+        // MB_OK | MB_ICONERROR | MB_TOPMOST
+        return TryShowMessageBox(text, caption, 0x00000010 | 0x00040000) != 0;
+    }
+
+    /// <summary>
+    /// Tells the fax printer which program takes its print jobs: this one.
+    /// </summary>
+    public static void AddFaxPrinterShortcut()
+    {
+        if (!OperatingSystem.IsWindows() || string.IsNullOrEmpty(Environment.ProcessPath))
+        {
+            return;
+        }
+
+        try
+        {
+            using var key = Registry.CurrentUser.CreateSubKey(FaxPrinterKey);
+            key?.SetValue("Application", Environment.ProcessPath, RegistryValueKind.String);
+        }
+        catch (Exception)
+        {
+            // the fax printer then finds no program; nothing else depends on it
+        }
+    }
+
+    public static void RemoveFaxPrinterShortcut()
+    {
+        if (!OperatingSystem.IsWindows())
+        {
+            return;
+        }
+
+        try
+        {
+            using var key = Registry.CurrentUser.OpenSubKey(FaxPrinterKey, true);
+            key?.DeleteValue("Application", false);
+        }
+        catch (Exception)
+        {
+            // ignored
+        }
+    }
+
+    /// <summary>
+    /// When configureFaxPrinter is set, the fax printer is told how to hand a job on: the text file
+    /// with the fax number and the printed PDF, as FaxPrinterCommandLineArgs reads them.
+    /// </summary>
+    public static void ApplyFaxPrinterConfiguration(bool configureFaxPrinter)
+    {
+        if (!configureFaxPrinter || !OperatingSystem.IsWindows())
+        {
+            return;
+        }
+
+        try
+        {
+            using var key = Registry.CurrentUser.CreateSubKey(FaxPrinterKey);
+            key?.SetValue("Arguments", "/TEXTFILE=\"%1\" /PDFFILE=\"%2\"", RegistryValueKind.String);
+        }
+        catch (Exception)
+        {
+            // ignored
+        }
+    }
+
+    private static int TryShowMessageBox(string text, string caption, uint type)
+    {
+        if (!OperatingSystem.IsWindows())
+        {
+            return 0;
+        }
+
+        try
+        {
+            return NativeUtils.MessageBox(IntPtr.Zero, text, caption, type);
+        }
+        catch (Exception)
+        {
+            return 0;
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
@@ -52,5 +53,32 @@ public static class TextExtensions
         }
 
         return ImageFileExtensions.Contains(Path.GetExtension(fileName).ToLowerInvariant());
+    }
+
+    /// <summary>
+    /// Stores a list of names as one text: each name quoted, separated by commas
+    /// ("\"Headset\",\"Speaker\"").
+    /// </summary>
+    public static string StringListToQuotedString(this IEnumerable<string> values)
+    {
+        return string.Join(",", values.Select(value => "\"" + value + "\""));
+    }
+
+    /// <summary>
+    /// Reads a list stored by StringListToQuotedString back; a text without quotes is one name.
+    /// </summary>
+    public static List<string> StringToStringList(this string? value)
+    {
+        if (string.IsNullOrEmpty(value))
+        {
+            return new List<string>();
+        }
+
+        if (!value.Contains('"'))
+        {
+            return new List<string> { value };
+        }
+
+        return Regex.Matches(value, "\"([^\"]*)\"").Select(match => match.Groups[1].Value).ToList();
     }
 }
