@@ -1,4 +1,5 @@
 using System.Windows;
+using System.Windows.Interop;
 using CYTEREN.Utils;
 
 namespace CYTEREN.UI.Helper;
@@ -22,7 +23,7 @@ public static class WindowHelper
         {
             SystemCommands.RestoreWindow(window);
         }
-        NativeUtils.ActivateWindow(window);
+        NativeUtils.ActivateWindow(new WindowInteropHelper(window).Handle);
     }
 
     public static void ReactivateMainWindow()
