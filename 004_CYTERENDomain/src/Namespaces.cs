@@ -1,6 +1,7 @@
 // Callers import the namespaces CYTEREN.Domain.Services.Messaging and
 // CYTEREN.Domain.Models.Events.Enums (ChatService.cs) and CYTEREN.Domain.ServiceHelper.XmppManager
-// (the UI's EntityStatusViewModel.cs), and the tests CYTEREN.Domain.Services.Busylight.Interfaces and
+// (the UI's EntityStatusViewModel.cs), CYTEREN.Domain.Extensions (the UI's WorkspaceSetupViewModel.cs and
+// Favorites view models), and the tests CYTEREN.Domain.Services.Busylight.Interfaces and
 // CYTEREN.Domain.Models.Contacts,
 // but use no type from them. A namespace exists for another
 // assembly only through a type in it, so each holds this one empty class.
@@ -34,6 +35,13 @@ namespace CYTEREN.Domain.Services.Busylight.Interfaces
 }
 
 namespace CYTEREN.Domain.Models.Contacts
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+namespace CYTEREN.Domain.Extensions
 {
     internal static class NamespaceHolder
     {

@@ -9,6 +9,14 @@ namespace CYTEREN.UI.Models.Updater
     }
 }
 
+// Models/Workspace/Workspace.cs, ViewModels/Widgets/FunctionKeys/FunctionKeysViewModel.cs
+namespace CYTEREN.UI.Extensions
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
 // Models/Workspace/AttachableInfo.cs
 namespace CYTEREN.UI.ViewModels.Pages.WorkspacePages
 {
