@@ -89,7 +89,7 @@ namespace CYTEREN.UI.ViewModels.Widgets.WebViews
         }
 
         #region Private Methods
-        public async Task SetAuthenticatedUriAsync(bool isLoggedOut)
+        public async Task SetAuthenticatedUriAsync(bool isLoggedOut = false)
         {
             Uri neonUri;
 

@@ -129,6 +129,18 @@ public partial class WorkspaceSetupAttachableView : ReactiveUserControl<Workspac
 
     private void Activate(CompositeDisposable obj)
     {
+        this
+            .OneWayBind(ViewModel,
+                viewModel => viewModel!.Title,
+                view => view.TextBlockTitle.Text)
+            .DisposeWith(obj);
+
+        this
+            .OneWayBind(ViewModel,
+                viewModel => viewModel!.IconUri,
+                view => view.ImageWidget.UriSource)
+            .DisposeWith(obj);
+
         // In-use widgets are dimmed to 30% opacity so they read as unavailable.
         this
             .OneWayBind(ViewModel,
