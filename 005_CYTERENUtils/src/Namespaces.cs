@@ -8,3 +8,11 @@ namespace CYTEREN.Utils.Arrays
     {
     }
 }
+
+// 009: ViewModels/Widgets/Chat/ChatViewModel.cs
+namespace CYTEREN.Utils.Various
+{
+    internal static class NamespaceHolder
+    {
+    }
+}

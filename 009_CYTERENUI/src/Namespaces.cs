@@ -72,3 +72,27 @@ namespace CYTEREN.UI.ViewModels.Dialogs.FloatingCallManager.Controls.CallActions
     {
     }
 }
+
+// ViewModels/Widgets/Conferences/ConferencesViewModel.cs
+namespace CYTEREN.UI.Models.SingleSelect
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Widgets/Conferences/ConferencesViewModel.cs
+namespace CYTEREN.UI.Models.Synchronization
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Widgets/Conferences/Controls/ConferenceEntityStatusFieldViewModel.cs
+namespace CYTEREN.UI.ViewModels.Widgets.Lists
+{
+    internal static class NamespaceHolder
+    {
+    }
+}

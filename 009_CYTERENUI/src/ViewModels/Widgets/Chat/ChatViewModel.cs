@@ -16,6 +16,7 @@ using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using Splat;
 using CYTEREN.Domain.Models.Chat;
+using CYTEREN.Domain.Models.Events;
 using CYTEREN.Domain.Models.Phone;
 using CYTEREN.Domain.Services.Chat;
 using CYTEREN.Domain.Services.Chat.Interfaces;
@@ -150,7 +151,7 @@ public class ChatViewModel : WidgetViewModel, IContentFilter<ChatFilterViewModel
 
         var isPeerLoggedOnObservable = this.WhenAnyValue(x => x.SelectedChatSessionViewModel.EntityStatus.UciUserStateProxy)
             .WhereNotNull()
-            .Select(uciUserState => uciUserState.ChatPresence != PresenceKind.Unavailable);
+            .Select(uciUserState => uciUserState.ChatPresence != XmppPresenceState.Unavailable);
 
         var hasInstantMessagingPermissionObservable = Observable.Return(HasInstantMessagingPermission());
         var hasInstantMessagingSendFilePermissionObservable = Observable.Return(HasInstantMessagingSendFilePermission());
@@ -620,7 +621,7 @@ public class ChatViewModel : WidgetViewModel, IContentFilter<ChatFilterViewModel
         }
 
         bool isPeerChatSession = SelectedChatSessionViewModel.IsPeerToPeerChatSession;
-        bool isPeerLoggedOn = SelectedChatSessionViewModel.EntityStatus?.UciUserStateProxy.ChatPresence != PresenceKind.Unavailable;
+        bool isPeerLoggedOn = SelectedChatSessionViewModel.EntityStatus?.UciUserStateProxy.ChatPresence != XmppPresenceState.Unavailable;
         bool isOwnUserAllowedSendFiles = HasInstantMessagingSendFilePermission();
 
         return IsSendAttachmentAllowed(isPeerChatSession: isPeerChatSession, isPeerLoggedOn: isPeerLoggedOn, isOwnUserAllowedSendFiles: isOwnUserAllowedSendFiles);
