@@ -4,7 +4,7 @@ using Microsoft.Win32;
 
 namespace CYTEREN.Utils;
 
-public static class CommonUtils
+public static partial class CommonUtils
 {
     /// <summary>
     /// Makes an absolute URI of an address typed without a scheme: "pbx.example.com/app" gives
@@ -14,6 +14,23 @@ public static class CommonUtils
     {
         var value = uri.Trim();
         return value.Contains("://", StringComparison.Ordinal) ? new Uri(value) : new Uri("http://" + value);
+    }
+
+    /// <summary>
+    /// The URI of a link such as a chat message's "file:///C:/Received/a.png".
+    /// </summary>
+    public static Uri CreateUri(string uri)
+    {
+        return new Uri(uri);
+    }
+
+    /// <summary>
+    /// The folder of the file a "file:///" link names: "file:///C:/Received/a.png" gives
+    /// "C:\Received".
+    /// </summary>
+    public static string GetFolderPathFromUri(string uri)
+    {
+        return Path.GetDirectoryName(new Uri(uri).LocalPath);
     }
 
     /// <summary>
