@@ -25,6 +25,14 @@ namespace CYTEREN.UI.ViewModels.Pages.WorkspacePages
     }
 }
 
+// ViewModels/Widgets/FaxList/FaxListViewModel.cs
+namespace CYTEREN.UI.Models.Workspace.AttachableDefinition
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
 // Services/WorkspaceService.cs
 namespace CYTEREN.UI.ViewModels.Settings
 {
