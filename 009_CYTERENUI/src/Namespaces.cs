@@ -104,3 +104,35 @@ namespace CYTEREN.UI.ViewModels.Widgets.Lists
     {
     }
 }
+
+// ViewModels/FocusArea/Controls/{CallNotification,ChatMessageNotification,ChatStatusPresets,FaxNotification}ViewModel.cs
+namespace CYTEREN.Domain.Resources
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/MainViewModel.cs
+namespace CYTEREN.Domain.Models.Various.ChatStatus
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/MainViewModel.cs
+namespace CYTEREN.UI.Annotations
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/FocusArea/FocusAreaViewModel.cs
+namespace CYTEREN.UI.ViewModels.MainArea
+{
+    internal static class NamespaceHolder
+    {
+    }
+}

@@ -5,7 +5,7 @@ using ReactiveUI;
 
 using CYTEREN.Localization;
 using CYTEREN.UI.ViewModels.FocusArea;
-using static CYTEREN.UI.Common.Constants;
+using static SolvaRia.Utils.Utils.Constants;
 
 
 namespace CYTEREN.UI.Views.FocusArea;
