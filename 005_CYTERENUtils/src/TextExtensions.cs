@@ -43,6 +43,14 @@ public static class TextExtensions
     }
 
     /// <summary>
+    /// True when the name of a list entry is given, that is neither empty nor blank.
+    /// </summary>
+    public static bool HasName(this string name)
+    {
+        return !string.IsNullOrWhiteSpace(name);
+    }
+
+    /// <summary>
     /// True for a file name, path or file URL with the extension of an image file.
     /// </summary>
     public static bool IsImageFilename(this string fileName)

@@ -4,6 +4,7 @@ using NAudio.Wave;
 using NLog;
 using SolvaRia.Utils.Utils;
 using CYTEREN.Domain.Services.Audio.Interfaces;
+using CYTEREN.Domain.Services.Various.Interfaces;
 
 namespace CYTEREN.Domain.Services.Audio;
 

@@ -1,4 +1,4 @@
-namespace CYTEREN.Domain.Services.Audio.Interfaces;
+namespace CYTEREN.Domain.Services.Various.Interfaces;
 
 /// <summary>
 /// Plays one sound at a time, a file or a stream such as a voicemail, and reports its progress.

@@ -17,6 +17,12 @@ public partial class AlwaysRedirectsView
 
         this.WhenActivated(disposable =>
         {
+            this.OneWayBind(
+                    ViewModel,
+                    viewModel => viewModel.Redirections,
+                    view => view.ItemsControlRedirections.ItemsSource)
+                .DisposeWith(disposable);
+
             // Bound inside WhenActivated so the command subscription ends when the view
             // deactivates.
             this.BindCommand(

@@ -17,6 +17,11 @@ public partial class FmcPhonesView
 
     this.WhenActivated(disposable =>
     {
+      this.OneWayBind(this.ViewModel,
+      viewModel => viewModel.FmcPhones,
+       view => view.ItemsControlFmcPhones.ItemsSource)
+       .DisposeWith(disposable);
+
       // BindCommand also ties the button's enabled state to the command's CanExecute.
       this.BindCommand(this.ViewModel,
       viewModel => viewModel.CommandOpenRedirectSettingsDialog,

@@ -17,6 +17,11 @@ public partial class FunctionKeysView
 
     this.WhenActivated(disposable =>
     {
+      this.OneWayBind(this.ViewModel,
+      viewModel => viewModel.FunctionKeys,
+       view => view.ItemsControlFunctionKeys.ItemsSource)
+       .DisposeWith(disposable);
+
       // BindCommand also ties the button's enabled state to the command's CanExecute.
       this.BindCommand(this.ViewModel,
       viewModel => viewModel.CommandOpenFunctionKeyEditorSettingsDialog,

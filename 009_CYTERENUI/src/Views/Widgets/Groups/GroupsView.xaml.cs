@@ -14,6 +14,7 @@ namespace CYTEREN.UI.Views.Widgets.Groups
         {
             InitializeComponent ();
             this.WhenActivated (disposable => {
+                this.OneWayBind (ViewModel, viewModel => viewModel.Groups, view => view.ItemsControlGroups.ItemsSource).DisposeWith (disposable);
                 // Keeps DataContext equal to ViewModel, so plain XAML bindings see the current
                 // groups view model, including after it is replaced.
                 this.WhenAnyValue (x => x.ViewModel).BindTo (this, x => x.DataContext).DisposeWith (disposable);

@@ -14,6 +14,7 @@ namespace CYTEREN.UI.Views.Widgets.Modules
         {
             InitializeComponent ();
             this.WhenActivated (disposable => {
+                this.OneWayBind (ViewModel, viewModel => viewModel.Modules, view => view.ItemsControlModules.ItemsSource).DisposeWith (disposable);
                 // Copying ViewModel into DataContext lets XAML bindings inside this control reach
                 // the same view model that ReactiveUI uses; it follows later ViewModel changes.
                 this.WhenAnyValue (x => x.ViewModel).BindTo (this, x => x.DataContext).DisposeWith (disposable);
