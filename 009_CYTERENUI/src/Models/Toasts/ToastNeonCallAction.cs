@@ -1,12 +1,11 @@
 namespace CYTEREN.UI.Models.Toasts;
 
 /// <summary>
-/// The answer chosen on a meeting invite toast; None rejects the invite, the others accept it and
-/// are passed to the meeting web view by name.
+/// The answer to a meeting invite toast: None rejects the invite, Accept joins the meeting; the
+/// meeting web view gets the name of the answer.
 /// </summary>
 public enum ToastNeonCallAction
 {
     None,
-    Audio,
-    Video
+    Accept
 }

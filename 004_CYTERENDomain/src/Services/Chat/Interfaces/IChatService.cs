@@ -1,5 +1,6 @@
 using DynamicData;
 using CYTEREN.Domain.Models.Chat;
+using CYTEREN.Domain.Models.Events;
 
 namespace CYTEREN.Domain.Services.Chat.Interfaces;
 
@@ -44,4 +45,9 @@ public interface IChatService
         string destinationFolder);
 
     void RejectFile(Peer2PeerChatSession chatSession, FileTransferDetails fileTransferDetails);
+
+    /// <summary>
+    /// Sends the own chat presence state to the chat server.
+    /// </summary>
+    Task SetOwnPresenceAsync(XmppPresenceState presenceState);
 }
