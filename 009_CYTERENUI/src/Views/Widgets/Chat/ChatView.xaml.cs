@@ -184,6 +184,13 @@ namespace CYTEREN.UI.Views.Widgets.Chat
                         ViewModel!.IsInputFocused = isFocused;
                     })
                     .DisposeWith(disposable);
+                // The view model asks for the input focus when a session is selected, possibly
+                // from a background thread.
+                this.WhenAnyValue(x => x.ViewModel!.IsInputFocused)
+                    .Where(isInputFocused => isInputFocused)
+                    .ObserveOn(RxApp.MainThreadScheduler)
+                    .Subscribe(_ => TextBoxSendMessage.Focus())
+                    .DisposeWith(disposable);
                 this.WhenAnyValue(x => x.ViewModel!.SelectedChatSessionViewModel)
                     .Subscribe(_ =>
                     {
