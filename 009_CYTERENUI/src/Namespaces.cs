@@ -136,3 +136,99 @@ namespace CYTEREN.UI.ViewModels.MainArea
     {
     }
 }
+
+// ViewModels/Dialogs/Settings/Browser/Controls/SettingsBrowserWebViewViewModel.cs
+namespace CYTEREN.UI.Constants
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Dialogs/Settings/Browser/Controls/SettingsBrowserWebViewViewModel.cs
+namespace CYTEREN.UI.Helper.Converter
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Dialogs/Settings/Base/SettingsCategoryViewModel.cs, SettingsBrowserWebViewViewModel.cs
+namespace CYTEREN.UI.Helper.Dialog
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Dialogs/Settings/Browser/Controls/SettingsBrowserWebViewViewModel.cs
+namespace CYTEREN.UI.Models.MenuItems
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Dialogs/Settings/Base/SettingsCategoryViewModel.cs, SettingsBrowserWebViewViewModel.cs
+namespace CYTEREN.UI.Models.Tabs
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Dialogs/Settings/Chat/Controls/SettingsChatReceiveFilesViewModel.cs
+namespace CYTEREN.UI.Services.Base
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Dialogs/Settings/Chat/Controls/*.cs
+namespace CYTEREN.UI.ViewModels.Common.Base
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Dialogs/Settings/Browser/Controls/SettingsBrowserUrlsViewModel.cs
+namespace CYTEREN.UI.ViewModels.Controls.Picker
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Dialogs/Settings/Browser/SettingsBrowserViewModel.cs
+namespace CYTEREN.UI.ViewModels.Controls.Selector.ItemsProviders
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Dialogs/Settings/Browser/Controls/SettingsBrowserWebViewViewModel.cs
+namespace CYTEREN.UI.ViewModels.Messages
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Dialogs/Settings/Base/SettingsCategoryViewModel.cs, SettingsBrowserWebViewViewModel.cs
+namespace CYTEREN.UI.ViewModels.ViewViewModels
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Dialogs/Settings/Browser/Controls/SettingsBrowserWebViewViewModel.cs
+namespace CYTEREN.UI.ViewModels.ViewViewModels.Tabs
+{
+    internal static class NamespaceHolder
+    {
+    }
+}

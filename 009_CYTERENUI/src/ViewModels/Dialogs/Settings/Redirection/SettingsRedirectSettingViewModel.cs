@@ -1,6 +1,7 @@
 using System.Reactive.Linq;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
+using CYTEREN.Domain.Models.Uci.Lists;
 using CYTEREN.Domain.Models.Uci.Redirect;
 using CYTEREN.Localization;
 using CYTEREN.UI.Models;

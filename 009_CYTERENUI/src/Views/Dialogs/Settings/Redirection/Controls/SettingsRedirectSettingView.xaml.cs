@@ -2,8 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Reactive.Disposables;
 using ReactiveUI;
+using CYTEREN.Domain.Models.Uci.Lists;
 using CYTEREN.Domain.Models.Uci.Redirect;
-using CYTEREN.UI.ViewModels.Dialogs.Settings.Redirection.Controls;
+using CYTEREN.UI.ViewModels.Dialogs.Settings.Redirection;
 
 namespace CYTEREN.UI.Views.Dialogs.Settings.Redirection.Controls;
 

@@ -2,7 +2,7 @@ using System.Reactive.Disposables;
 
 using ReactiveUI;
 
-using CYTEREN.UI.ViewModels.Dialogs.Settings.Redirection.Controls;
+using CYTEREN.UI.ViewModels.Dialogs.Settings.Redirection;
 
 namespace CYTEREN.UI.Views.Dialogs.Settings.Redirection.Controls;
 
