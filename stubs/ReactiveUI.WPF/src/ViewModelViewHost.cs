@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace ReactiveUI
 {
-	internal sealed class ViewModelViewHost : ContentControl
+	public sealed class ViewModelViewHost : ContentControl
 	{
 		public static readonly DependencyProperty ViewModelProperty = DependencyProperty.Register(
 			nameof(ViewModel), typeof(object), typeof(ViewModelViewHost),
