@@ -13,7 +13,6 @@ using Splat;
 using CYTEREN.Domain.Models.Chat;
 using CYTEREN.Domain.Models.Uci;
 using CYTEREN.Domain.Models.Uci.Account;
-using CYTEREN.Domain.Services.Audio.Interfaces;
 using CYTEREN.Domain.Services.Chat;
 using CYTEREN.Domain.Services.Chat.Interfaces;
 using CYTEREN.Domain.Services.Uci.Interfaces;
