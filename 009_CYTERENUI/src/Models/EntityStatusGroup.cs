@@ -13,5 +13,12 @@ public enum EntityStatusGroup
     Outlook,
     MultiUserChat,
     TemporaryMultiUserChat,
-    Other
+    Other,
+
+    // Other names the callers use for the groups above.
+    Available = User,
+    RingingEntities = User,
+    Foreign = AddressBook,
+    Room = MultiUserChat,
+    TransientRoom = TemporaryMultiUserChat
 }
