@@ -1,6 +1,6 @@
 // Callers import the namespaces CYTEREN.Domain.Services.Messaging and
 // CYTEREN.Domain.Models.Events.Enums (ChatService.cs) and CYTEREN.Domain.ServiceHelper.XmppManager
-// (the UI's EntityStatusViewModel.cs), CYTEREN.Domain.Extensions (the UI's WorkspaceSetupViewModel.cs and
+// and CYTEREN.Domain.Models.Devices (the UI's EntityStatusViewModel.cs), CYTEREN.Domain.Extensions (the UI's WorkspaceSetupViewModel.cs and
 // Favorites view models), and the tests CYTEREN.Domain.Services.Busylight.Interfaces and
 // CYTEREN.Domain.Models.Contacts,
 // but use no type from them. A namespace exists for another
@@ -42,6 +42,13 @@ namespace CYTEREN.Domain.Models.Contacts
 }
 
 namespace CYTEREN.Domain.Extensions
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+namespace CYTEREN.Domain.Models.Devices
 {
     internal static class NamespaceHolder
     {

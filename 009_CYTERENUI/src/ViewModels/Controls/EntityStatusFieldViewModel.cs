@@ -200,9 +200,11 @@ namespace CYTEREN.UI.ViewModels.Controls
             // External contacts have no presence subscriptions. Only the first phone number and
             // the first e-mail address become the primary ones, and either may be null when the
             // contact has none.
-            EntityStatusViewModel = new EntityStatusViewModel(resolvedContact.IsOutlookContact ? EntityStatusGroup.Outlook : EntityStatusGroup.Foreign);
-            EntityStatusViewModel.PrimaryPhoneNumber = resolvedContact.PhoneNumbers?.FirstOrDefault()?.Number;
-            EntityStatusViewModel.Email = resolvedContact.EMailAddresses?.FirstOrDefault();
+            EntityStatusViewModel = new EntityStatusViewModel(resolvedContact.IsOutlookContact ? EntityStatusGroup.Outlook : EntityStatusGroup.Foreign)
+            {
+                PrimaryPhoneNumber = resolvedContact.PhoneNumbers?.FirstOrDefault()?.Number,
+                Email = resolvedContact.EMailAddresses?.FirstOrDefault()
+            };
             Name = resolvedContact.Name;
             PhoneNumbers = resolvedContact.PhoneNumbers;
             FaxNumbers = resolvedContact.FaxNumbers;

@@ -203,7 +203,7 @@ public class EntityStatusViewModel : DisposableReactiveObject
             .ToPropertyEx(this, x => x.TelephonyStateImage);
 
         _chatPresenceImageSubscribe = this.WhenAnyValue(x => x.UciUserStateProxy.ChatPresence)
-            .Select(chatPresence => StatusUtils.GetChatPresenceImage(chatPresence))
+            .Select(chatPresence => StatusUtils.GetChatPresenceImage(chatPresence, false))
             .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
             .ToPropertyEx(this, x => x.ChatPresenceImage);
 
@@ -300,7 +300,7 @@ public class EntityStatusViewModel : DisposableReactiveObject
             .ToPropertyEx(this, x => x.TelephonyStateImage);
 
         _chatPresenceImageSubscribe = this.WhenAnyValue(x => x.UciUserStateProxy.ChatPresence)
-            .Select(chatPresence => StatusUtils.GetChatPresenceImage(chatPresence))
+            .Select(chatPresence => StatusUtils.GetChatPresenceImage(chatPresence, false))
             .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
             .ToPropertyEx(this, x => x.ChatPresenceImage);
 

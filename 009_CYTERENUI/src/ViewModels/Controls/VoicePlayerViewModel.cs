@@ -7,6 +7,7 @@ namespace CYTEREN.UI.ViewModels.Controls
     using System.Threading.Tasks;
     using Domain.Models.Uci.Lists;
     using Domain.Models.Various.Proxies.Lists.Filter;
+    using Domain.Services.Audio.Interfaces;
     using Domain.Services.Uci.Interfaces;
     using Domain.Services.Various.Interfaces;
     using Domain.Services.Various.Proxies.Interfaces;
