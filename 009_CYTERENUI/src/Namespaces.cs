@@ -232,3 +232,51 @@ namespace CYTEREN.UI.ViewModels.ViewViewModels.Tabs
     {
     }
 }
+
+// ViewModels/Widgets/Favorites/Controls/FavoriteEntityStatusFieldViewModel.cs
+namespace CYTEREN.UI.Models.Phone
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Widgets/FaxList/FaxListViewModel.cs
+namespace CYTEREN.UI.Models.Widgets
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Widgets/FaxList/FaxListViewModel.cs
+namespace CYTEREN.UI.Models.Widgets.Proxies.Filters
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Widgets/FaxList/FaxListViewModel.cs
+namespace CYTEREN.UI.Views.Widgets.FaxList.Controls
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// ViewModels/Widgets/FaxList/FaxListViewModel.cs
+namespace CYTEREN.UI.Views.Widgets.FaxList.Filter
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// Views/Widgets/AddressBook/Dialogs/AddressBookEditCardView.cs
+namespace CYTEREN.UI.Converter.Uci
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
