@@ -27,6 +27,11 @@ namespace CYTEREN.UI.Views.Widgets.AddressBook
 
             this.WhenActivated(disposable =>
             {
+                this.OneWayBind(ViewModel,
+                                viewModel => viewModel.AddressBookEntrySummaries,
+                                view => view.DataGridAddressBookEntrySummaries.ItemsSource)
+                    .DisposeWith(disposable);
+
                 DataGridAddressBookEntrySummaries.Events()
                     .SelectionChanged
                     .Select(GetSelectedObject)

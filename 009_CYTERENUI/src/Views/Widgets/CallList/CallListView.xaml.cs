@@ -42,6 +42,9 @@ public partial class CallListView
         this.InitializeComponent();
         this.WhenActivated(disposable =>
         {
+            this.OneWayBind(ViewModel, viewModel => viewModel.CallListEntries, view => view.DataGridCallEntries.ItemsSource)
+                .DisposeWith(disposable);
+
             // Sorting is forwarded to the filter view model instead of being done by the grid; the
             // grid only holds the entries loaded so far.
             this.DataGridCallEntries.Events().Sorting

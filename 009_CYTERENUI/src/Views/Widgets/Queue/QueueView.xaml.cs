@@ -15,10 +15,10 @@ namespace CYTEREN.UI.Views.Widgets.Queue
             InitializeComponent ();
             this.WhenActivated (disposable =>
             {
-                this.OneWayBind (ViewModel, viewModel => viewModel.GroupViewModel, view => view.ViewModelViewHostGroup.ViewModel).DisposeWith (disposable);
-                this.OneWayBind (ViewModel, viewModel => viewModel.QueueStatisticsViewModel, view => view.ViewModelViewHostStatistics.ViewModel).DisposeWith (disposable);
-                this.OneWayBind (ViewModel, viewModel => viewModel.QueueAgentsViewModel, view => view.ViewModelViewHostAgents.ViewModel).DisposeWith (disposable);
-                this.OneWayBind (ViewModel, viewModel => viewModel.QueueCallsViewModel, view => view.ViewModelViewHostCalls.ViewModel).DisposeWith (disposable);
+                this.OneWayBind (ViewModel, viewModel => viewModel.GroupViewModel, view => view.ContentControlGroup.ViewModel).DisposeWith (disposable);
+                this.OneWayBind (ViewModel, viewModel => viewModel.QueueStatisticsViewModel, view => view.ContentControlStatistics.ViewModel).DisposeWith (disposable);
+                this.OneWayBind (ViewModel, viewModel => viewModel.QueueAgentsViewModel, view => view.ContentControlAgents.ViewModel).DisposeWith (disposable);
+                this.OneWayBind (ViewModel, viewModel => viewModel.QueueCallsViewModel, view => view.ContentControlCalls.ViewModel).DisposeWith (disposable);
                 this.WhenAnyValue (x => x.ViewModel).BindTo (this, x => x.DataContext).DisposeWith (disposable);
             });
         }

@@ -30,7 +30,7 @@ public partial class VoiceListView
             this.OneWayBind(ViewModel, viewModel => viewModel.FilterViewModel, view => view.ContentControlFilter.ViewModel)
                 .DisposeWith(disposable);
 
-            this.OneWayBind(ViewModel, viewModel => viewModel.VoicePlayerViewModel, view => view.ViewModelViewHostVoicePlayer.ViewModel)
+            this.OneWayBind(ViewModel, viewModel => viewModel.VoicePlayerViewModel, view => view.ContentControlVoicePlayer.ViewModel)
                 .DisposeWith(disposable);
 
             this.DataGridVoiceEntries

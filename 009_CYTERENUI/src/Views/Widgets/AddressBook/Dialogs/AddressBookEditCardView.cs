@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reactive.Disposables;
+using System.Reactive.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -35,8 +38,52 @@ public partial class AddressBookEditCardView : ReactiveWindow<AddressBookEditCar
     public AddressBookEditCardView()
     {
         InitializeComponent();
-        // Activation is registered even though nothing is disposed on deactivation.
-        this.WhenActivated(_ => { });
+
+        this.WhenActivated(disposable =>
+        {
+            this.OneWayBind(ViewModel, viewModel => viewModel.AddressBookEntryDetails.Name, view => view.TextBlockName.Text)
+                .DisposeWith(disposable);
+            this.OneWayBind(ViewModel, viewModel => viewModel.Anchors, view => view.ListBoxAnchors.ItemsSource)
+                .DisposeWith(disposable);
+            this.OneWayBind(ViewModel, viewModel => viewModel.AddressBookTags, view => view.ListBoxPublicTags.ItemsSource)
+                .DisposeWith(disposable);
+            this.Bind(ViewModel, viewModel => viewModel.SelectedAddressBookTag, view => view.ListBoxPublicTags.SelectedItem)
+                .DisposeWith(disposable);
+
+            this.BindCommand(ViewModel, viewModel => viewModel.SubmitAsyncCommand, view => view.ButtonSave)
+                .DisposeWith(disposable);
+            this.BindCommand(ViewModel, viewModel => viewModel.CancelCommand, view => view.ButtonCancel)
+                .DisposeWith(disposable);
+
+            RadioButtonPublic.Events().Click
+                .Subscribe(HandleRadioButtonPublicClick)
+                .DisposeWith(disposable);
+            // Choosing private selects the private tag, which the hidden list cannot show.
+            RadioButtonPrivate.Events().Click
+                .Subscribe(e =>
+                {
+                    HandleRadioButtonPrivateClick(e);
+                    if (ViewModel != null && HandleRadioButtonPrivateLoaded(e) is { } privateTag)
+                    {
+                        ViewModel.SelectedAddressBookTag = privateTag;
+                    }
+                })
+                .DisposeWith(disposable);
+
+            // An entry with a private tag opens with the private choice.
+            RadioButtonPrivate.IsChecked = ViewModel?.SelectedAddressBookTag?.Name?.Contains("private") == true;
+            RadioButtonPublic.IsChecked = RadioButtonPrivate.IsChecked != true;
+            ListBoxPublicTags.Visibility = RadioButtonPublic.IsChecked == true ? Visibility.Visible : Visibility.Collapsed;
+
+            // The editable blocks are built once, for the details the dialog was opened with.
+            ItemsControlContent.Items.Clear();
+            CreateDetails(ViewModel?.AddressBookEntryDetails);
+
+            this.WhenAnyValue(x => x.ViewModel!.DialogResult)
+                .WhereNotNull()
+                .Subscribe(CloseDialog)
+                .DisposeWith(disposable);
+        });
     }
 
     private void CreateDetails(AddressBookEntryDetails? addressBookEntryDetails)

@@ -14,8 +14,8 @@ namespace CYTEREN.UI.Views.Widgets.Queue.Controls
             InitializeComponent ();
             this.WhenActivated (disposable =>
             {
-                this.OneWayBind (ViewModel, viewModel => viewModel.QueueAgentEntityStatusFieldViewModel, view => view.ViewModelViewHostEntityStatusField.ViewModel).DisposeWith (disposable);
-                this.OneWayBind (ViewModel, viewModel => viewModel.QueueCallViewModel, view => view.ViewModelViewHostQueueCall.ViewModel).DisposeWith (disposable);
+                this.OneWayBind (ViewModel, viewModel => viewModel.QueueAgentEntityStatusFieldViewModel, view => view.ContentControlEntityStatusField.ViewModel).DisposeWith (disposable);
+                this.OneWayBind (ViewModel, viewModel => viewModel.QueueCallViewModel, view => view.ContentControlQueueCall.ViewModel).DisposeWith (disposable);
             });
         }
     }
