@@ -27,6 +27,10 @@ public partial class QuickSearchRedialsView
             // Focus is taken on activation so Enter works at once without clicking the list first.
             ListBoxRedials.Focus();
 
+            // Bound in code so each redial is shown through its view.
+            this.OneWayBind(ViewModel, viewModel => viewModel.Redials, view => view.ListBoxRedials.ItemsSource)
+                .DisposeWith(disposable);
+
             // Double click
             ListBoxRedials.Events().MouseDoubleClick
                 .Select(x => x.Source.GetSelectedItem<RedialViewModel>())
