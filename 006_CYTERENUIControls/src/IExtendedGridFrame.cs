@@ -11,6 +11,7 @@ public interface IExtendedGridFrame
 
     event DetachElement OnDetachElement;
 
+    string Id { get; }
     int Row { get; set; }
     int Column { get; set; }
     int Height { get; set; }

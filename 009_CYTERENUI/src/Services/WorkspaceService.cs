@@ -725,7 +725,7 @@ public class WorkspaceService : IWorkspaceService
 
         _workspaces.ForEach(workspace =>
         {
-            IEnumerable<WorkspaceFrameViewModel> workspaceFrames = workspace.Frames
+            List<WorkspaceFrameViewModel> workspaceFrames = workspace.Frames
                 .Select(CreateWorkspaceFrame)
                 .Where(workspaceFrame => workspaceFrame != null)
                 .ToList();
