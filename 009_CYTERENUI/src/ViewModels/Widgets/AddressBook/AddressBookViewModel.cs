@@ -405,7 +405,7 @@ namespace CYTEREN.UI.ViewModels.Widgets.AddressBook
             IconUri = ImageManager.GetIconUri("contacts.svg"),
             WorkspaceFrameContentType = WorkspaceFrameContentType.AddressBook,
             AttachableGroup = AttachableGroup.Telephony,
-            AttachableType = Controls.AttachableType.FreeFloating,
+            AttachableType = CYTEREN.UI.Controls.AttachableType.FreeFloating,
             WorkspaceFrameContentFilterType = typeof(AddressBookWorkspaceFrameContentFilter),
             WorkspaceFrameContentInfoType = null,
             DefaultHeight = 6,

@@ -93,8 +93,8 @@ public class CallListFilterViewModel : ContentFilterViewModel
     {
         get
         {
-            _workspaceFrameContentFilter.TimeFilter = SelectedTimeFilter;
-            _workspaceFrameContentFilter.Folder = SelectedFolder;
+            _workspaceFrameContentFilter.TimeFilter = SelectedTimeFilter ?? _workspaceFrameContentFilter.TimeFilter;
+            _workspaceFrameContentFilter.Folder = SelectedFolder ?? _workspaceFrameContentFilter.Folder;
             _workspaceFrameContentFilter.GroupFilter = SelectedGroupFilter;
             _workspaceFrameContentFilter.IsAscending = IsAscending;
             _workspaceFrameContentFilter.IsExpanded = IsExpanded;

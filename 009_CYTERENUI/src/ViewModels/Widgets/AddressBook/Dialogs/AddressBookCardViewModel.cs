@@ -80,7 +80,7 @@ public class AddressBookCardViewModel : DialogViewModel
         var isEmailAddressAvailable = this.WhenAnyValue(x => x.AddressBookEntryDetails!.DefaultEmailAddress, 
             emailAddress => !string.IsNullOrEmpty(emailAddress));
         
-        var isEditable = this.WhenAnyValue(x => x.AddressBookEntryDetails!.Editable, isEditable => isEditable);
+        var isEditable = this.WhenAnyValue(x => x.AddressBookEntryDetails!.Editable);
 
         PlaceCallCommand = ReactiveCommand.Create<string>(PlaceCall, isPhoneNumberAvailable);
         ShowRelatedChatCommand = ReactiveCommand.CreateFromTask(ShowRelatedChatAsync, isJabberIdAvailable);

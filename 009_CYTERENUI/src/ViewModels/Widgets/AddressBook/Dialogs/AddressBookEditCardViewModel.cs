@@ -212,7 +212,7 @@ public class AddressBookEditCardViewModel : DialogViewModel
     {
         var anchorViewModels = new List<AnchorViewModel>()
         {
-            new(LocalizationResource.AddressBookChooseTagTitle)
+            new(LocalizationResource.AddressBookChooseTagTitle, null)
         };
         anchorViewModels.AddRange(AddressBookEntryDetails.Blocks.Select(addressBookEntryBlock =>
         {
@@ -222,7 +222,7 @@ public class AddressBookEditCardViewModel : DialogViewModel
 
             return new AnchorViewModel(string.IsNullOrEmpty(localizedTitle)
                 ? addressBookEntryBlock.BlockName
-                : localizedTitle);
+                : localizedTitle, null);
         }));
         return anchorViewModels;
     }

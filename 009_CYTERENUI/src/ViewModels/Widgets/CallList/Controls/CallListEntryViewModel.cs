@@ -155,7 +155,7 @@ namespace CYTEREN.UI.ViewModels.Widgets.CallList.Controls
 
         private async Task OpenCreateContactDialogAsync()
         {
-            await AddressBookEditCardViewModel.Instance(CallListEntryProxy.Name, CallListEntryProxy.PhoneNumber);
+            await AddressBookEditCardViewModel.Instance(CallListEntryProxy.Name, CallListEntryProxy.PhoneNumber, true);
         }
 
         private async Task DeleteCallEntryAsync()

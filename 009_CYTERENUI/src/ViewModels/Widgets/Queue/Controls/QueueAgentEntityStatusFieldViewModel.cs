@@ -27,7 +27,8 @@ namespace CYTEREN.UI.ViewModels.Widgets.Queue.Controls
             ContextMenuEntries =
             [
                 new ContextMenuEntry(LocalizationResource.CommonGrabCall,
-                                     command: EntityStatusViewModel.GrabCallCommand),
+                                     null,
+                                     EntityStatusViewModel.GrabCallCommand),
                 new ContextMenuEntry(LocalizationResource.CommonPlaceCall,
                                      ImageManager.GetIconUri("telephone.svg"),
                                      PlaceCallCommand,
