@@ -52,6 +52,7 @@ public interface ISettings
     string? AutoPresenceOutlookMeetingMessage { get; set; }
     string? AutoPresenceOfflineMessage { get; set; }
     bool AutoAwayIdle { get; set; }
+    int AutoAwayIdleSeconds { get; set; }
     bool AutoAwayScreenSaver { get; set; }
     bool AutoAwayComputerLocked { get; set; }
     bool AutoAwayOutlookMeeting { get; set; }

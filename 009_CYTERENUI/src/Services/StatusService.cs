@@ -3,6 +3,7 @@ using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Threading.Tasks;
 using NLog;
+using ReactiveUI;
 using SolvaRia.Utils.Utils;
 using Splat;
 using CYTEREN.Domain.Models.Events;

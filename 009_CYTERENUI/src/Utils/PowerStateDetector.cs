@@ -7,6 +7,8 @@ using SolvaRia.Utils.Utils;
 
 namespace CYTEREN.UI.Utils;
 
+using Constants = SolvaRia.Utils.Utils.Constants;
+
 /// <summary>
 /// Registers once, in the static constructor, for Windows suspend and resume notifications and
 /// forwards each event type to PowerEvent.

@@ -7,6 +7,8 @@ using SolvaRia.Utils.Utils;
 
 namespace CYTEREN.UI.Utils;
 
+using Constants = SolvaRia.Utils.Utils.Constants;
+
 /// <summary>
 /// Combines sleep, console or remote connection, and logon state into one "session active" flag,
 /// and tracks locking separately. Every state starts as true or unlocked.

@@ -95,6 +95,8 @@ namespace CYTEREN.UI.ViewModels
 
         private bool _needStateReset;
 
+        private bool _initialized;
+
         private SendFaxViewModel? _sendFaxInstance;
 
         #endregion
@@ -186,7 +188,7 @@ namespace CYTEREN.UI.ViewModels
         public ReadOnlyObservableCollection<WorkspaceViewModel> Workspaces => _workspaces;
         public double Dpi { get; set; }
         public Rect RestoreBounds { get; set; }
-        public readonly Uri ImageUriLogo = ImageManager.GetImageUri("common", "logo.svg", newStyle: false);
+        public readonly Uri ImageUriLogo = ImageManager.GetImageUri("common", "logo.svg", false);
         public QuickSearchViewModel QuickSearchViewModel { get; private set; }
         public QuickCallManagerViewModel QuickCallManagerViewModel { get; private set; }
         public FocusAreaViewModel FocusAreaViewModel { get; private set; }
@@ -379,6 +381,27 @@ namespace CYTEREN.UI.ViewModels
             // Set after SetWindowPosition has already applied Minimized. Only the next WindowState
             // change is then redirected to the saved state.
             _needStateReset = SettingsManager.Settings.StartMinimized;
+            _initialized = true;
+        }
+
+        /// <summary>
+        /// The hot keys follow the connection: they are dropped when it is lost and registered
+        /// again, with the soft phone setting of the new session, when it is back. Until the window
+        /// is initialized, Initialized registers them.
+        /// </summary>
+        private void OnUciConnectedChanged(bool isUciConnected)
+        {
+            _logger.Info($"UCI connected: {isUciConnected}");
+            if (!_initialized)
+            {
+                return;
+            }
+
+            _hotKeyService.UnregisterHotKeys();
+            if (isUciConnected)
+            {
+                _hotKeyService.RegisterHotkeys(_uciConnectionService.SoftPhoneEnabled);
+            }
         }
 
         private void WindowStateChanged(IDialogView dialogView)
@@ -466,7 +489,7 @@ namespace CYTEREN.UI.ViewModels
             var result = await _dialogService.OpenDialogAsync(messageViewModel);
             // The event is tracked whether or not the user confirms the deletion.
             TrackingUtils.TrackEvent(TrackedEvent.DeleteWorkspace);
-            if (result == DialogResult.Primary)
+            if (result == Models.Dialogs.DialogResult.Primary)
             {
                 _workspaceService.DeleteWorkspace(workspaceViewModel);
             }
@@ -593,8 +616,8 @@ namespace CYTEREN.UI.ViewModels
 
         private void ResetWindowPosition(ref Size windowSize)
         {
-            windowSize.Width = Settings.DefaultWidth;
-            windowSize.Height = Settings.DefaultHeight;
+            windowSize.Width = Models.Settings.DefaultWidth;
+            windowSize.Height = Models.Settings.DefaultHeight;
         }
 
         private void SetWindowPosition(Point windowLocation, Size windowSize, bool overrideWindowState)
@@ -609,7 +632,7 @@ namespace CYTEREN.UI.ViewModels
             WindowState = SettingsManager.Settings.StartMinimized
                 ? WindowState.Minimized
                 : overrideWindowState
-                    ? Settings.DefaultWindowState
+                    ? Models.Settings.DefaultWindowState
                     : SettingsManager.Settings.WindowState;
         }
 
@@ -741,7 +764,7 @@ namespace CYTEREN.UI.ViewModels
             var dialog = await _dialogService.OpenDialogAsync<CloseMessageViewModel>();
             // True means the user did not choose the primary button, in other words the close was
             // refused.
-            return !(dialog == DialogResult.Primary);
+            return !(dialog == Models.Dialogs.DialogResult.Primary);
         }
 
         private void ResetBounds()

@@ -67,7 +67,7 @@ namespace CYTEREN.UI.Views
                                    this
                                    .Events()
                                    .StateChanged
-                                   .Select(_ => this)
+                                   .Select(_ => (IDialogView)this)
                                    .InvokeCommand(this,
                                                   x => x.ViewModel!.WindowStateChangedCommand)
                                    .DisposeWith(disposable);

@@ -340,7 +340,7 @@ namespace CYTEREN.UI.ViewModels.FocusArea
 
             // Any result other than Primary, such as cancelling the login, closes the main window
             // instead of leaving the user in a logged-out client.
-            var result = await _dialogService.OpenDialogAsync<LoginViewModel>(owner: null, closeAllOtherDialogs: false);
+            var result = await _dialogService.OpenDialogAsync<LoginViewModel>(dialogOwner: null);
             if (result != DialogResult.Primary)
             {
                 WindowHelper.MainWindow?.Close();
