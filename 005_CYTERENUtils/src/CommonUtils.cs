@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 using Microsoft.Win32;
 
 namespace CYTEREN.Utils;
@@ -79,6 +81,30 @@ public static partial class CommonUtils
     public static string GetBaseDirectoryWithArgument(string relativePath)
     {
         return Path.Combine(AppContext.BaseDirectory, relativePath);
+    }
+
+    /// <summary>
+    /// The two-letter language code for an HTTP query ("de", "en"); without a culture the UI
+    /// culture's.
+    /// </summary>
+    public static string GetHttpLanguageCode(CultureInfo? culture)
+    {
+        return (culture ?? CultureInfo.CurrentUICulture).TwoLetterISOLanguageName;
+    }
+
+    /// <summary>
+    /// True when the whole number matches the pattern, in which '*' stands for any run of
+    /// characters and '?' for one character: "0049*" matches "004930123".
+    /// </summary>
+    public static bool DoesPhoneNumberMatchPattern(string pattern, string number)
+    {
+        if (number == null)
+        {
+            return false;
+        }
+
+        var regex = "^" + Regex.Escape(pattern).Replace(@"\*", ".*").Replace(@"\?", ".") + "$";
+        return Regex.IsMatch(number, regex);
     }
 
     private const string FaxPrinterKey = @"SOFTWARE\CYTEREN\WINAPP\FaxPrinter";

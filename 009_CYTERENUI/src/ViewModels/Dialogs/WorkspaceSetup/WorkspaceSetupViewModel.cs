@@ -136,21 +136,21 @@ namespace CYTEREN.UI.ViewModels.Dialogs.WorkspaceSetup
 					var message = LocalizationResource.SaveChangesMessage;
 					var primary = LocalizationResource.CommonSave;
 
-					var vm = new MessageViewModel(message, string.Empty, secondary: null, primary: primary);
+					var vm = new MessageViewModel(message, string.Empty, cancelText: null, submitText: primary);
 
-					return await _dialogService.OpenDialogAsync(vm, dialogOwner, modal: false);
+					return await _dialogService.OpenDialogAsync(vm, dialogOwner);
 				});
 
 				switch (result)
 				{
 					// Primary is the Save button. Submitting saves and closes through
 					// SubmitCommand, so false stops the cancel path from closing a second time.
-					case DialogResult.Primary:
+					case Models.Dialogs.DialogResult.Primary:
 						await SubmitCommand.Execute();
 						return false;
 					// Secondary leaves the edits unsaved and closes directly without running base
 					// cancel logic.
-					case DialogResult.Secondary:
+					case Models.Dialogs.DialogResult.Secondary:
 						return true;
 					default:
 						return await base.CancelAsyncEx();
@@ -186,14 +186,14 @@ namespace CYTEREN.UI.ViewModels.Dialogs.WorkspaceSetup
 				var message = LocalizationResource.WorkspaceSetupResetDialogText;
 				var secondary = LocalizationResource.CommonReset;
 
-				var vm = new MessageViewModel(message, string.Empty, secondary: secondary);
+				var vm = new MessageViewModel(message, string.Empty, cancelText: secondary);
 
-				return await _dialogService.OpenDialogAsync(vm, dialogOwner, modal: false);
+				return await _dialogService.OpenDialogAsync(vm, dialogOwner);
 			});
 
 			// The reset dialog's secondary button is labelled Reset, yet only Primary restores the
 			// title and frames from the stored workspace.
-			if (result is DialogResult.Primary)
+			if (result is Models.Dialogs.DialogResult.Primary)
 			{
 				WorkspaceTitle = _workspace.Title;
 				WorkspaceSetupFrames = ConvertWorkspaceFrames(_workspace.WorkspaceFrames);

@@ -13,6 +13,7 @@ using CYTEREN.Domain.Services.Uci.Interfaces;
 using CYTEREN.Domain.Services.Various.Interfaces;
 using CYTEREN.Localization;
 using CYTEREN.UI.Controls;
+using CYTEREN.UI.Helper;
 using CYTEREN.UI.Models.WebViewApi;
 using CYTEREN.UI.Models.Workspace;
 using CYTEREN.UI.Various;
