@@ -48,14 +48,9 @@ public partial class SendFaxView : ReactiveWindow<SendFaxViewModel>, IDialogView
             this.BindCommand(ViewModel, viewModel => viewModel.CleanUpCommand, view => view.ButtonClose)
                 .DisposeWith(disposable);
 
-            // A typed name asks the view model for matching contacts.
-            this.WhenAnyValue(x => x.ViewModel!.SearchTerm)
-                .Throttle(TimeSpan.FromMilliseconds(300))
-                .ObserveOn(RxApp.MainThreadScheduler)
-                .Where(searchTerm => searchTerm != null && ViewModel!.IsSearchTermValid(searchTerm))
-                .Select(searchTerm => Observable.FromAsync(() => ViewModel!.GetSuggestionsAsync(searchTerm)))
-                .Switch()
-                .Subscribe()
+            // The search box asks its DataContext, the view model, for the contacts to a typed name.
+            this.WhenAnyValue(x => x.ViewModel)
+                .BindTo(this, x => x.DataContext)
                 .DisposeWith(disposable);
 
             // A picked contact puts its first fax number into the box.
