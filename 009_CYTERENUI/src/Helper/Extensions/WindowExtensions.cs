@@ -7,7 +7,7 @@ namespace CYTEREN.UI.Helper.Extensions;
 
 public static class WindowExtensions
 {
-    private static readonly Logger Logger = Utils.Utils.NLogConfigurator.GetLogger4CurrentClass();
+    private static readonly Logger Logger = SolvaRia.Utils.Utils.NLogConfigurator.GetLogger4CurrentClass();
 
     /// <summary>
     /// Gets a <see cref="Point"/> to place this <see cref="Window"/> at,
