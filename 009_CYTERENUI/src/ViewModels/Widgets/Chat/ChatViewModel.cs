@@ -24,6 +24,7 @@ using CYTEREN.Domain.Services.Phone.Interfaces;
 using CYTEREN.Domain.Services.Uci.Interfaces;
 using CYTEREN.Localization;
 using CYTEREN.UI.Controls;
+using CYTEREN.UI.Helper;
 using CYTEREN.UI.Models.Chat;
 using CYTEREN.UI.Models.Dialogs;
 using CYTEREN.UI.Models.Filter;
@@ -44,7 +45,7 @@ public class ChatViewModel : WidgetViewModel, IContentFilter<ChatFilterViewModel
     public static AttachableInfo AttachableInfo { get; } = new AttachableInfo
     {
         Title = LocalizationResource.CommonChat,
-        IconUri = ImageManager.GetIconUri(name: "chat.svg"),
+        IconUri = ImageManager.GetIconUri(imageName: "chat.svg"),
         WorkspaceFrameContentType = WorkspaceFrameContentType.Chat,
         AttachableGroup = AttachableGroup.Chat,
         AttachableType = AttachableType.Mandatory,
@@ -253,7 +254,7 @@ public class ChatViewModel : WidgetViewModel, IContentFilter<ChatFilterViewModel
 
         CommandLoadChatMessages = ReactiveCommand.CreateFromTask(execute: LoadChatMessagesAsync);
 
-        _openSendAttachmentDialogSendAttachmentsSubscribe = CommandOpenSendAttachmentsDialog.InvokeCommand(CommandSendAttachments);
+        _openSendAttachmentDialogSendAttachmentsSubscribe = CommandOpenSendAttachmentsDialog.InvokeCommand<object, Unit>(CommandSendAttachments);
     }
 
     /// <summary>

@@ -63,7 +63,7 @@ public class ConferenceEntityStatusFieldViewModel : EntityStatusFieldViewModel
         Email = resolvedContact.EMailAddresses.FirstOrDefault();
         // Prefers the contact's first listed number, then the base primary number, and falls back
         // to an empty string.
-        Number = resolvedContact.PhoneNumbers.FirstOrDefault()?.Number ?? PrimaryPhoneNumber ?? string.Empty;
+        Number = resolvedContact.PhoneNumbers.FirstOrDefault()?.Number ?? EntityStatusViewModel?.PrimaryPhoneNumber ?? string.Empty;
 
         Initialize(addConference);
     }
