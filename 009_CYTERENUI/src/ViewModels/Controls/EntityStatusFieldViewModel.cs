@@ -11,6 +11,7 @@ namespace CYTEREN.UI.ViewModels.Controls
 
     using ReactiveUI;
     using ReactiveUI.Fody.Helpers;
+    using Splat;
 
     using CYTEREN.Domain.Models.Phone;
     using CYTEREN.Domain.Models.Uci;

@@ -10,6 +10,7 @@ using NLog;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using SolvaRia.Utils.Utils;
+using Splat;
 using CYTEREN.Domain.Models.Calls;
 using CYTEREN.Domain.Models.Devices;
 using CYTEREN.Domain.Models.Events;
