@@ -45,8 +45,8 @@ public partial class QuickSearchView : ReactiveUserControl<QuickSearchViewModel>
                 .InvokeCommand(this, view => view.ViewModel!.PlaceCallCommand)
                 .DisposeWith(disposable);
 
-            // Enter in the box calls the typed number.
-            Observable.FromEventPattern<KeyEventArgs>(CustomSearchTextBoxQuickSearch, nameof(KeyUp))
+            // Enter in the box calls the typed number (Enter in the result list picks a result).
+            Observable.FromEventPattern<KeyEventArgs>(CustomSearchTextBoxQuickSearch, nameof(KeyDown))
                 .Where(e => e.EventArgs.Key == Key.Enter)
                 .Do(_ => ViewModel!.SelectedStatusField = null!)
                 .Select(_ => System.Reactive.Unit.Default)
