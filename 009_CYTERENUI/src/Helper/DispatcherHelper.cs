@@ -3,11 +3,12 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Threading;
 
-namespace CYTEREN.UI.Helper;
+namespace CYTEREN.UI;
 
 /// <summary>
 /// Runs work on the UI thread: directly when the caller is on it or no application runs,
-/// otherwise through the application's dispatcher.
+/// otherwise through the application's dispatcher. It stands in the program's root namespace, so
+/// every part of it finds it without an import.
 /// </summary>
 public static class DispatcherHelper
 {

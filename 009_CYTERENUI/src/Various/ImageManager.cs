@@ -72,9 +72,9 @@ namespace CYTEREN.UI.Various
             return createdImageUri;
         }
 
-        public static Uri GetIconUri(string imageName, bool expectAbsolute = false)
+        public static Uri GetIconUri(string name, bool expectAbsolute = false)
         {
-            return GetImageUri("icons", imageName, expectAbsolute);
+            return GetImageUri("icons", name, expectAbsolute);
         }
 
         public static ImageSource GetIconImageSource(string imageName, ResourceKey overrideColorKey = null)
