@@ -84,6 +84,14 @@ public static partial class CommonUtils
     }
 
     /// <summary>
+    /// The path when a file exists there, otherwise null (e.g. an optional forcedsettings.xml).
+    /// </summary>
+    public static string? GetValidFilePath(string filePath)
+    {
+        return File.Exists(filePath) ? filePath : null;
+    }
+
+    /// <summary>
     /// The two-letter language code for an HTTP query ("de", "en"); without a culture the UI
     /// culture's.
     /// </summary>

@@ -147,15 +147,14 @@ namespace CYTEREN.UI.ViewModels.Dialogs.Settings
 
                                                                                          MessageViewModel messageViewModel =
                                                                                              new(message, string.Empty,
-                                                                                                 primaryButtonCaption: primaryButtonCaption);
+                                                                                                 submitText: primaryButtonCaption);
 
                                                                                          return await _dialogService.OpenDialogAsync(messageViewModel,
                                                                                              dialogOwner);
                                                                                      });
 
-                    // The secondary result leads to the save here, so which button means saving
-                    // depends on how MessageViewModel maps its buttons.
-                    if (dialogResult == DialogResult.Secondary)
+                    // The Save caption is on the primary (submit) button.
+                    if (dialogResult == Models.Dialogs.DialogResult.Primary)
                     {
                         await settingsCategory.SaveAsync();
                     }

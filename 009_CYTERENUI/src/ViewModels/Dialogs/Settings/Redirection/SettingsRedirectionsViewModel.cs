@@ -1,3 +1,4 @@
+using System.Reactive.Disposables;
 using System.Collections.ObjectModel;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
@@ -46,7 +47,7 @@ public class SettingsRedirectionsViewModel : SettingsSectionViewModel
         Anchor = new AnchorViewModel(LocalizationResource.CommonRedirectionPlural, ImageManager.GetIconUri("redirect.svg"));
 
         // On activation
-        this.WhenActivated(disposable =>
+        this.WhenActivated((CompositeDisposable disposable) =>
         {
             // Activation discards unsaved edits by restoring each visible row from its model; rows
             // hidden by the filter are not reset.

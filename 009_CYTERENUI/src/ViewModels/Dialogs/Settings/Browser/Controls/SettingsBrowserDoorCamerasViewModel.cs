@@ -1,3 +1,4 @@
+using System.Reactive.Disposables;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -44,7 +45,7 @@ public class SettingsBrowserDoorCamerasViewModel : SettingsBrowserWebViewViewMod
 
         // Reloads from the service on every activation, so unsaved list edits are discarded. A
         // missing service yields an empty list.
-        this.WhenActivated(disposable =>
+        this.WhenActivated((CompositeDisposable disposable) =>
         {
             WebViews.Clear();
             WebViews.AddRange(_webViewService?.GetOfType(WebViewType.DoorCamera) ?? Array.Empty<WebView>());

@@ -1,3 +1,4 @@
+using System.Reactive.Disposables;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -41,7 +42,7 @@ public class SettingsBrowserUrlsViewModel : SettingsBrowserWebViewViewModel
 
         Anchor = new AnchorViewModel(LocalizationResource.SettingsBrowserUrls, ImageManager.GetIconUri("browser.svg"));
 
-        this.WhenActivated(disposable =>
+        this.WhenActivated((CompositeDisposable disposable) =>
         {
             WebViews.Clear();
             // Reloads on each activation, dropping unsaved edits. A missing service gives an empty

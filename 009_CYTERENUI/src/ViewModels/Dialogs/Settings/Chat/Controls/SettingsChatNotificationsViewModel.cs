@@ -1,3 +1,4 @@
+using System.Reactive.Disposables;
 using System.Threading.Tasks;
 using ReactiveUI;
 using CYTEREN.UI.Models.Dialogs.Settings;
@@ -33,7 +34,7 @@ public class SettingsChatNotificationsViewModel : SettingsSectionViewModel
 
         // Reloading on every activation discards unsaved edits from an earlier visit, so reopening
         // the page always starts from the stored values.
-        this.WhenActivated(disposable =>
+        this.WhenActivated((CompositeDisposable disposable) =>
         {
             ShowNotificationOnNewChatMessage = SettingsManager.Settings.ShowNotificationOnNewChatMessage;
             PlaySoundOnNewChatMessage        = SettingsManager.Settings.PlaySoundOnNewChatMessage;

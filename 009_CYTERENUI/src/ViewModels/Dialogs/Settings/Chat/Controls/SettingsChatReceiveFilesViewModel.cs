@@ -1,3 +1,4 @@
+using System.Reactive.Disposables;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
@@ -46,7 +47,7 @@ public class SettingsChatReceiveFilesViewModel : SettingsSectionViewModel
         Anchor = new AnchorViewModel(LocalizationResource.CommonReceiveFiles, ImageManager.GetIconUri("paperclip.svg"));
 
         // Reloads the stored folder on each activation, dropping any unsaved change.
-        this.WhenActivated(disposable => { ReceivedFilesFolder = SettingsManager.Settings.ReceivedFilesFolder; });
+        this.WhenActivated((CompositeDisposable disposable) => { ReceivedFilesFolder = SettingsManager.Settings.ReceivedFilesFolder; });
 
         CommandChangeReceiveFilesDirectory = ReactiveCommand.CreateFromTask(ChangeReceiveFilesDirectoryAsync);
     }

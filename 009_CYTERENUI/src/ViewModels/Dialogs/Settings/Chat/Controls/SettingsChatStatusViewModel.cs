@@ -1,3 +1,4 @@
+using System.Reactive.Disposables;
 using System.Threading.Tasks;
 using ReactiveUI;
 using Splat;
@@ -56,7 +57,7 @@ public class SettingsChatStatusViewModel : SettingsSectionViewModel
         // All eight fields are reloaded from stored settings on each activation. Any field added
         // here also needs a line in the change check and in the save, or its edits are lost or
         // never detected.
-        this.WhenActivated(disposable =>
+        this.WhenActivated((CompositeDisposable disposable) =>
         {
             AutoAwayMessage = SettingsManager.Settings.AutoAwayMessage;
             AutoPresenceOutlookMeetingMessage = SettingsManager.Settings.AutoPresenceOutlookMeetingMessage;

@@ -1,3 +1,4 @@
+using System.Reactive.Disposables;
 using System.Collections.ObjectModel;
 using System.Reactive;
 using DynamicData;
@@ -45,7 +46,7 @@ public class SettingsFmcPhonesViewModel : SettingsSectionViewModel
         Anchor = new AnchorViewModel(LocalizationResource.CommonFmcPhones, ImageManager.GetIconUri("ifmc.svg"));
 
         // On activation
-        this.WhenActivated(disposable => { SetFmcPhonesAsync().Await(); });
+        this.WhenActivated((CompositeDisposable disposable) => { SetFmcPhonesAsync().Await(); });
 
         #region FmcPhoneSettings
 

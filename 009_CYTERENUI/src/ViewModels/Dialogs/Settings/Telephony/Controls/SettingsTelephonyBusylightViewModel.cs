@@ -25,7 +25,7 @@ public class SettingsTelephonyBusylightViewModel : SettingsSectionViewModel
 
         // Loaded on each activation, so unsaved edits are replaced by the stored value when the
         // page is shown again.
-        this.WhenActivated(disposable =>
+        this.WhenActivated((CompositeDisposable disposable) =>
                            {
                                UseKuandoBusyLight = SettingsManager.Settings.UseKuandoBusyLight;
                            });
