@@ -16,7 +16,6 @@ using System.Linq;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
-using CYTEREN.UI.Helper;
 using CYTEREN.UI.Models.Proxies;
 using CYTEREN.UI.Models.Workspace;
 using CYTEREN.UI.Various;
