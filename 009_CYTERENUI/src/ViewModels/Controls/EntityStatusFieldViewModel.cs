@@ -74,6 +74,8 @@ namespace CYTEREN.UI.ViewModels.Controls
 
         public EntityStatusGroup Group => EntityStatusViewModel.Group;
 
+        public string PrimaryPhoneNumber => EntityStatusViewModel?.PrimaryPhoneNumber;
+
         public ReactiveCommand<string, Unit> PlaceCallCommand { get; }
 
         public ReactiveCommand<Unit, Unit> ShowRelatedChatCommand { get; }

@@ -1,5 +1,6 @@
 namespace CYTEREN.UI.ViewModels.Dialogs.Settings.Personalization.Controls
 {
+  using System.Collections.Generic;
   using System.Globalization;
   using System.Reactive.Disposables;
   using System.Threading.Tasks;
@@ -22,6 +23,11 @@ namespace CYTEREN.UI.ViewModels.Dialogs.Settings.Personalization.Controls
     public Theme? SelectedTheme { get; set; }
 
     public CultureInfo SelectedCulture { get; set; }
+
+    /// <summary>
+    /// The languages the program is translated into (see Settings.GetDefaultLanguageCode).
+    /// </summary>
+    public List<CultureInfo> Cultures { get; } = new() { new CultureInfo("de"), new CultureInfo("en"), new CultureInfo("fr") };
 
     public bool StartMinimized { get; set; }
 
