@@ -3,12 +3,11 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Threading;
 
-namespace CYTEREN.UI;
+namespace CYTEREN.UI.Helper;
 
 /// <summary>
 /// Runs work on the UI thread: directly when the caller is on it or no application runs,
-/// otherwise through the application's dispatcher. It stands in the program's root namespace, so
-/// every part of it finds it without an import.
+/// otherwise through the application's dispatcher.
 /// </summary>
 public static class DispatcherHelper
 {

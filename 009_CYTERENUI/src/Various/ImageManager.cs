@@ -72,9 +72,9 @@ namespace CYTEREN.UI.Various
             return createdImageUri;
         }
 
-        public static Uri GetIconUri(string name, bool expectAbsolute = false)
+        public static Uri GetIconUri(string imageName, bool expectAbsolute = false)
         {
-            return GetImageUri("icons", name, expectAbsolute);
+            return GetImageUri("icons", imageName, expectAbsolute);
         }
 
         public static ImageSource GetIconImageSource(string imageName, ResourceKey overrideColorKey = null)

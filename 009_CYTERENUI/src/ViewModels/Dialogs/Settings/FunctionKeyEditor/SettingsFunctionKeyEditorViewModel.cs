@@ -9,6 +9,7 @@ namespace CYTEREN.UI.ViewModels.Dialogs.Settings.FunctionKeyEditor
   using ReactiveUI.Fody.Helpers;
   using CYTEREN.Domain.Services.Rest.Interfaces;
   using CYTEREN.Localization;
+  using CYTEREN.UI.Helper;
   using CYTEREN.UI.Models.Dialogs.Settings;
   using CYTEREN.UI.Services.Interfaces;
   using CYTEREN.UI.Utils;
