@@ -16,6 +16,7 @@ using System.Linq;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
+using CYTEREN.UI.Helper;
 using CYTEREN.UI.Models.Proxies;
 using CYTEREN.UI.Models.Workspace;
 using CYTEREN.UI.Various;
