@@ -4,7 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Threading;
 using NLog;
-using CYTEREN.UI;
+using CYTEREN.UI.Helper;
 
 namespace CYTEREN.Utils;
 
