@@ -372,7 +372,7 @@ namespace CYTEREN.UI
 
         private void StopWcfService()
         {
-            var wcfService = _bootstrapper.Resolver.GetService<IWcfService>();
+            var wcfService = _bootstrapper?.Resolver.GetService<IWcfService>();
             wcfService?.StopWcfService();
         }
 
