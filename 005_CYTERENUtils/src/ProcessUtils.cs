@@ -55,8 +55,17 @@ public static class ProcessUtils
         TryOpenProcess(CommonUtils.CreateValidUri(uri).AbsoluteUri);
     }
 
+    /// <summary>
+    /// Opens the folder in the explorer; for a file, its folder opens with the file selected.
+    /// </summary>
     public static void OpenExplorer(string folderPath)
     {
+        if (File.Exists(folderPath))
+        {
+            TryOpenProcess("explorer.exe", $"/select,\"{folderPath}\"");
+            return;
+        }
+
         if (!Directory.Exists(folderPath))
         {
             return;
