@@ -19,6 +19,10 @@ public partial class CreateWebViewView: ReactiveWindow<CreateWebViewViewModel>, 
     {
         InitializeComponent();
 
+        ComboBoxDisplayType.ItemsSource = Enum.GetValues<WebViewDisplayType>();
+        ComboBoxCallState.ItemsSource = Enum.GetValues<WebViewCallState>();
+        ComboBoxCallDirection.ItemsSource = Enum.GetValues<WebViewCallDirection>();
+
         // Every subscription below is disposed when the window deactivates, so no binding keeps
         // the view model or the window alive after closing.
         this.WhenActivated(
@@ -108,6 +112,12 @@ public partial class CreateWebViewView: ReactiveWindow<CreateWebViewViewModel>, 
                     .DisposeWith(disposable);
 
                 // Call state
+                this.Bind(
+                        ViewModel,
+                        viewModel => viewModel.SelectedDisplayType,
+                        view => view.ComboBoxDisplayType.SelectedItem)
+                    .DisposeWith(disposable);
+
                 this.Bind(
                         ViewModel,
                         viewModel => viewModel.SelectedCallState,
