@@ -129,7 +129,7 @@ namespace CYTEREN.UI.Services
         {
             WindowHelper.ReactivateMainWindow();
             _workspaceService?.InvokeOnFirst<WebViewNeonViewModel>(webViewNeon =>
-                webViewNeon.SetNeonCall(new NeonCall { Uuid = uuid, ToastNeonCallAction = toastNeonCallAction }));
+                webViewNeon.SetNeonCall(new NeonCall { Uuid = uuid, ToastNeonCallAction = toastNeonCallAction }), DefaultWorkspace.Meetings);
         }
     }
 }
