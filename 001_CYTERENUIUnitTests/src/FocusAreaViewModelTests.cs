@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
@@ -6,6 +9,7 @@ using DynamicData;
 using DynamicData.Binding;
 using Microsoft.Reactive.Testing;
 using Moq;
+using NUnit.Framework;
 using ReactiveUI;
 using ReactiveUI.Testing;
 using CYTEREN.Domain.Models;

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
@@ -7,6 +9,7 @@ using DynamicData.Aggregation;
 using DynamicData.Binding;
 using Microsoft.Reactive.Testing;
 using Moq;
+using NUnit.Framework;
 using ReactiveUI;
 using CYTEREN.Domain.EventArgs;
 using CYTEREN.Domain.Models.Calls;

@@ -10,6 +10,14 @@ namespace CYTEREN.Domain.Enums
     }
 }
 
+// MainViewModelTests.cs
+namespace CYTEREN.Domain.EventArgs
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
 // Dialogs/Settings/Controls/Telephony/SettingsTelephonyAudio/BusylightViewModelTests.cs
 namespace CYTEREN.Domain.Models.Various.System
 {
@@ -196,6 +204,14 @@ namespace CYTEREN.UI.ViewModels.Extensions
 
 // Dialogs/WorkspaceSetup/Controls/WorkspaceSetupVisual/FrameViewModelTests.cs
 namespace CYTEREN.UI.ViewModels.Workspace.AttachableFrame
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// MainViewModelTests.cs
+namespace de.cyteren.integration.uci.java.v30.commands
 {
     internal static class NamespaceHolder
     {

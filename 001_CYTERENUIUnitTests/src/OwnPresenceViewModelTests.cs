@@ -1,6 +1,10 @@
+using System;
+using System.Reactive.Concurrency;
+using System.Threading.Tasks;
 using de.cyteren.integration.uci.java.v30.values;
 using Microsoft.Reactive.Testing;
 using Moq;
+using NUnit.Framework;
 using CYTEREN.Domain.Models.Events;
 using CYTEREN.Domain.Models.Uci.UserState;
 using CYTEREN.Domain.Services.Uci.Interfaces;
