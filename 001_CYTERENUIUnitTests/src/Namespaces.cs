@@ -66,6 +66,14 @@ namespace CYTEREN.StarMobile.Domain.Enums
     }
 }
 
+// Calls/Controls/OtherActions/ConferenceConsultActionViewModelTests.cs
+namespace CYTEREN.UI.Calls.Controls.OtherActions.ViewModels
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
 // Dialogs/Settings/SettingsPersonalizationViewModelTests.cs
 namespace CYTEREN.UI.Factories.Translation.Interfaces
 {
@@ -100,6 +108,14 @@ namespace CYTEREN.UI.Helpers.LayoutController.Grid.Converter
 
 // Dialogs/WorkspaceSetup/Controls/WorkspaceSetupVisual/FrameViewModelTests.cs
 namespace CYTEREN.UI.Helpers.LayoutController.Interfaces
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// Widgets/Queue/QueueViewModelTests.cs
+namespace CYTEREN.UI.Models.Translation
 {
     internal static class NamespaceHolder
     {
