@@ -12,10 +12,12 @@ using Moq;
 using NUnit.Framework;
 using ReactiveUI;
 using ReactiveUI.Testing;
+using Splat;
 using CYTEREN.Domain.Models;
 using CYTEREN.Domain.Models.Calls;
 using CYTEREN.Domain.Models.Chat;
 using CYTEREN.Domain.Models.Events;
+using CYTEREN.Domain.Models.Uci.Redirect;
 using CYTEREN.Domain.Models.Uci.UserState;
 using CYTEREN.Domain.Services.Uci.Interfaces;
 using CYTEREN.UI.Models.Notifications;
@@ -48,12 +50,64 @@ public class FocusAreaViewModelTests
     private TestScheduler _scheduler = null!;
     private FocusAreaViewModel _focusAreaViewModel = null!;
 
+    [OneTimeSetUp]
+    public void OneTimeSetUp()
+    {
+        // One notification list for the whole fixture; TearDown empties it after each test.
+        _notificationSourceList = new SourceList<INotification>();
+    }
+
+    [SetUp]
+    public void SetUp()
+    {
+        _scheduler = new TestScheduler();
+        _ownUserNameChanged = new Subject<string>();
+        _uciUserState = new UciUserState();
+
+        _uciUserStateServiceMock = new Mock<IUciUserStateService>();
+        _uciUserStateServiceMock.Setup(x => x.OwnUserNameChanged).Returns(_ownUserNameChanged);
+        // The main view model builds its own presence view model from this user state once the
+        // scheduler runs, and the focus area reads the do-not-disturb state from there.
+        _uciUserStateServiceMock.Setup(x => x.GetOwnUserStateAsync()).Returns(() => Task.FromResult(_uciUserState));
+        _uciUserStateServiceMock.Setup(x => x.SetTelephonyDndAsync(It.IsAny<bool>())).Returns(Task.CompletedTask);
+
+        _notificationServiceMock = new Mock<INotificationService>();
+        _notificationServiceMock.Setup(x => x.ConnectNotifications()).Returns(() => _notificationSourceList.Connect());
+        _notificationServiceMock.Setup(x => x.NotificationCounterChanged).Returns(new Subject<int>());
+        // The notification view models get the notification service from the locator; the
+        // registration is removed again in TearDown.
+        Locator.CurrentMutable.RegisterConstant(_notificationServiceMock.Object, typeof(INotificationService));
+
+        // The other services only have to give streams that stay silent and empty lists.
+        var uciConnectionServiceMock = new Mock<IUciConnectionService>();
+        uciConnectionServiceMock.Setup(x => x.IsUciConnectedChanged).Returns(new Subject<bool>());
+        var uciPhoneServiceMock = new Mock<IUciPhoneService>();
+        uciPhoneServiceMock.Setup(x => x.PrimaryPhoneChanged).Returns(new Subject<string>());
+        var uciRedirectServiceMock = new Mock<IUciRedirectService>();
+        uciRedirectServiceMock.Setup(x => x.Connect()).Returns(() => new SourceList<UciRedirectSetting>().Connect());
+        var uciCallServiceMock = new Mock<IUciCallService>();
+        var dialogServiceMock = new Mock<IDialogService>();
+
+        _mainViewModel = new MainViewModel(uciConnectionService: uciConnectionServiceMock.Object,
+                                           notificationService: _notificationServiceMock.Object,
+                                           dialogService: dialogServiceMock.Object,
+                                           uciUserStateService: _uciUserStateServiceMock.Object,
+                                           uciCallService: uciCallServiceMock.Object,
+                                           uciPhoneService: uciPhoneServiceMock.Object,
+                                           uciRedirectService: uciRedirectServiceMock.Object,
+                                           scheduler: _scheduler);
+        _focusAreaViewModel = new FocusAreaViewModel(_mainViewModel, uciConnectionServiceMock.Object, _uciUserStateServiceMock.Object,
+                                                     uciPhoneServiceMock.Object, uciRedirectServiceMock.Object,
+                                                     _notificationServiceMock.Object, dialogServiceMock.Object, _scheduler);
+    }
+
     [TearDown]
     public void TearDown()
     {
         // Emptying the shared source list after each test stops notifications added by one test
         // from being counted by the next.
         _notificationSourceList.Clear();
+        Locator.CurrentMutable.UnregisterCurrent(typeof(INotificationService));
     }
     
     

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
+using System.Threading.Tasks;
 using DynamicData;
 using DynamicData.Aggregation;
 using DynamicData.Binding;
@@ -13,6 +15,13 @@ using NUnit.Framework;
 using ReactiveUI;
 using CYTEREN.Domain.EventArgs;
 using CYTEREN.Domain.Models.Calls;
+using CYTEREN.Domain.Models.Uci;
+using CYTEREN.Domain.Models.Uci.AddressBook;
+using CYTEREN.Domain.Models.Uci.Lists;
+using CYTEREN.Domain.Models.Uci.Redirect;
+using CYTEREN.Domain.Models.Uci.UserState;
+using CYTEREN.Domain.Models.Various;
+using CYTEREN.Domain.Models.Various.Update;
 using CYTEREN.Domain.Services.Phone.Interfaces;
 using CYTEREN.Domain.Services.Uci.Interfaces;
 using CYTEREN.Domain.Services.Various.Interfaces;
@@ -22,6 +31,7 @@ using de.cyteren.integration.uci.java.v30.commands;
 using ReactiveUI.Testing;
 using CYTEREN.Domain.Models.Events;
 using CYTEREN.Domain.Services.Various.Proxies.Interfaces;
+using CYTEREN.UI.Models.Notifications;
 using CYTEREN.UI.Models.Workspace;
 using CYTEREN.UI.ViewModels.Workspace;
 
@@ -54,6 +64,52 @@ public class MainViewModelTests
     private Mock<ICallListService> _callListServiceMock = null!;
     private Mock<IImProviderService> _imProviderServiceMock = null!;
     private Mock<IUpdateService> _updateServiceMock = null!;
+
+    [OneTimeSetUp]
+    public void OneTimeSetUp()
+    {
+        // The phone service's call groups are this list, so the view model's call count and
+        // primary call group follow what is added to it.
+        _callGroups = new SourceList<CallGroup>();
+        _phoneServiceMock = new Mock<IPhoneService>();
+        _phoneServiceMock.Setup(x => x.OngoingCallsCountChanged).Returns(_callGroups.CountChanged);
+        _phoneServiceMock.Setup(x => x.PrimaryCallGroupChanged)
+            .Returns(_callGroups.Connect().QueryWhenChanged(callGroups => callGroups.FirstOrDefault()));
+
+        // Every other stream that the view model and its child view models subscribe to is
+        // silent, and every list is empty.
+        _uciConnectionServiceMock = new Mock<IUciConnectionService>();
+        _uciConnectionServiceMock.Setup(x => x.IsUciConnectedChanged).Returns(new Subject<bool>());
+        _faxQueueServiceMock = new Mock<IFaxQueueService>();
+        _faxQueueServiceMock.Setup(x => x.NextQueuedFaxToSendChanged).Returns(new Subject<QueuedFax>());
+        _hotKeyServiceMock = new Mock<IHotKeyService>();
+        _webViewServiceMock = new Mock<IWebViewService>();
+        _workspaceServiceMock = new Mock<IWorkspaceService>();
+        _chatStatusPresetsServiceMock = new Mock<IChatStatusPresetsService>();
+        _notificationServiceMock = new Mock<INotificationService>();
+        _notificationServiceMock.Setup(x => x.ConnectNotifications()).Returns(() => new SourceList<INotification>().Connect());
+        _notificationServiceMock.Setup(x => x.NotificationCounterChanged).Returns(new Subject<int>());
+        _dialogServiceMock = new Mock<IDialogService>();
+        _uciUserStateServiceMock = new Mock<IUciUserStateService>();
+        _uciUserStateServiceMock.Setup(x => x.OwnUserNameChanged).Returns(new Subject<string>());
+        _uciUserStateServiceMock.Setup(x => x.GetOwnUserStateAsync()).Returns(() => Task.FromResult(new UciUserState()));
+        _uciPhoneServiceMock = new Mock<IUciPhoneService>();
+        _uciPhoneServiceMock.Setup(x => x.PrimaryPhoneChanged).Returns(new Subject<string>());
+        _uciCallServiceMock = new Mock<IUciCallService>();
+        _uciRedirectService = new Mock<IUciRedirectService>();
+        _uciRedirectService.Setup(x => x.Connect()).Returns(() => new SourceList<UciRedirectSetting>().Connect());
+        _searchServiceMock = new Mock<ISearchService>();
+        _searchServiceMock.Setup(x => x.ConnectAddressBookResults()).Returns(() => new SourceList<ResolvedContact>().Connect());
+        _searchServiceMock.Setup(x => x.ConnectOutlookResults()).Returns(() => new SourceList<ResolvedContact>().Connect());
+        _searchServiceMock.Setup(x => x.ConnectUserResults()).Returns(() => new SourceList<UciUser>().Connect());
+        _neonServiceMock = new Mock<INeonService>();
+        _phoneNumberConverterServiceMock = new Mock<IPhoneNumberConverterService>();
+        _callListServiceMock = new Mock<ICallListService>();
+        _callListServiceMock.Setup(x => x.ConnectRedials()).Returns(() => new SourceList<UciCallListEntry>().Connect());
+        _imProviderServiceMock = new Mock<IImProviderService>();
+        _updateServiceMock = new Mock<IUpdateService>();
+        _updateServiceMock.Setup(x => x.UpdateStateChanged).Returns(new Subject<UpdateState>());
+    }
 
     [SetUp]
     public void SetUp()

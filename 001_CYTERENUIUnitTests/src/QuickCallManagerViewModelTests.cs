@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using System.Reactive.Concurrency;
 using System.Reactive.Subjects;
+using System.Threading.Tasks;
 using de.cyteren.integration.uci.java.v30.types;
 using DynamicData;
 using Microsoft.Reactive.Testing;
@@ -15,8 +17,8 @@ using CYTEREN.UI.ViewModels;
 namespace CYTEREN.UI.UnitTests;
 
 /// <summary>
-/// Only the call group list is built here; the scheduler, the mocks and the view model are never
-/// assigned in this fixture, so each test relies on them being set before it runs.
+/// The call group list is built once for the fixture; the scheduler, the mocks and the view model
+/// are built anew before each test.
 /// </summary>
 [TestFixture]
 public class QuickCallManagerViewModelTests
@@ -33,6 +35,24 @@ public class QuickCallManagerViewModelTests
         // Created once for the whole fixture, so call groups added by one test stay visible to the
         // tests after it.
         _callGroups = new SourceList<Domain.Models.Calls.CallGroup>();
+    }
+
+    [SetUp]
+    public void SetUp()
+    {
+        _scheduler = new TestScheduler();
+        _dialogServiceMock = new Mock<IDialogService>();
+        _phoneServiceMock = new Mock<IPhoneService>();
+        // The phone service is faked over the call group list: a call state event adds a call group
+        // for its call, and the ongoing call count and the primary call group follow the list.
+        _phoneServiceMock.Setup(x => x.OngoingCallsCountChanged).Returns(_callGroups.CountChanged);
+        _phoneServiceMock.Setup(x => x.PrimaryCallGroupChanged)
+            .Returns(_callGroups.Connect().QueryWhenChanged(callGroups => callGroups.FirstOrDefault()));
+        _phoneServiceMock.Setup(x => x.OnEventReceived(It.IsAny<UciCallStateEvent>()))
+            .Callback<EventBase>(eventBase => _callGroups.Add(new Domain.Models.Calls.CallGroup(((UciCallStateEvent)eventBase).Call, string.Empty)))
+            .Returns(Task.CompletedTask);
+        // A new view model for each test, driven by this test's scheduler.
+        _viewModel = new QuickCallManagerViewModel(_phoneServiceMock.Object, _dialogServiceMock.Object, _scheduler);
     }
 
     [Test]
