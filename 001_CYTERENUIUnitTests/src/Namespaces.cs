@@ -18,6 +18,22 @@ namespace CYTEREN.Domain.EventArgs
     }
 }
 
+// Controls/EntityStatusFields/** (QuickSearch, SendFax)
+namespace CYTEREN.Domain.Models.Extensions
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// Controls/VoiceListEntryViewModelTests.cs
+namespace CYTEREN.Domain.Models.ScheduledCalls
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
 // Dialogs/Settings/Controls/Telephony/SettingsTelephonyAudio/BusylightViewModelTests.cs
 namespace CYTEREN.Domain.Models.Various.System
 {
@@ -28,6 +44,14 @@ namespace CYTEREN.Domain.Models.Various.System
 
 // Dialogs/Settings/** and Dialogs/WorkspaceSetup/WorkspaceSetupViewModelTests.cs
 namespace CYTEREN.Domain.Services.Configuration.Interfaces
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// Controls/EntityStatusViewModelTests.cs
+namespace CYTEREN.Domain.Services.Gui.Interfaces
 {
     internal static class NamespaceHolder
     {
@@ -162,6 +186,22 @@ namespace CYTEREN.UI.Translation.Interfaces
     }
 }
 
+// Controls/EntityStatusViewModelTests.cs
+namespace CYTEREN.UI.UnitTests.Utils
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// Controls/EntityStatusFields/SendFaxEntityStatusFieldViewModelTests.cs
+namespace CYTEREN.UI.ViewModels.Controls.EntityStatusFields
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
 // Dialogs/Settings/**
 namespace CYTEREN.UI.ViewModels.Dialogs.Settings.Controls
 {
@@ -218,8 +258,24 @@ namespace CYTEREN.UI.ViewModels.Extensions
     }
 }
 
+// Controls/VoiceListEntryViewModelTests.cs
+namespace CYTEREN.UI.ViewModels.Items
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
 // Dialogs/WorkspaceSetup/Controls/WorkspaceSetupVisual/FrameViewModelTests.cs
 namespace CYTEREN.UI.ViewModels.Workspace.AttachableFrame
+{
+    internal static class NamespaceHolder
+    {
+    }
+}
+
+// Controls/EntityStatusFields/SendFaxEntityStatusFieldViewModelTests.cs
+namespace CYTEREN.UI.Views.Chats
 {
     internal static class NamespaceHolder
     {

@@ -8,6 +8,7 @@ using Microsoft.Reactive.Testing;
 using Moq;
 using Moq.Language;
 using Moq.Language.Flow;
+using NUnit.Framework;
 using ReactiveUI.Testing;
 using CYTEREN.Domain.Models.Calls;
 using CYTEREN.Domain.Models.Uci.FunctionKeys;
