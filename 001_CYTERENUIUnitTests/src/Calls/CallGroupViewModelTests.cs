@@ -1,7 +1,11 @@
+using System;
+using System.Linq;
 using System.Reactive.Concurrency;
 
 using de.cyteren.integration.uci.java.v30.types;
 using de.cyteren.integration.uci.java.v30.values;
+
+using Microsoft.Reactive.Testing;
 
 using Moq;
 
@@ -11,6 +15,7 @@ using ReactiveUI.Testing;
 
 using CYTEREN.Domain.Models.Calls;
 using CYTEREN.Domain.Services.Phone.Interfaces;
+using CYTEREN.Domain.Services.Uci.Interfaces;
 using CYTEREN.Domain.Utils;
 using CYTEREN.Domain.WCF.Services.Interfaces;
 using CYTEREN.UI.Models.Calls;
@@ -60,11 +65,12 @@ public class CallGroupViewModelTests
 
             var callGroup = new CallGroup(call, "");
 
-            var wcfServiceMock = new Mock<IWcfService>();
+            var wcfServiceMock = new Mock<IUciConnectionService>();
+            wcfServiceMock.Setup(x => x.IsPermissionGranted("instant_messaging")).Returns(true);
 
             // The scheduler is passed in so the view model's reactive updates run on virtual time;
             // no phone number converter is needed for these checks.
-            var callGroupViewModel = new CallGroupViewModel(callGroup, wcfServiceMock.Object, default(IPhoneNumberConverterService),
+            var callGroupViewModel = new CallGroupViewModel(callGroup, default(IPhoneService), wcfServiceMock.Object,
                                                             scheduler);
 
             // Tick 3 lies between the two AdvanceTo calls, so the menu is asserted null before the
@@ -143,9 +149,10 @@ public class CallGroupViewModelTests
             // participants in total, as the assertions at tick 2 expect.
             callGroup.UpdateFromConferenceCall(conferenceCall);
 
-            var wcfServiceMock = new Mock<IWcfService>();
+            var wcfServiceMock = new Mock<IUciConnectionService>();
+            wcfServiceMock.Setup(x => x.IsPermissionGranted("instant_messaging")).Returns(true);
 
-            var callGroupViewModel = new CallGroupViewModel(callGroup, wcfServiceMock.Object, default(IPhoneNumberConverterService),
+            var callGroupViewModel = new CallGroupViewModel(callGroup, default(IPhoneService), wcfServiceMock.Object,
                                                             scheduler);
 
             scheduler.Schedule(TimeSpan.FromTicks(3), () =>

@@ -206,7 +206,7 @@ namespace CYTEREN.UI.UnitTests.Calls
                 // The flags are set after the view model is built, so the view model must react to
                 // UpdateFromConferenceCall and not only read state at construction.
                 conferenceCall.setAdmin(java.lang.Boolean.FALSE);
-                conferenceCall.setOwn(java.lang.Boolean.FALSE);
+                conferenceCall.setRoomId(null);
                 conferenceCall.setListening(java.lang.Boolean.TRUE);
                 callParticipant.UpdateFromConferenceCall(conferenceCall);
                 
@@ -246,7 +246,7 @@ namespace CYTEREN.UI.UnitTests.Calls
                     new Mock<IUciCallService>().Object, scheduler);
                 
                 conferenceCall.setAdmin(java.lang.Boolean.TRUE);
-                conferenceCall.setOwn(java.lang.Boolean.FALSE);
+                conferenceCall.setRoomId(null);
                 conferenceCall.setListening(java.lang.Boolean.TRUE);
                 callParticipant.UpdateFromConferenceCall(conferenceCall);
                 
@@ -281,7 +281,7 @@ namespace CYTEREN.UI.UnitTests.Calls
                     new Mock<IPhoneService>().Object,
                     new Mock<IUciCallService>().Object, scheduler);
                 conferenceCall.setAdmin(java.lang.Boolean.FALSE);
-                conferenceCall.setOwn(java.lang.Boolean.FALSE);
+                conferenceCall.setRoomId(null);
                 conferenceCall.setMuted(java.lang.Boolean.TRUE);
                 callParticipant.UpdateFromConferenceCall(conferenceCall);
                 
@@ -316,7 +316,7 @@ namespace CYTEREN.UI.UnitTests.Calls
                     new Mock<IUciCallService>().Object, scheduler);
                 
                 conferenceCall.setAdmin(java.lang.Boolean.TRUE);
-                conferenceCall.setOwn(java.lang.Boolean.FALSE);
+                conferenceCall.setRoomId(null);
                 conferenceCall.setMuted(java.lang.Boolean.TRUE);
                 callParticipant.UpdateFromConferenceCall(conferenceCall);
                 
@@ -386,7 +386,7 @@ namespace CYTEREN.UI.UnitTests.Calls
                 var mock = new Mock<IUciCallService>();
                 // The conference id and the call id are separate GUIDs, so using the wrong one in
                 // the command makes Verify fail.
-                conferenceCall.setConferenceId(Guid.NewGuid().ToString());
+                conferenceCall.setRoomId(Guid.NewGuid().ToString());
                 conferenceCall.setAdmin(java.lang.Boolean.TRUE);
                 conferenceCall.setListening(java.lang.Boolean.TRUE);
                 conferenceCall.setId(Guid.NewGuid().ToString());
@@ -407,7 +407,7 @@ namespace CYTEREN.UI.UnitTests.Calls
 
                 // Assert
                 callParticipantViewModel.MuteSpeakerCommand.Execute().Subscribe();
-                mock.Verify(x => x.AllHearInRoom(conferenceCall.getConferenceId()));
+                mock.Verify(x => x.AllHearInRoom(conferenceCall.getRoomId()));
             });
         }
 
@@ -424,9 +424,9 @@ namespace CYTEREN.UI.UnitTests.Calls
                 var conferenceCall = new ConferenceCall();
 
                 var mock = new Mock<IUciCallService>();
-                conferenceCall.setConferenceId(Guid.NewGuid().ToString());
+                conferenceCall.setRoomId(Guid.NewGuid().ToString());
                 conferenceCall.setAdmin(java.lang.Boolean.FALSE);
-                conferenceCall.setOwn(java.lang.Boolean.TRUE);
+                conferenceCall.setRoomId(conferenceCall.getRoomId());
                 conferenceCall.setListening(java.lang.Boolean.TRUE);
                 conferenceCall.setId(Guid.NewGuid().ToString());
 
@@ -444,7 +444,7 @@ namespace CYTEREN.UI.UnitTests.Calls
 
                 // Assert
                 callParticipantViewModel.MuteSpeakerCommand.Execute().Subscribe();
-                mock.Verify(x => x.AllHearInRoom(conferenceCall.getConferenceId()));
+                mock.Verify(x => x.AllHearInRoom(conferenceCall.getRoomId()));
             });
         }
 
@@ -462,7 +462,7 @@ namespace CYTEREN.UI.UnitTests.Calls
                 var conferenceCall = new ConferenceCall();
 
                 var mock = new Mock<IUciCallService>();
-                conferenceCall.setConferenceId(Guid.NewGuid().ToString());
+                conferenceCall.setRoomId(Guid.NewGuid().ToString());
                 conferenceCall.setAdmin(java.lang.Boolean.TRUE);
                 conferenceCall.setMuted(java.lang.Boolean.TRUE);
                 conferenceCall.setId(Guid.NewGuid().ToString());
@@ -482,7 +482,7 @@ namespace CYTEREN.UI.UnitTests.Calls
 
                 // Assert
                 callParticipantViewModel.MuteMicrophoneCommand.Execute().Subscribe();
-                mock.Verify(x => x.AllCanSpeakInRoom(conferenceCall.getConferenceId()));
+                mock.Verify(x => x.AllCanSpeakInRoom(conferenceCall.getRoomId()));
             });
         }
 
@@ -498,9 +498,9 @@ namespace CYTEREN.UI.UnitTests.Calls
                 var conferenceCall = new ConferenceCall();
 
                 var mock = new Mock<IUciCallService>();
-                conferenceCall.setConferenceId(Guid.NewGuid().ToString());
+                conferenceCall.setRoomId(Guid.NewGuid().ToString());
                 conferenceCall.setAdmin(java.lang.Boolean.FALSE);
-                conferenceCall.setOwn(java.lang.Boolean.TRUE);
+                conferenceCall.setRoomId(conferenceCall.getRoomId());
                 conferenceCall.setMuted(java.lang.Boolean.TRUE);
                 conferenceCall.setId(Guid.NewGuid().ToString());
 
@@ -517,7 +517,7 @@ namespace CYTEREN.UI.UnitTests.Calls
 
                 // Assert
                 callParticipantViewModel.MuteMicrophoneCommand.Execute().Subscribe();
-                mock.Verify(x => x.AllCanSpeakInRoom(conferenceCall.getConferenceId()));
+                mock.Verify(x => x.AllCanSpeakInRoom(conferenceCall.getRoomId()));
             });
         }
         #endregion

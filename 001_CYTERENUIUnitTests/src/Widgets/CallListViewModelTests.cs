@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Reactive;
 using System.Reactive.Concurrency;
 using de.cyteren.integration.uci.java.v30.types;

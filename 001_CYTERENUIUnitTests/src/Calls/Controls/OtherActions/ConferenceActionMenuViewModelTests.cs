@@ -2,6 +2,7 @@ using System;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
+using DynamicData;
 using Microsoft.Reactive.Testing;
 using Moq;
 using NUnit.Framework;
@@ -85,7 +86,6 @@ namespace CYTEREN.UI.UnitTests.Calls.Controls.OtherActions
                 var viewModel = new ConferenceActionMenuViewModel(
                     dummyCallParticipant, 
                     phoneServiceMock.Object, 
-                    uciConnectionServiceMock.Object,
                     uciFunctionKeyServiceMock.Object,
                     searchServiceMock.Object, 
                     scheduler);
@@ -126,7 +126,6 @@ namespace CYTEREN.UI.UnitTests.Calls.Controls.OtherActions
                 var conferenceActionMenuViewModel = new ConferenceActionMenuViewModel(
                     new CallParticipantProxy(callParticipant), 
                     phoneServiceMock.Object,
-                    uciConnectionServiceMock.Object,
                     uciFunctionKeyServiceMock.Object,
                     searchServiceMock.Object, 
                     scheduler);
@@ -187,7 +186,6 @@ namespace CYTEREN.UI.UnitTests.Calls.Controls.OtherActions
                 var viewModel = new ConferenceActionMenuViewModel(
                     dummyCallParticipant,
                     phoneServiceMock.Object,
-                    uciConnectionServiceMock.Object,
                     uciFunctionKeyServiceMock.Object,
                     searchServiceMock.Object, 
                     scheduler);
@@ -244,7 +242,6 @@ namespace CYTEREN.UI.UnitTests.Calls.Controls.OtherActions
                 var viewModel = new ConferenceActionMenuViewModel(
                     dummyCallParticipant,
                     phoneServiceMock.Object,
-                    uciConnectionServiceMock.Object,
                     uciFunctionKeyServiceMock.Object,
                     searchServiceMock.Object,
                     scheduler);
@@ -294,7 +291,6 @@ namespace CYTEREN.UI.UnitTests.Calls.Controls.OtherActions
                 var viewModel = new ConferenceActionMenuViewModel(
                     dummyCallParticipant,
                     phoneServiceMock.Object,
-                    uciConnectionServiceMock.Object,
                     uciFunctionKeyServiceMock.Object,
                     searchServiceMock.Object,
                     scheduler);
@@ -343,7 +339,6 @@ namespace CYTEREN.UI.UnitTests.Calls.Controls.OtherActions
                 var viewModel = new ConferenceActionMenuViewModel(
                     dummyCallParticipant,
                     phoneServiceMock.Object,
-                    uciConnectionServiceMock.Object,
                     uciFunctionKeyServiceMock.Object,
                     searchServiceMock.Object,
                     scheduler);
@@ -392,7 +387,6 @@ namespace CYTEREN.UI.UnitTests.Calls.Controls.OtherActions
                 var viewModel = new ConferenceActionMenuViewModel(
                     dummyCallParticipant,
                     phoneServiceMock.Object,
-                    uciConnectionServiceMock.Object,
                     uciFunctionKeyServiceMock.Object,
                     searchServiceMock.Object,
                     scheduler);
@@ -441,7 +435,6 @@ namespace CYTEREN.UI.UnitTests.Calls.Controls.OtherActions
                 var viewModel = new ConferenceActionMenuViewModel(
                     dummyCallParticipant,
                     phoneServiceMock.Object,
-                    uciConnectionServiceMock.Object,
                     uciFunctionKeyServiceMock.Object,
                     searchServiceMock.Object,
                     scheduler);

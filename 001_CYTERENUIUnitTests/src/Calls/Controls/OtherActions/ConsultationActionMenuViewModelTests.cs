@@ -96,7 +96,6 @@ namespace CYTEREN.UI.UnitTests.Calls.Controls.OtherActions
                 var consultationActionMenuViewModel = new ConsultationActionMenuViewModel(
                     callParticipantProxy,
                     phoneServiceMock.Object,
-                    uciConnectionServiceMock.Object,
                     uciFunctionKeyServiceMock.Object,
                     searchServiceMock.Object,
                     scheduler);
@@ -147,7 +146,6 @@ namespace CYTEREN.UI.UnitTests.Calls.Controls.OtherActions
                 var consultationActionMenuViewModel = new ConsultationActionMenuViewModel(
                     callParticipantProxy,
                     phoneServiceMock.Object,
-                    uciConnectionServiceMock.Object,
                     uciFunctionKeyServiceMock.Object,
                     searchServiceMock.Object,
                     scheduler);
@@ -202,7 +200,6 @@ namespace CYTEREN.UI.UnitTests.Calls.Controls.OtherActions
                 var consultationActionMenuViewModel = new ConsultationActionMenuViewModel(
                     callParticipantProxy,
                     phoneServiceMock.Object,
-                    uciConnectionServiceMock.Object,
                     uciFunctionKeyServiceMock.Object,
                     searchServiceMock.Object,
                     scheduler);
@@ -254,7 +251,6 @@ namespace CYTEREN.UI.UnitTests.Calls.Controls.OtherActions
                 var consultationActionMenuViewModel = new ConsultationActionMenuViewModel(
                     callParticipantProxy,
                     phoneServiceMock.Object,
-                    uciConnectionServiceMock.Object,
                     uciFunctionKeyServiceMock.Object,
                     searchServiceMock.Object,
                     scheduler);
