@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Reactive.Concurrency;
 using System.Windows.Media.Imaging;
@@ -191,7 +193,7 @@ public class EntityStatusViewModelTests
             // returns a setting.
             scheduler.AdvanceTo(1);
             // Then
-            Assert.That(entityStatusViewModel.UciRedirections, Has.Count.EqualTo(value: 0));
+            Assert.That(entityStatusViewModel.UciRedirections, Has.Count.EqualTo(expected: 0));
         });
     }
     
@@ -227,7 +229,7 @@ public class EntityStatusViewModelTests
             // returned setting is expected to show up in the list.
             scheduler.AdvanceTo(2);
             // Then
-            Assert.That(entityStatusViewModel.UciRedirections, Has.Count.EqualTo(value: 1));
+            Assert.That(entityStatusViewModel.UciRedirections, Has.Count.EqualTo(expected: 1));
         });
     }
 

@@ -3,6 +3,7 @@ using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using DynamicData;
+using Microsoft.Reactive.Testing;
 using Moq;
 using NUnit.Framework;
 using ReactiveUI;
