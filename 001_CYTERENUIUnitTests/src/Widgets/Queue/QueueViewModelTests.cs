@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reactive.Concurrency;
+using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using Microsoft.Reactive.Testing;
 using Moq;
@@ -9,6 +10,7 @@ using CYTEREN.Domain.Models.Uci.Group;
 using CYTEREN.Domain.Services.Events.Interfaces;
 using CYTEREN.Domain.Services.Uci.Interfaces;
 using CYTEREN.UI.Models.Translation;
+using CYTEREN.UI.Models.Workspace.Info;
 using CYTEREN.UI.ViewModels.Widgets.Queue;
 using CYTEREN.UI.ViewModels.Widgets.Queue.Controls;
 using de.cyteren.integration.uci.java.v30.types;
@@ -54,6 +56,28 @@ public class QueueViewModelTests
 
     #endregion
     
+    #region SetUp
+
+    [SetUp]
+    public void SetUp()
+    {
+        _testScheduler = new TestScheduler();
+        _uciGroupSettingsChanged = new ReplaySubject<IEnumerable<UciGroupSetting>>();
+        _mockUciGroupService = new Mock<IUciGroupService>();
+        // The service streams lists; the tests push lists, so the cast always holds.
+        _mockUciGroupService.Setup(x => x.UciGroupSettingsChanged)
+                            .Returns(_uciGroupSettingsChanged.Cast<List<UciGroupSetting>>());
+        _mockEventService = new Mock<IEventService>();
+
+        // The queue's account id 2000 is the group id the tests treat as a match.
+        _viewModel = new QueueViewModel(_mockUciGroupService.Object, _mockEventService.Object, _testScheduler)
+        {
+            ContentInfo = new QueueContentInfo(new QueueWorkspaceFrameContentInfo { QueueAccountId = 2000, QueueName = QueueName })
+        };
+    }
+
+    #endregion
+
     #region Tests
 
     [Test]
