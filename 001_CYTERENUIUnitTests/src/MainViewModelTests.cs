@@ -139,11 +139,11 @@ public class MainViewModelTests
             // recently selected workspace.
             var selectedWorkspaceChanged = new ReplaySubject<WorkspaceViewModel>(bufferSize: 1);
             var workspaceViewModel = new WorkspaceViewModel(
-                new Workspace { Id = workspaceId1, Title = title, Icon = iconPath, Selected = selectedState, Deletable = deletable },
+                new Models.Workspace.Workspace { Id = workspaceId1, Title = title, Icon = iconPath, Selected = selectedState, Deletable = deletable },
                 workspaceFrameViewModel
             );
             var workspace2 = new WorkspaceViewModel(
-                new Workspace { Id = workspaceId2, Title = title, Icon = iconPath, Selected = selectedStateFalse, Deletable = deletable },
+                new Models.Workspace.Workspace { Id = workspaceId2, Title = title, Icon = iconPath, Selected = selectedStateFalse, Deletable = deletable },
                 workspaceFrameViewModel
             );
             var workspaces = new SourceList<WorkspaceViewModel>();
