@@ -4,15 +4,10 @@ using System.Reactive.Concurrency;
 using ReactiveUI;
 using CYTEREN.Domain.Models.Calls;
 using CYTEREN.Domain.Models.Phone;
-using CYTEREN.Domain.Models.Uci;
-using CYTEREN.Domain.Models.Uci.AddressBook;
-using CYTEREN.Domain.Models.Uci.FunctionKeys;
 using CYTEREN.Domain.Services.Phone.Interfaces;
 using CYTEREN.Domain.Services.Uci.Interfaces;
 using CYTEREN.Domain.Services.Various.Interfaces;
 using CYTEREN.UI.Models.Proxies;
-using CYTEREN.UI.ViewModels.Controls;
-using CYTEREN.UI.ViewModels.Dialogs.FloatingCallManager.Controls.CallActions.Consultation;
 using CYTEREN.UI.ViewModels.Dialogs.FloatingCallManager.Controls.OtherActions.Base;
 
 namespace CYTEREN.UI.ViewModels.Dialogs.FloatingCallManager.Controls.OtherActions;
@@ -73,21 +68,6 @@ public class ConferenceActionMenuViewModel : CallGroupSearchActionMenuViewModel
     private void ConsultationCall()
     {
         PhoneService.PlaceConsultationCall(SearchTerm, CallParticipant.CallParticipantId, PhoneNumberSource.Consultation);
-    }
-
-    protected override EntityStatusFieldViewModel CreateField(UciUser uciUser)
-    {
-        return new ConsultationEntityStatusFieldViewModel(CallParticipant.CallParticipantId, uciUser, PhoneService);
-    }
-
-    protected override EntityStatusFieldViewModel CreateField(UciFunctionKey uciFunctionKey)
-    {
-        return new ConsultationEntityStatusFieldViewModel(CallParticipant.CallParticipantId, uciFunctionKey, PhoneService);
-    }
-
-    protected override EntityStatusFieldViewModel CreateField(ResolvedContact resolvedContact)
-    {
-        return new ConsultationEntityStatusFieldViewModel(CallParticipant.CallParticipantId, resolvedContact, PhoneService);
     }
 
     protected override void Dispose(bool disposing)

@@ -14,6 +14,7 @@ using CYTEREN.Domain.Services.Uci.Interfaces;
 using CYTEREN.Domain.Services.Various.Interfaces;
 using CYTEREN.UI.Models.Proxies;
 using CYTEREN.UI.ViewModels.Controls;
+using CYTEREN.UI.ViewModels.Dialogs.FloatingCallManager.Controls.CallActions.Consultation;
 
 namespace CYTEREN.UI.ViewModels.Dialogs.FloatingCallManager.Controls.OtherActions.Base;
 
@@ -87,11 +88,21 @@ public abstract class CallGroupSearchActionMenuViewModel : CallGroupActionMenuVi
             .Subscribe(searchTerm => _searchService.Search(searchTerm, true));
     }
 
-    protected abstract EntityStatusFieldViewModel CreateField(UciUser uciUser);
+    // A destination places a consultation call by default; the forward menu forwards instead.
+    protected virtual EntityStatusFieldViewModel CreateField(UciUser uciUser)
+    {
+        return new ConsultationEntityStatusFieldViewModel(CallParticipant.CallParticipantId, uciUser, PhoneService);
+    }
 
-    protected abstract EntityStatusFieldViewModel CreateField(UciFunctionKey uciFunctionKey);
+    protected virtual EntityStatusFieldViewModel CreateField(UciFunctionKey uciFunctionKey)
+    {
+        return new ConsultationEntityStatusFieldViewModel(CallParticipant.CallParticipantId, uciFunctionKey, PhoneService);
+    }
 
-    protected abstract EntityStatusFieldViewModel CreateField(ResolvedContact resolvedContact);
+    protected virtual EntityStatusFieldViewModel CreateField(ResolvedContact resolvedContact)
+    {
+        return new ConsultationEntityStatusFieldViewModel(CallParticipant.CallParticipantId, resolvedContact, PhoneService);
+    }
 
     protected override void Dispose(bool disposing)
     {
