@@ -119,26 +119,17 @@ public class TapiService : ITapiService, IDisposable
     {
         switch (participant.UciCallState)
         {
-            case UciCallState.Ringing:
-            case UciCallState.Alerting:
-            case UciCallState.Offered:
-            case UciCallState.CallWaiting:
-                return participant.IsCaller ? TapiCallState.Ringback : TapiCallState.Offering;
-            case UciCallState.Initiated:
-            case UciCallState.Dialing:
-            case UciCallState.RingingInitiatorIncoming:
-            case UciCallState.PendingInitiatorIncoming:
-                return TapiCallState.Dialing;
             case UciCallState.RingingInitiatorOutgoing:
             case UciCallState.PendingInitiatorOutgoing:
                 return TapiCallState.Offering;
-            case UciCallState.OnHold:
+            case UciCallState.RingingInitiatorIncoming:
+                return TapiCallState.Dialing;
+            case UciCallState.PendingInitiatorIncoming:
+                return TapiCallState.Ringback;
             case UciCallState.Parked:
-            case UciCallState.ConferencedHold:
-            case UciCallState.ReservedBusyHold:
+            case UciCallState.ConferenceInactive:
                 return TapiCallState.OnHold;
-            case UciCallState.Released:
-            case UciCallState.Hangup:
+            case UciCallState.BargeIn:
                 return TapiCallState.Idle;
             default:
                 return TapiCallState.Connected;
