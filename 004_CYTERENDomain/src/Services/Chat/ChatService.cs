@@ -1451,13 +1451,14 @@ namespace CYTEREN.Domain.Services.Chat
             
             LogPacket(false, receivedPacket, nameof(accept));
 
+            // Java class names of .NET types are prefixed by "cli."
             try
             {
                 switch (((java.lang.Object)receivedPacket).getClass().getCanonicalName())
                 {
-                    case "CYTEREN.Domain.Models.Chat.IqCollectionListPacket":
-                    case "CYTEREN.Domain.Models.Chat.IqChatPacket":
-                    case "CYTEREN.Domain.Models.Chat.IqPingRequest":
+                    case "cli.CYTEREN.Domain.Models.Chat.IqCollectionListPacket":
+                    case "cli.CYTEREN.Domain.Models.Chat.IqChatPacket":
+                    case "cli.CYTEREN.Domain.Models.Chat.IqPingRequest":
                     {
                         return true;
                     }

@@ -49,7 +49,7 @@ namespace java.lang
 		{
 			if (name == "java.lang.Object") return typeof(object);
 			if (name == "java.lang.String") return typeof(string);
-			string netName = name.Replace('$', '+');
+			string netName = (name.StartsWith("cli.") ? name.Substring(4) : name).Replace('$', '+');
 			foreach (Assembly asm in System.AppDomain.CurrentDomain.GetAssemblies())
 			{
 				System.Type t = asm.GetType(name, false) ?? asm.GetType(netName, false);
@@ -66,7 +66,9 @@ namespace java.lang
 			if (type.IsPrimitive || type == typeof(void)) return primitiveName(type);
 			if (type.IsArray) return "[" + descriptor(type.GetElementType());
 			System.Type t = type.IsGenericType ? type.GetGenericTypeDefinition() : type;
-			return (t.FullName ?? t.Name).Replace('+', '$');
+			// Java packages are lower case; as in IKVM, the Java name of a .NET type is prefixed by "cli.".
+			string prefix = t.Namespace != null && char.IsUpper(t.Namespace[0]) ? "cli." : "";
+			return prefix + (t.FullName ?? t.Name).Replace('+', '$');
 		}
 
 		public string getSimpleName()
