@@ -97,8 +97,11 @@ namespace de.cyteren.integration.uci.v30.client.impl
 						string text = "It is not allowed to register different Interfaces for the same UCI service name. Trying to register: " + serviceInterface.getName() + ", already registered: " + eventsProviderSupport.getEventsInterface().getName();
 						throw new IllegalArgumentException(text);
 					}
-					// For a group already in the map, subscribed stays false and the listener is
-					// never added, although the call reaches this point without an exception.
+					else
+					{
+						// The group is registered already: the listener joins its subscribers.
+						subscribed = true;
+					}
 					if (subscribed)
 					{
 						eventsProviderSupport.subscribeEvents(listener);
