@@ -280,3 +280,11 @@ namespace CYTEREN.UI.Converter.Uci
     {
     }
 }
+
+// Views/FocusArea/FocusAreaView.xaml.cs imports this class statically and uses none of its members
+namespace CYTEREN.UI.Common
+{
+    internal static class Constants
+    {
+    }
+}

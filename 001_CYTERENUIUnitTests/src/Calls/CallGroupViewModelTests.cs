@@ -69,7 +69,7 @@ public class CallGroupViewModelTests
             wcfServiceMock.Setup(x => x.IsPermissionGranted("instant_messaging")).Returns(true);
 
             // The scheduler is passed in so the view model's reactive updates run on virtual time;
-            // no phone number converter is needed for these checks.
+            // no phone service is needed for these checks.
             var callGroupViewModel = new CallGroupViewModel(callGroup, default(IPhoneService), wcfServiceMock.Object,
                                                             scheduler);
 

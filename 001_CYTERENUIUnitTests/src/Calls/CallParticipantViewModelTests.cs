@@ -426,7 +426,6 @@ namespace CYTEREN.UI.UnitTests.Calls
                 var mock = new Mock<IUciCallService>();
                 conferenceCall.setRoomId(Guid.NewGuid().ToString());
                 conferenceCall.setAdmin(java.lang.Boolean.FALSE);
-                conferenceCall.setRoomId(conferenceCall.getRoomId());
                 conferenceCall.setListening(java.lang.Boolean.TRUE);
                 conferenceCall.setId(Guid.NewGuid().ToString());
 
@@ -500,7 +499,6 @@ namespace CYTEREN.UI.UnitTests.Calls
                 var mock = new Mock<IUciCallService>();
                 conferenceCall.setRoomId(Guid.NewGuid().ToString());
                 conferenceCall.setAdmin(java.lang.Boolean.FALSE);
-                conferenceCall.setRoomId(conferenceCall.getRoomId());
                 conferenceCall.setMuted(java.lang.Boolean.TRUE);
                 conferenceCall.setId(Guid.NewGuid().ToString());
 

@@ -11,7 +11,6 @@ public class PhoneNumberInfo
     public string NumberId { get; }
     public string Number { get; }
     public string GroupId { get; }
-    public bool IsGroupNumber { get; }
     public bool IsSelected { get; set; }
 
     public PhoneNumberInfo(PhoneNumber phoneNumber)
@@ -19,6 +18,5 @@ public class PhoneNumberInfo
         NumberId = phoneNumber.getId() ?? string.Empty;
         Number = phoneNumber.getNumber() ?? string.Empty;
         GroupId = phoneNumber.getGroupId() ?? string.Empty;
-        IsGroupNumber = phoneNumber.isGroupNumber();
     }
 }

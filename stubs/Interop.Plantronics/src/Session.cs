@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace Interop.Plantronics
 {
 	/// <summary>
-	/// The device that the stand-in Hub has active. None is, until a test sets one.
+	/// The device that the stand-in Hub has active: none, as no device is connected.
 	/// </summary>
 	public static class ConnectedDevices
 	{
@@ -13,26 +13,6 @@ namespace Interop.Plantronics
 		private static readonly List<COMSessionManager> Managers = new List<COMSessionManager>();
 
 		internal static COMDevice? ActiveDevice { get; private set; }
-
-		public static void SetActiveDevice(COMDevice? device)
-		{
-			COMSessionManager[] managers;
-			lock (Sync)
-			{
-				if (ActiveDevice == device)
-				{
-					return;
-				}
-
-				ActiveDevice = device;
-				managers = Managers.ToArray();
-			}
-
-			foreach (var manager in managers)
-			{
-				manager.OnDeviceStateChanged();
-			}
-		}
 
 		internal static void Register(COMSessionManager manager)
 		{

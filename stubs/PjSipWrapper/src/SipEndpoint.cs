@@ -34,13 +34,9 @@ namespace PjSipWrapper
 
         public static bool RecordLocalAudio { get; set; }
 
-        public static string? LogFilePath { get; private set; }
-
         public static string CaptureDeviceName { get; private set; } = "Wave mapper communication";
 
         public static string PlaybackDeviceName { get; private set; } = "Wave mapper communication";
-
-        public static bool IsMicrophoneMuted { get; private set; }
 
         public static event Action<SipRegistrationInfo>? RegistrationStateChanged;
 
@@ -48,13 +44,10 @@ namespace PjSipWrapper
 
         public static event Action<SipCallInfo>? CallStateChanged;
 
-        public static event Action<int, string>? DtmfSent;
-
         public static void Initialize(string? logFilePath)
         {
             lock (Lock)
             {
-                LogFilePath = logFilePath;
                 IsInitialized = true;
             }
         }
@@ -86,7 +79,6 @@ namespace PjSipWrapper
 
         public static void SetMicrophoneMute(bool mute)
         {
-            IsMicrophoneMuted = mute;
         }
 
         /// <summary>
@@ -158,11 +150,6 @@ namespace PjSipWrapper
             SetCallState(callId, SipCallState.LocalHold, x => x.State == SipCallState.Confirmed);
         }
 
-        public static void Unhold(int callId)
-        {
-            SetCallState(callId, SipCallState.Confirmed, x => x.State == SipCallState.LocalHold);
-        }
-
         public static void Hangup(int callId)
         {
             SipCallInfo call;
@@ -186,8 +173,6 @@ namespace PjSipWrapper
                     throw new InvalidOperationException($"Call {callId} is not connected");
                 }
             }
-
-            DtmfSent?.Invoke(callId, digits);
         }
 
         public static List<SipCallInfo> GetCalls()

@@ -96,13 +96,5 @@ namespace YealinkUsbSDK
 		{
 			return Array.Empty<PairedDevice>();
 		}
-
-		/// <summary>
-		/// A button on the headset: pressed is true on press and false on release.
-		/// </summary>
-		public void PressButton(HidInputDef button, bool pressed)
-		{
-			ConnectedDevices.SendButton(this, button, pressed);
-		}
 	}
 }

@@ -149,28 +149,6 @@ namespace YealinkUsbSDK
 				Services.Remove(service);
 			}
 		}
-
-		/// <summary>
-		/// Hands a button of an attached device to every running device service.
-		/// </summary>
-		internal static void SendButton(Device device, HidInputDef button, bool pressed)
-		{
-			DeviceService[] services;
-			lock (Sync)
-			{
-				if (!Attached.Contains(device))
-				{
-					return;
-				}
-
-				services = Services.ToArray();
-			}
-
-			foreach (var service in services)
-			{
-				service.OnButton(device, button, pressed);
-			}
-		}
 	}
 
 	internal sealed class DeviceService : IDeviceService
@@ -237,23 +215,6 @@ namespace YealinkUsbSDK
 		internal void OnSoftphoneFocusChanged(bool inFocus)
 		{
 			SoftPhoneFocusChangeInput?.Invoke(this, new SoftPhoneFocusChangeEventArgs(inFocus));
-		}
-
-		/// <summary>
-		/// A device in the Yealink protocol gives translated buttons; the raw report (telephony usage
-		/// page 0x0B) goes out too while standard HID events are on.
-		/// </summary>
-		internal void OnButton(Device device, HidInputDef button, bool pressed)
-		{
-			if (_stdHidEvents)
-			{
-				RawButtonInput?.Invoke(this, new RawButtonInputEventArgs(device.DeviceId, 0x0B, (int)button, pressed ? 1 : 0));
-			}
-
-			if (device.GetHidWorkingState() == HidStateDef.HID_YEALINK_PROTOCOL)
-			{
-				TranslatedButtonInput?.Invoke(this, new TranslatedButtonInputEventArgs(device.DeviceId, button, pressed));
-			}
 		}
 	}
 

@@ -74,8 +74,6 @@ namespace CYTEREN.UI.ViewModels.Controls
 
         public EntityStatusGroup Group => EntityStatusViewModel.Group;
 
-        public string PrimaryPhoneNumber => EntityStatusViewModel?.PrimaryPhoneNumber;
-
         public ReactiveCommand<string, Unit> PlaceCallCommand { get; }
 
         public ReactiveCommand<Unit, Unit> ShowRelatedChatCommand { get; }

@@ -5,7 +5,7 @@ using ReactiveUI;
 
 using CYTEREN.Localization;
 using CYTEREN.UI.ViewModels.FocusArea;
-using static SolvaRia.Utils.Utils.Constants;
+using static CYTEREN.UI.Common.Constants;
 
 
 namespace CYTEREN.UI.Views.FocusArea;

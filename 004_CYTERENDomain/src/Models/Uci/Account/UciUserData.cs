@@ -18,7 +18,6 @@ public class UciUserData
     public string Email { get; set; } = string.Empty;
     public string NickName { get; set; } = string.Empty;
     public int? PrimaryInternalNumberId { get; set; }
-    public int? PrimaryExternalNumberId { get; set; }
     public List<UciUserPhoneNumber> PhoneNumbers { get; set; } = new();
 
     /// <summary>
@@ -84,7 +83,6 @@ public class UciUserData
         LastName = userData.getLastName() ?? string.Empty;
         Email = userData.getEmail() ?? string.Empty;
         PrimaryInternalNumberId = userData.getPrimaryInternalNumberId()?.intValue();
-        PrimaryExternalNumberId = userData.getPrimaryExternalNumberId()?.intValue();
         var phoneNumbers = userData.getPhoneNumbers();
         for (var i = 0; i < (phoneNumbers?.size() ?? 0); i++)
         {

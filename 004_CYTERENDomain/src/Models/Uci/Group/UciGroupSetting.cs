@@ -10,7 +10,6 @@ public class UciGroupSetting
     public GroupSetting GroupSetting { get; }
     public string GroupId { get; }
     public string Name { get; }
-    public string LogonId { get; }
     public bool IsLoggedOn { get; }
 
     public UciGroupSetting(GroupSetting groupSetting)
@@ -18,7 +17,6 @@ public class UciGroupSetting
         GroupSetting = groupSetting;
         GroupId = groupSetting.getId() ?? string.Empty;
         Name = groupSetting.getName() ?? string.Empty;
-        LogonId = groupSetting.getLogonId() ?? string.Empty;
         IsLoggedOn = groupSetting.isLoggedOn();
     }
 }

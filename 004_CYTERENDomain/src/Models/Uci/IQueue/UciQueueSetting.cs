@@ -12,7 +12,6 @@ public class UciQueueSetting
     public int AccountId { get; }
     public string Name { get; }
     public int Size { get; }
-    public int MaxWaitingTime { get; }
 
     public UciQueueSetting(QueueSetting queueSetting)
     {
@@ -20,6 +19,5 @@ public class UciQueueSetting
         AccountId = queueSetting.getAccountId();
         Name = queueSetting.getName() ?? string.Empty;
         Size = queueSetting.getSize();
-        MaxWaitingTime = queueSetting.getMaxWaitingTime();
     }
 }

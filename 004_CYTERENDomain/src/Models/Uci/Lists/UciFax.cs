@@ -16,8 +16,6 @@ public class UciFax
     public string Id { get; }
     public string CalledNumber { get; private set; } = string.Empty;
     public DateTime Timestamp { get; private set; }
-    public int SentPages { get; private set; }
-    public int TotalPages { get; private set; }
 
     public UciFaxState State => _state.Value;
 
@@ -34,8 +32,6 @@ public class UciFax
     {
         CalledNumber = fax.getCalledNumber() ?? string.Empty;
         Timestamp = fax.getTimestamp().ConvertUciTimestamp();
-        SentPages = fax.getSentPages();
-        TotalPages = fax.getTotalPages();
         _state.OnNext(ConvertState(fax));
     }
 

@@ -20,7 +20,6 @@ public class UciFaxListEntry
     public string Name { get; set; }
     public string GroupId { get; }
     public string GroupName { get; set; } = string.Empty;
-    public bool IsGroupFax { get; }
     public bool IsIncomingFax { get; }
     public bool IsPartialFax { get; set; }
     public DateTime Timestamp { get; }
@@ -50,7 +49,6 @@ public class UciFaxListEntry
         PhoneNumber = phoneNumberConverter?.StripOwnCountryCodeIfConfigured(number, PhoneNumberSource.Fax) ?? number;
         Name = faxListEntry.getCallDescription() ?? string.Empty;
         GroupId = faxListEntry.getGroupId() ?? string.Empty;
-        IsGroupFax = faxListEntry.isGroupFax();
         IsPartialFax = faxListEntry.isPartial();
         Timestamp = faxListEntry.getReceptionTime().ConvertUciTimestamp();
         CallerJabberId = faxListEntry.getCallerJabberId() ?? string.Empty;

@@ -1,9 +1,6 @@
 namespace org.apache.commons.beanutils
 {
-	/// <summary>
-	/// Map view of a DynaBean in which every key is a property name.
-	/// </summary>
-	public partial class DynaBeanPropertyMapDecorator : BaseDynaBeanMapDecorator
+	public class DynaBeanPropertyMapDecorator : BaseDynaBeanMapDecorator
 	{
 		
 		/// <summary>

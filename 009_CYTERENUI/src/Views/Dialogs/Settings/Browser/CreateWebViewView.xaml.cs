@@ -111,13 +111,13 @@ public partial class CreateWebViewView: ReactiveWindow<CreateWebViewViewModel>, 
                         view => view.TextBoxCallResponseUrl.Text)
                     .DisposeWith(disposable);
 
-                // Call state
                 this.Bind(
                         ViewModel,
                         viewModel => viewModel.SelectedDisplayType,
                         view => view.ComboBoxDisplayType.SelectedItem)
                     .DisposeWith(disposable);
 
+                // Call state
                 this.Bind(
                         ViewModel,
                         viewModel => viewModel.SelectedCallState,

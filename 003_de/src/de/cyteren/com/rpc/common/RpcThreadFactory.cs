@@ -17,9 +17,6 @@ namespace de.cyteren.com.rpc.common
 
 		private Thread.UncaughtExceptionHandler exceptionHandler;
 
-        /// <summary>
-        /// Called before the first factory is made, so the logger is set up by then.
-        /// </summary>
         [System.Runtime.CompilerServices.SpecialName]
         public static void fgh()
         {

@@ -50,8 +50,6 @@ namespace de.cyteren.com.rpc.direct
         private void registerRequestExecutorFactory()
         {
             DirectRpcRequestExecutorFactoryRegistry directRpcRequestExecutorFactoryRegistry = DirectRpcRequestExecutorFactoryRegistry.getInstance();
-            // The name becomes reachable only from startupImpl onward; a registry failure reaches
-            // the caller as RpcException.
             directRpcRequestExecutorFactoryRegistry.registerExecutorFactoryWithName(requestExecutorFactory, serverName);
         }
 
@@ -75,7 +73,6 @@ namespace de.cyteren.com.rpc.direct
         [LineNumberTable(85)]
         public override DirectTransportToken getServerAddress()
         {
-            // The address is only the server name, and each call returns a new token.
             DirectTransportToken directTransportToken = new DirectTransportToken(serverName);
             return directTransportToken;
         }
@@ -136,8 +133,6 @@ namespace de.cyteren.com.rpc.direct
             [Signature("()Lde/cyteren/com/rpc/server/RequestExecutor<Lde/cyteren/com/rpc/direct/DirectTransportToken;>;")]
             public virtual RequestExecutor createRpcRequestExecutor()
             {
-                // Every executor is new and takes the registry and converter current at this
-                // moment, so later changes reach only executors created afterwards.
                 RequestExecutorImpl requestExecutorImpl = new RequestExecutorImpl();
                 requestExecutorImpl.setServerObjectRegistry(DirectRpcServer.GetProcessorRegistry(this.owner));
                 requestExecutorImpl.setAuthTokenConverter(DirectRpcServer.GetAuthTokenConverter(this.owner));

@@ -133,10 +133,6 @@ namespace de.cyteren.com.rpc.xmlrpc.http {
             return this.callbackUrl != null;
         }
 
-        public virtual URL getCallbackUrl() {
-            return this.callbackUrl;
-        }
-
         public virtual void setCallbackUrl(URL callbackUrl) {
             this.callbackUrl = callbackUrl;
         }
