@@ -154,6 +154,8 @@ namespace CYTEREN.UI.ViewModels
         public void ClearSuggestions()
         {
             SearchTerm = string.Empty;
+            // The next search disposes the results, so no result stays selected past this one.
+            SelectedStatusField = null;
             // Searching for an empty string clears the results held by the service.
             _searchService.Search(string.Empty);
         }
