@@ -35,7 +35,7 @@ public partial class QuickSearchRedialsView
             ListBoxRedials.Events().MouseDoubleClick
                 .Select(x => x.Source.GetSelectedItem<RedialViewModel>())
                 .WhereNotNull()
-                .Subscribe(redial => redial.PlaceCallCommand.Execute())
+                .Subscribe(redial => redial.PlaceCallCommand.Execute().Subscribe())
                 .DisposeWith(disposable);
 
             // Enter press
@@ -43,7 +43,7 @@ public partial class QuickSearchRedialsView
                 .Where(e => e.Key == Key.Enter)
                 .Select(x => x.Source.GetSelectedItem<RedialViewModel>())
                 .WhereNotNull()
-                .Subscribe(redial => redial.PlaceCallCommand.Execute())
+                .Subscribe(redial => redial.PlaceCallCommand.Execute().Subscribe())
                 .DisposeWith(disposable);
 
             // bind view model
