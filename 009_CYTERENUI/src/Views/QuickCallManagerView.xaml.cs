@@ -29,6 +29,16 @@ public partial class QuickCallManagerView : ReactiveUserControl<QuickCallManager
                     view => view.ToggleButtonShowCalls.IsChecked)
                 .DisposeWith(disposable);
 
+            this.BindCommand(ViewModel, viewModel => viewModel.CommandHangupCall, view => view.ButtonHangupCall)
+                .DisposeWith(disposable);
+
+            this.BindCommand(ViewModel, viewModel => viewModel.CommandToggleMuteMicrophone, view => view.ButtonToggleMuteMicrophone)
+                .DisposeWith(disposable);
+
+            this.OneWayBind(ViewModel, viewModel => viewModel.CallDuration, view => view.TextBlockCallDuration.Text,
+                    callDuration => callDuration.ToString(@"hh\:mm\:ss"))
+                .DisposeWith(disposable);
+
             // Mirrors ViewModel into DataContext so plain XAML bindings resolve against the same
             // view model.
             this.WhenAnyValue(x => x.ViewModel)
