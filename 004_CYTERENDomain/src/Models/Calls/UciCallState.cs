@@ -6,7 +6,8 @@ namespace CYTEREN.Domain.Models.Calls;
 /// music-on-hold test, linked voicemail, voicemail main menu, consultation, conference
 /// consultation, inactive conference, call completion on busy, hung up); the initiator names tell
 /// who placed the call: RingingInitiatorOutgoing is a call another party placed to this user. The
-/// states after them are the participant states of the call manager.
+/// states after them are the participant states of the call manager; the last names are other
+/// readers' names for the server's states.
 /// </summary>
 public enum UciCallState
 {
@@ -38,19 +39,20 @@ public enum UciCallState
     OnHold,
     CallWaiting,
     RetrieveEligible,
-    Conferenced,
-    ConferencedHold,
     ConferenceLeft,
     Reserved,
-    ReservedBusy,
     ReservedBusyHold,
     Preserved,
     Released,
     Hangup,
     BoxActive,
-    VoicemailBox,
-    CONFERENCE,
-    CONFERENCE_PENDING,
-    DIALING_BUSY,
-    CALLBACK
+    CALLBACK,
+
+    Conferenced = Conference,
+    ConferencedHold = ConferenceInactive,
+    ReservedBusy = CCBS,
+    VoicemailBox = Voicemail,
+    CONFERENCE = Conference,
+    CONFERENCE_PENDING = ConferenceInactive,
+    DIALING_BUSY = CCBS
 }
