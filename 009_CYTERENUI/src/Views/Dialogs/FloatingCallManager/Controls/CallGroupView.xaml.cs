@@ -21,8 +21,6 @@ public partial class CallGroupView : ReactiveUserControl<CallGroupViewModel>
                 .DisposeWith(disposable);
             this.OneWayBind(ViewModel, viewModel => viewModel.CallParticipantViewModels, view => view.ItemsControlCallParticipants.ItemsSource)
                 .DisposeWith(disposable);
-            this.OneWayBind(ViewModel, viewModel => viewModel.CallConferenceParticipantViewModels, view => view.ItemsControlConferenceParticipants.ItemsSource)
-                .DisposeWith(disposable);
             this.OneWayBind(ViewModel, viewModel => viewModel.CallGroupActionViewModels, view => view.ListBoxCallGroupActions.ItemsSource)
                 .DisposeWith(disposable);
             this.Bind(ViewModel, viewModel => viewModel.SelectedCallGroupActionViewModel, view => view.ListBoxCallGroupActions.SelectedItem)
