@@ -4,6 +4,7 @@ using System.Windows.Media.Imaging;
 #endif
 using CYTEREN.Domain.Models.Events;
 using CYTEREN.Domain.Services.Events.Interfaces;
+using CYTEREN.Domain.Services.SIP.Interfaces;
 using CYTEREN.Domain.Services.Uci.Interfaces;
 using CYTEREN.Domain.Utils;
 using de.cyteren.integration.uci.java.v30.messages.events;
@@ -28,6 +29,12 @@ public class UciCallService : UciService<UciCallEvents, UciCallRequests>, IUciCa
     /// </summary>
     private IUciConferenceService? UciConferenceService =>
         _uciConferenceService ?? Locator.Current.GetService<IUciConferenceService>();
+
+    /// <summary>
+    /// The soft phone, looked up when the server asks to accept a call, since it is registered
+    /// after this service.
+    /// </summary>
+    private static ISipService? SipService => Locator.Current.GetService<ISipService>();
 
     public UciCallService(IUciConnectionService? uciConnectionService = null, IEventService? eventService = null,
         IUciConferenceService? uciConferenceService = null, string? agentName = null)
@@ -207,10 +214,12 @@ public class UciCallService : UciService<UciCallEvents, UciCallRequests>, IUciCa
     public void acceptCall(AcceptCallRequest request)
     {
         Logger.Debug($"Server asks to accept call {request.getUciCallId()}");
+        SipService?.AnswerCall(request.getUciCallId());
     }
 
     public void acceptCallOnPhone(AcceptCallOnPhoneRequest request)
     {
         Logger.Debug($"Server asks to accept call {request.getUciCallId()} on phone {request.getPhone()}");
+        SipService?.AnswerCall(request.getUciCallId());
     }
 }
