@@ -1,4 +1,3 @@
-using System.Collections.Concurrent;
 using IO.Swagger.Api;
 using IO.Swagger.Client;
 using IO.Swagger.Model;
@@ -13,9 +12,8 @@ using Attribute = IO.Swagger.Model.Attribute;
 namespace CYTEREN.Domain.Services.Rest;
 
 /// <summary>
-/// The address book over the REST interface, after the REST login. Entry details are kept once
-/// read, so the card and its edit card work on the same object; reload reads them anew, which also
-/// drops edits that were not saved.
+/// The address book over the REST interface, after the REST login. Entry details are read anew on
+/// each call: the card and the edit card dispose the details they get.
 /// </summary>
 public class RestContactsService : IRestContactsService
 {
@@ -23,7 +21,6 @@ public class RestContactsService : IRestContactsService
 
     private readonly IRestLoginService _restLoginService;
     private readonly ContactsApi _contactsApi;
-    private readonly ConcurrentDictionary<string, AddressBookEntryDetails> _entryDetails = new();
 
     public RestContactsService(IRestLoginService? restLoginService = null, Configuration? configuration = null)
     {
@@ -51,15 +48,8 @@ public class RestContactsService : IRestContactsService
 
     public async Task<AddressBookEntryDetails> GetAddressBookEntryDetailsAsync(string contactId, bool reload)
     {
-        if (!reload && _entryDetails.TryGetValue(contactId, out var cachedEntryDetails))
-        {
-            return cachedEntryDetails;
-        }
-
         await _restLoginService.GetAuthTokenAsync();
-        var entryDetails = new AddressBookEntryDetails(await _contactsApi.GetContactAsync(contactId));
-        _entryDetails[contactId] = entryDetails;
-        return entryDetails;
+        return new AddressBookEntryDetails(await _contactsApi.GetContactAsync(contactId));
     }
 
     public async Task<AddressBookEntryDetails> CreateAddressBookEntryConstructAsync(string name = null, string phoneNumber = null, string eMailAddress = null,
@@ -105,7 +95,6 @@ public class RestContactsService : IRestContactsService
         {
             await _restLoginService.GetAuthTokenAsync();
             await _contactsApi.DeleteContactsAsync(contactIds);
-            contactIds.ForEach(contactId => _entryDetails.TryRemove(contactId, out _));
             return null;
         }
         catch (ApiException e)
