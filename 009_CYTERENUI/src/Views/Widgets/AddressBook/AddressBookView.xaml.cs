@@ -94,8 +94,8 @@ namespace CYTEREN.UI.Views.Widgets.AddressBook
             var column = e.Column;
             var sortByProperty = PropertySortBy.GetProperty(column);
             // Clicking the column that was sorted last flips its direction. Clicking any other
-            // column starts it ascending again.
-            if (Equals(_lastSortBy.Property, sortByProperty))
+            // column, or the first click, starts it ascending.
+            if (Equals(_lastSortBy?.Property, sortByProperty))
             {
                 column.SortDirection = _lastSortBy.IsAscending
                                            ? ListSortDirection.Descending
