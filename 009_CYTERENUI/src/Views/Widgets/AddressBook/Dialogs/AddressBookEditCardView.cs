@@ -52,7 +52,7 @@ public partial class AddressBookEditCardView : ReactiveWindow<AddressBookEditCar
 
             this.BindCommand(ViewModel, viewModel => viewModel.SubmitAsyncCommand, view => view.ButtonSave)
                 .DisposeWith(disposable);
-            this.BindCommand(ViewModel, viewModel => viewModel.CancelCommand, view => view.ButtonCancel)
+            this.BindCommand(ViewModel, viewModel => viewModel.CancelAsyncCommand, view => view.ButtonCancel)
                 .DisposeWith(disposable);
 
             RadioButtonPublic.Events().Click

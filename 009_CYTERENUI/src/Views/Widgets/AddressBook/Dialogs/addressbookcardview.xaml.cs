@@ -50,13 +50,13 @@ namespace CYTEREN.UI.Views.Widgets.AddressBook.Dialogs
 				this.BindCommand(ViewModel, viewModel => viewModel.OpenEditModeCommand, view => view.ButtonOpenEditMode)
 					.DisposeWith(disposable);
 
-				this.BindCommand(ViewModel, viewModel => viewModel.PlaceCallCommand, view => view.ButtonCall)
+				this.BindCommand(ViewModel, viewModel => viewModel.PlaceCallCommand, view => view.ButtonCall, viewModel => viewModel.AddressBookEntryDetails!.DefaultPhoneNumber)
 					.DisposeWith(disposable);
 
 				this.BindCommand(ViewModel, viewModel => viewModel.ShowRelatedChatCommand, view => view.ButtonChat)
 					.DisposeWith(disposable);
 
-				this.BindCommand(ViewModel, viewModel => viewModel.SendEmailCommand, view => view.ButtonEmail)
+				this.BindCommand(ViewModel, viewModel => viewModel.SendEmailCommand, view => view.ButtonEmail, viewModel => viewModel.AddressBookEntryDetails!.DefaultEmailAddress)
 					.DisposeWith(disposable);
 
 				this.OneWayBind(ViewModel, viewModel => viewModel.EntityStatus, view => view.ContentControlUserStatus.ViewModel)
