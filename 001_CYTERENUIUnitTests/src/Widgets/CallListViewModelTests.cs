@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reactive;
 using System.Reactive.Concurrency;
+using System.Reactive.Linq;
 using de.cyteren.integration.uci.java.v30.types;
 using DynamicData;
 using Microsoft.Reactive.Testing;
@@ -17,6 +19,7 @@ using CYTEREN.Domain.Services.Various.Interfaces;
 using CYTEREN.Domain.Services.Various.Proxies.Interfaces;
 using CYTEREN.Domain.Utils;
 using CYTEREN.Domain.WCF.Services.Interfaces;
+using CYTEREN.UI.Models.WebViews;
 using CYTEREN.UI.Models.Workspace.Filter;
 using CYTEREN.UI.Services.Interfaces;
 using CYTEREN.UI.ViewModels.Widgets.CallList;
@@ -44,6 +47,28 @@ public class CallListViewModelTests
     private Mock<IWebViewService> _webViewServiceMock = null!;
     private Mock<IAudioPlayerService> _audioPlayerServiceMock = null!;
     private Mock<IWcfService> _wcfServiceMock = null!;
+
+    /// <summary>
+    /// The entry and group lists and the service mocks are made once; each test starts from empty
+    /// lists.
+    /// </summary>
+    [OneTimeSetUp]
+    public void OneTimeSetUp()
+    {
+        _groups = new SourceList<UciGroupSetting>();
+        _callListEntries = new SourceList<UciCallListEntry>();
+
+        _uciGroupServiceMock = new Mock<IUciGroupService>();
+        _uciGroupServiceMock.Setup(x => x.Connect()).Returns(_groups.Connect());
+        _callListServiceMock = new Mock<ICallListService>();
+        _callListServiceMock.Setup(x => x.Connect()).Returns(_callListEntries.Connect());
+        _chatServiceMock = new Mock<IChatService>();
+        _webViewServiceMock = new Mock<IWebViewService>();
+        _webViewServiceMock.Setup(x => x.Connect()).Returns(new SourceList<WebView>().Connect());
+        _audioPlayerServiceMock = new Mock<IAudioPlayerService>();
+        _wcfServiceMock = new Mock<IWcfService>();
+        _wcfServiceMock.Setup(x => x.IsOutlookConnectedChanged).Returns(Observable.Never<bool>());
+    }
 
     /// <summary>
     /// Builds a new scheduler and view model before each test, so virtual time starts at zero and
@@ -97,6 +122,26 @@ public class CallListViewModelTests
         // entry is expected.
         _scheduler.AdvanceTo(2);
         Assert.That(_viewModel.CallListEntries, Has.Exactly(1).Items);
+    }
+
+    [Test]
+    public void SelectOfferedFolder_EachFolderOnce_ChosenFolderReachesLoad()
+    {
+        CallListFilter? loadedFilter = null;
+        _callListServiceMock.Setup(x => x.Load(It.IsAny<CallListFilter>(), true))
+                            .Callback((CallListFilter filter, bool _) => loadedFilter = filter);
+        var folders = _viewModel.FilterViewModel!.Folders;
+
+        // All, Outgoing and Answered have alias members, which Enum.GetValues lists twice.
+        Assert.That(folders, Is.Unique);
+        Assert.That(folders, Is.EquivalentTo(new[] { CallFolder.All, CallFolder.Incoming, CallFolder.Outgoing,
+                                                     CallFolder.Missed, CallFolder.Answered, CallFolder.Voicemail }));
+
+        // The filter starts on All; choosing the last offered folder (Voicemail) must reload with it.
+        _scheduler.Schedule(TimeSpan.FromTicks(1), () => _viewModel.FilterViewModel.SelectedFolder = folders.Last());
+        _scheduler.AdvanceTo(2);
+
+        Assert.That(loadedFilter!.CallFolder, Is.EqualTo(CallFolder.Voicemail));
     }
 
     [Test]

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
@@ -44,6 +45,14 @@ public class CallListFilterViewModel : ContentFilterViewModel
 
     [Reactive]
     public bool IsExpanded { get; set; }
+
+    /// <summary>
+    /// The folders and periods the filter offers, each value once: the enums' alias members make
+    /// Enum.GetValues list some values twice.
+    /// </summary>
+    public CallFolder[] Folders { get; } = Enum.GetValues<CallFolder>().Distinct().ToArray();
+
+    public TimeFilter[] TimeFilters { get; } = Enum.GetValues<TimeFilter>().Distinct().ToArray();
 
     public CallListFilterViewModel(CallListWorkspaceFrameContentFilter workspaceFrameContentFilter, IUciGroupService? uciGroupService = null, IScheduler? scheduler = null)
     {

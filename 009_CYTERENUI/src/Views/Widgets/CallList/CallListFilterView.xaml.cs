@@ -14,6 +14,10 @@ public partial class CallListFilterView : ReactiveUserControl<CallListFilterView
 		{
 			this.OneWayBind(ViewModel, viewModel => viewModel!.GroupFilters, view => view.ComboBoxGroups.ItemsSource)
 				.DisposeWith(disposable);
+			this.OneWayBind(ViewModel, viewModel => viewModel!.Folders, view => view.ComboBoxFolder.ItemsSource)
+				.DisposeWith(disposable);
+			this.OneWayBind(ViewModel, viewModel => viewModel!.TimeFilters, view => view.ComboBoxTime.ItemsSource)
+				.DisposeWith(disposable);
 
 			this.Bind(ViewModel, viewModel => viewModel!.IsExpanded, view => view.ExpanderFilter.IsExpanded)
 				.DisposeWith(disposable);
