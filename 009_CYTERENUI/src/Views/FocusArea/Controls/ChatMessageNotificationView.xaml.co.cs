@@ -42,6 +42,12 @@ public partial class ChatMessageNotificationView : ReactiveUserControl<ChatMessa
                 timestamp => timestamp.ToShortTimeString())
                 .DisposeWith(disposable);
             
+            // The title names who wrote the message.
+            this.OneWayBind(this.ViewModel,
+                    viewModel => viewModel!.Title,
+                    view => view.TextBlockChatName.Text)
+                .DisposeWith(disposable);
+
             this.OneWayBind(this.ViewModel,
                     viewModel => viewModel!.Message,
                     view => view.TextBlockMessage.Text)
