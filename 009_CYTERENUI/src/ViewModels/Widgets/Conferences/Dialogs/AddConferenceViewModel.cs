@@ -307,6 +307,11 @@ public class AddConferenceViewModel : ValidateDialogViewModel, ISuggestionProvid
             case AddConferenceType.EditConference:
                 await _restConferencesService.EditConferenceAsync(changedManagedConference, UserState!.AccountId);
                 break;
+            case AddConferenceType.Duplicate:
+                // A duplicate is posted as a new conference, without the id of the one it copies.
+                changedManagedConference.ConferenceId = null;
+                await _restConferencesService.CreateConferenceAsync(changedManagedConference, UserState!.AccountId);
+                break;
         }
     }
 
