@@ -65,6 +65,8 @@ namespace CYTEREN.UI.ViewModels.Dialogs.Settings.UserAccount.Controls
             if (!string.IsNullOrEmpty(Password)) return true;
             if (!SavePassword.Equals(SettingsManager.Settings.SavePassword)) return true;
             if (!StartAutomatically.Equals(SettingsManager.Settings.StartAutomatically)) return true;
+            // A new password in the change-password section is sent by DoAfterSave, so it counts too.
+            if (_changePasswordSection?.IsChanged() == true) return true;
             return false;
         }
 
