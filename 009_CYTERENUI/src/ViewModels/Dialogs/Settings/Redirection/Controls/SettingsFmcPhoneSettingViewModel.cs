@@ -71,9 +71,8 @@ public class SettingsFmcPhoneSettingViewModel : DisposableReactiveObject
             return true;
         }
 
-        // Adding or removing a schedule is not caught here; only changes inside an existing entry
-        // are, via IsEqualOrigin.
-        if (Schedules.Any(schedule => !schedule.IsEqualOrigin()))
+        // Added or removed schedules count, and changes inside an existing entry via IsEqualOrigin.
+        if (!Schedules.SequenceEqual(_uciFmcPhone.Schedules) || Schedules.Any(schedule => !schedule.IsEqualOrigin()))
         {
             return true;
         }
