@@ -25,6 +25,7 @@ namespace CYTEREN.UI.ViewModels.Dialogs
         private readonly IDisposable _passwordsEqualValidation;
         private readonly IDisposable _newPasswordFailedValidation;
         private readonly IDisposable _confirmNewPasswordFailedValidation;
+        private readonly IDisposable _passwordsChangedSubscribe;
 
         private const int MinimumPasswordLength = 8;
 
@@ -79,13 +80,15 @@ namespace CYTEREN.UI.ViewModels.Dialogs
             _passwordsEqualValidation = this.ValidationRule(viewModel => viewModel.ConfirmNewPassword,
                 passwordsEqual, LocalizationResource.CommonValidationPasswordsMustMatch);
             // A failed change on the server is shown on both fields until ChangePasswordFailed is
-            // reset, which happens at the next submit.
+            // reset, which happens when either password is edited and at the next submit.
             _newPasswordFailedValidation = this.ValidationRule(vm => vm.NewPassword,
                 changePasswordFailed, changePasswordFailed => !changePasswordFailed,
                 _ => LocalizationResource.ChangePasswordRequiredValidationChangePasswordFailed);
             _confirmNewPasswordFailedValidation = this.ValidationRule(vm => vm.ConfirmNewPassword,
                 changePasswordFailed, changePasswordFailed => !changePasswordFailed,
                 _ => LocalizationResource.ChangePasswordRequiredValidationChangePasswordFailed);
+            _passwordsChangedSubscribe = this.WhenAnyValue(x => x.NewPassword, x => x.ConfirmNewPassword)
+                .Subscribe(_ => ChangePasswordFailed = false);
         }
 
         /// <inheritdoc/>
@@ -123,6 +126,7 @@ namespace CYTEREN.UI.ViewModels.Dialogs
                     _passwordsEqualValidation?.Dispose();
                     _newPasswordFailedValidation?.Dispose();
                     _confirmNewPasswordFailedValidation?.Dispose();
+                    _passwordsChangedSubscribe?.Dispose();
                 }
 
                 _disposed = true;

@@ -229,8 +229,9 @@ public class LoginViewModel : ValidateDialogViewModel, IEventReceiver
     private async Task<string?> TryChangePassword()
     {
         var changePasswordRequiredViewModel = new ChangePasswordRequiredViewModel();
-        await _dialogService.OpenDialogAsync(changePasswordRequiredViewModel);
-        return changePasswordRequiredViewModel.NewPassword;
+        var dialogResult = await _dialogService.OpenDialogAsync(changePasswordRequiredViewModel);
+        // Only a confirmed dialog has set the new password on the server.
+        return dialogResult == Models.Dialogs.DialogResult.Primary ? changePasswordRequiredViewModel.NewPassword : null;
     }
 
     private void SaveConnectionSettings(string? changedPassword = null)
