@@ -1,6 +1,7 @@
 using System;
 using System.Reactive.Disposables;
 using ReactiveUI;
+using ReactiveUI.Validation.Extensions;
 using CYTEREN.UI.Models.Dialogs;
 using CYTEREN.UI.ViewModels.Dialogs;
 using CYTEREN.UI.Views.Dialogs.Base;
@@ -34,6 +35,12 @@ namespace CYTEREN.UI.Views.Dialogs
 
         // The submit button shows its loading state while the change request runs.
         this.OneWayBind(ViewModel, viewModel => viewModel.TryChangePassword, view => view.ButtonSubmit.IsLoading)
+          .DisposeWith(disposable);
+
+        // Each password field shows the messages of its failing rules.
+        this.BindValidation(ViewModel, viewModel => viewModel.NewPassword, view => view.TextBlockNewPasswordInvalid.Text)
+          .DisposeWith(disposable);
+        this.BindValidation(ViewModel, viewModel => viewModel.ConfirmNewPassword, view => view.TextBlockConfirmNewPasswordInvalid.Text)
           .DisposeWith(disposable);
 
         // The password boxes bind in XAML against the view model as DataContext.

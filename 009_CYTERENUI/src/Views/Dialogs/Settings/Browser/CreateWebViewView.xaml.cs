@@ -2,6 +2,7 @@ using System;
 using System.Reactive.Disposables;
 using System.Windows;
 using ReactiveUI;
+using ReactiveUI.Validation.Extensions;
 using CYTEREN.UI.Models.Dialogs;
 using CYTEREN.UI.Models.WebViews;
 using CYTEREN.UI.ViewModels.Dialogs.Settings.Browser;
@@ -129,6 +130,16 @@ public partial class CreateWebViewView: ReactiveWindow<CreateWebViewViewModel>, 
                         ViewModel,
                         viewModel => viewModel.SelectedCallDirection,
                         view => view.ComboBoxCallDirection.SelectedItem)
+                    .DisposeWith(disposable);
+
+                // Call id filter
+                this.Bind(
+                        ViewModel,
+                        viewModel => viewModel.CallIdFilter,
+                        view => view.TextBoxCallIdFilter.Text)
+                    .DisposeWith(disposable);
+
+                this.BindValidation(ViewModel, viewModel => viewModel.CallIdFilter, view => view.TextBlockCallIdFilterInvalid.Text)
                     .DisposeWith(disposable);
 
                 // Show in call menu
