@@ -187,6 +187,16 @@ public class RingerService : IRingerService, IDisposable
         return Path.IsPathRooted(fileName) ? fileName : Path.Combine(AppContext.BaseDirectory, fileName);
     }
 
+    /// <summary>
+    /// The NAudio reader for the file's format: MP3 decoded through the Windows ACM codec, else WAV.
+    /// </summary>
+    private static WaveStream OpenReader(string filePath)
+    {
+        return Path.GetExtension(filePath).Equals(".mp3", StringComparison.OrdinalIgnoreCase)
+            ? new Mp3FileReaderBase(filePath, waveFormat => new AcmMp3FrameDecompressor(waveFormat))
+            : new WaveFileReader(filePath);
+    }
+
     private bool TryStart(string? fileName, int deviceNumber)
     {
         if (string.IsNullOrEmpty(fileName) || !File.Exists(GetFilePath(fileName)))
@@ -197,7 +207,7 @@ public class RingerService : IRingerService, IDisposable
 
         try
         {
-            _waveStream = new LoopWaveStream(new WaveFileReader(GetFilePath(fileName)));
+            _waveStream = new LoopWaveStream(OpenReader(GetFilePath(fileName)));
             _wavePlayer = new WaveOutEvent { DeviceNumber = deviceNumber };
             _wavePlayer.Init(_waveStream);
             _wavePlayer.Play();
