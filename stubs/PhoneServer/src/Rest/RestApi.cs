@@ -84,9 +84,9 @@ public sealed class RestApi : IDisposable
                 (status, answer) = Handle(request.HttpMethod, segments, request.QueryString, request.Headers["Authorization"], body.ToArray());
             }
         }
-        catch (JsonException)
+        catch (Exception e)
         {
-            (status, answer) = (400, null);
+            (status, answer) = (e is JsonException ? 400 : 500, null);
         }
 
         var response = context.Response;
