@@ -430,7 +430,10 @@ public sealed class CallSwitch
                     _host.Events<UciConferenceCallEvents>(g.User.LoginId).receiveConferenceCallState(ToConferenceCall(o, true));
                 }
             }
+        }
 
+        foreach (var g in gone)
+        {
             room.Members.Remove(g);
             g.Room = null;
             End(g);
