@@ -109,5 +109,17 @@ namespace CYTEREN.UI.UnitTests.Widgets
             _scheduler.AdvanceTo(2);
             Assert.That(_viewModel.AddressBookEntrySummaries, Has.Exactly(1).Items);
         }
+
+        [Test]
+        public void DefaultFilter_EditContactCommand_CanExecute()
+        {
+            // The default filter has no tag: its first value reaches the edit check, which must
+            // count it as editable instead of throwing.
+            bool? canEdit = null;
+            _viewModel.EditContactCommand.CanExecute.Subscribe(x => canEdit = x);
+
+            _scheduler.AdvanceTo(2);
+            Assert.That(canEdit, Is.True);
+        }
     }
 }

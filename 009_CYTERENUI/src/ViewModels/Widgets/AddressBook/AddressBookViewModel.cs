@@ -142,13 +142,13 @@ namespace CYTEREN.UI.ViewModels.Widgets.AddressBook
                 .Subscribe();
 
             // Edit and delete are enabled unless the current tag name contains "users", which is
-            // how system-managed user entries are kept read-only. An empty or null tag name counts
-            // as editable. The selector runs only once AddressBookFilter is non-null, so the
-            // commands stay disabled until a filter has arrived.
+            // how system-managed user entries are kept read-only. No tag, as in the default filter,
+            // and an empty or null tag name count as editable. The selector runs only once
+            // AddressBookFilter is non-null, so the commands stay disabled until a filter has arrived.
             var canEdit = this.WhenAnyValue(
                 x => x.AddressBookFilter.AddressBookTag,
                 (AddressBookTag addressBookTag) =>
-                    string.IsNullOrEmpty(addressBookTag.Name) || !addressBookTag.Name.Contains("users")
+                    string.IsNullOrEmpty(addressBookTag?.Name) || !addressBookTag.Name.Contains("users")
             );
             LoadAddressBookEntriesCommand = ReactiveCommand.Create(Load);
 
