@@ -17,7 +17,8 @@ public static class XmlUtils
 
     /// <summary>
     /// Writes the object to the file (its folder is created); root names the root element, null
-    /// keeps the type's own name.
+    /// keeps the type's own name. The file is created only once the serializer exists, so a type it
+    /// cannot handle leaves an existing file as it was.
     /// </summary>
     public static void SaveXmlFile<T>(this string filePath, T value, string? root = null)
     {
@@ -27,8 +28,9 @@ public static class XmlUtils
             Directory.CreateDirectory(directory);
         }
 
+        var serializer = CreateSerializer<T>(root);
         using var stream = File.Create(filePath);
-        CreateSerializer<T>(root).Serialize(stream, value);
+        serializer.Serialize(stream, value);
     }
 
     /// <summary>

@@ -3,7 +3,8 @@ namespace CYTEREN.Domain.Models.Various.Proxies.Lists.Filter;
 /// <summary>
 /// The group a list is restricted to: all entries (empty id), the user's own entries outside any
 /// group (id NON_GROUP), one group, or one voice mailbox (IsMailbox). Two filters are equal when
-/// they select the same entries.
+/// they select the same entries. Saved with a workspace's list filters, so XmlSerializer needs the
+/// parameterless constructor and the setters.
 /// </summary>
 public class GroupFilter
 {
@@ -13,9 +14,13 @@ public class GroupFilter
 
     public static GroupFilter Own { get; } = new(NonGroupId, "Own", false);
 
-    public string GroupId { get; }
-    public string GroupName { get; }
-    public bool IsMailbox { get; }
+    public string GroupId { get; set; }
+    public string GroupName { get; set; }
+    public bool IsMailbox { get; set; }
+
+    public GroupFilter() : this(null, null, false)
+    {
+    }
 
     public GroupFilter(string? groupId, string? groupName, bool isMailbox)
     {
