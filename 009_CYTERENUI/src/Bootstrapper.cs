@@ -213,14 +213,16 @@ public class Bootstrapper
     /// </summary>
     private void RegisterServices()
     {
-        // One shared event service, constructed with the event types LocalEvent and Error.
-        // Changing this list changes what the single instance is set up with for the whole
-        // application.
+        // One shared event service, constructed with the event types LocalEvent, Error and the UCI
+        // connection state, whose latest events it replays to receivers registered later (e.g. a
+        // queue widget created after the login). Changing this list changes what the single
+        // instance is set up with for the whole application.
         _mutableResolver.RegisterConstant<IEventService>(
             new EventService(new List<EventType>
                              {
                                  EventType.LocalEvent,
-                                 EventType.Error
+                                 EventType.Error,
+                                 EventType.UciConnectionStateEvent
                              }));
         _mutableResolver.RegisterConstant<IRestLoginService>(new RestLoginService());
         _mutableResolver.RegisterConstant<IRestContactsService>(new RestContactsService());
