@@ -184,6 +184,26 @@ namespace CYTEREN.UI.Views
                                                 view => view.ButtonSettings)
                                    .DisposeWith(disposable);
 
+                                   // The help menu is opened by code, outside the window's
+                                   // DataContext, so its entries are bound here.
+                                   this
+                                   .BindCommand(ViewModel,
+                                                viewModel => viewModel.CommandOpenHelpAreaLink,
+                                                view => view.MenuItemHelpAreaLink)
+                                   .DisposeWith(disposable);
+
+                                   this
+                                   .BindCommand(ViewModel,
+                                                viewModel => viewModel.CommandOpenCreateSupportPackageDialog,
+                                                view => view.MenuItemCreateSupportPackage)
+                                   .DisposeWith(disposable);
+
+                                   this
+                                   .BindCommand(ViewModel,
+                                                viewModel => viewModel.CommandOpenAboutDialog,
+                                                view => view.MenuItemAbout)
+                                   .DisposeWith(disposable);
+
                                    this
                                    .OneWayBind(ViewModel,
                                                viewModel => viewModel.WindowState,
