@@ -184,15 +184,14 @@ namespace CYTEREN.UI.ViewModels.Dialogs.WorkspaceSetup
 			var result = await ConfirmReset.Handle(async dialogOwner =>
 			{
 				var message = LocalizationResource.WorkspaceSetupResetDialogText;
-				var secondary = LocalizationResource.CommonReset;
+				var primary = LocalizationResource.CommonReset;
 
-				var vm = new MessageViewModel(message, string.Empty, cancelText: secondary);
+				var vm = new MessageViewModel(message, string.Empty, submitText: primary);
 
 				return await _dialogService.OpenDialogAsync(vm, dialogOwner);
 			});
 
-			// The reset dialog's secondary button is labelled Reset, yet only Primary restores the
-			// title and frames from the stored workspace.
+			// The Reset caption is on the primary (submit) button.
 			if (result is Models.Dialogs.DialogResult.Primary)
 			{
 				WorkspaceTitle = _workspace.Title;
