@@ -38,11 +38,12 @@ namespace CYTEREN.UI.Views
             // Declared before assignment so the activation block can capture it and dispose it on
             // deactivation. This subscription lives outside WhenActivated because
             // SourceInitialized fires once, before the window is activated, and would be missed
-            // inside it.
+            // inside it. The DPI is seeded first, as the command compares it with the saved one.
             IDisposable? sourceInitializedDisposable = null;
             sourceInitializedDisposable = this
                                           .Events()
                                           .SourceInitialized
+                                          .Do(_ => GetInitialProperties())
                                           .Select(_ => (HwndSource)PresentationSource.FromVisual(this))
                                           .InvokeCommand(this,
                                                          x => x.ViewModel!.InitializedCommand);
