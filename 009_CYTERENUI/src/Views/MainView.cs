@@ -34,6 +34,7 @@ namespace CYTEREN.UI.Views
         {
             InitializeComponent();
             WindowHelper.SetMainWindow(this);
+            Topmost = SettingsManager.Settings.Topmost;
 
             // Declared before assignment so the activation block can capture it and dispose it on
             // deactivation. This subscription lives outside WhenActivated because

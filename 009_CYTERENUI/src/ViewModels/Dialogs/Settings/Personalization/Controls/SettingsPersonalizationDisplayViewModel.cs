@@ -9,6 +9,7 @@ namespace CYTEREN.UI.ViewModels.Dialogs.Settings.Personalization.Controls
   using CYTEREN.UI.Models.Dialogs.Settings;
   using CYTEREN.UI.ViewModels.Dialogs.Settings.Base;
   using CYTEREN.UI.ViewModels.Controls;
+  using CYTEREN.UI.Helper;
   using CYTEREN.UI.Various;
   using ReactiveUI;
 
@@ -93,6 +94,8 @@ namespace CYTEREN.UI.ViewModels.Dialogs.Settings.Personalization.Controls
       SettingsManager.Settings.StartMinimized = StartMinimized;
       SettingsManager.Settings.MinimizeToTrayIcon = MinimizeToTrayIcon;
       SettingsManager.Settings.Topmost = ShowWindowTopmost;
+      // The main window follows at once, as it takes the setting at its start.
+      WindowHelper.MainWindow?.Topmost = ShowWindowTopmost;
 
       await base.SaveAsync();
     }
