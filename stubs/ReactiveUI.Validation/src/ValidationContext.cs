@@ -61,6 +61,30 @@ namespace ReactiveUI.Validation.Contexts
 				return _rules.All(rule => rule.State.IsValid);
 		}
 
+		/// <summary>Each change of a rule's state or of the set of rules.</summary>
+		internal IObservable<Unit> Changed => _changed;
+
+		internal string[] PropertyNames()
+		{
+			lock (_gate)
+				return _rules.Select(rule => rule.PropertyName).Distinct().ToArray();
+		}
+
+		/// <summary>
+		/// The messages of the failing rules of one property, or of all properties for a null or
+		/// empty name.
+		/// </summary>
+		internal string[] Errors(string? propertyName)
+		{
+			lock (_gate)
+			{
+				return _rules
+					.Where(rule => (string.IsNullOrEmpty(propertyName) || rule.PropertyName == propertyName) && !rule.State.IsValid)
+					.Select(rule => rule.State.Text)
+					.ToArray();
+			}
+		}
+
 		private string Text(string propertyName)
 		{
 			lock (_gate)
