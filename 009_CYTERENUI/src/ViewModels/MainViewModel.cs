@@ -268,7 +268,10 @@ namespace CYTEREN.UI.ViewModels
                            .DisposeMany()
                            .Subscribe();
 
-            _uciConnectedChangedSubscribe = _uciConnectionService.IsUciConnectedChanged.Subscribe(OnUciConnectedChanged);
+            // On the UI thread: the hot keys registered there call back on it (clipboard dialing).
+            _uciConnectedChangedSubscribe = _uciConnectionService.IsUciConnectedChanged
+                                                .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
+                                                .Subscribe(OnUciConnectedChanged);
             _openSendFaxDialogSubscribe = _faxQueueService?.NextQueuedFaxToSendChanged.Subscribe(OpenSendFaxDialog);
             _selectedWorkspaceSubscribe = _workspaceService?
                                .SelectedWorkspaceChanged
