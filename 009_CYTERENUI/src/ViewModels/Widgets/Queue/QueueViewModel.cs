@@ -49,12 +49,14 @@ namespace CYTEREN.UI.ViewModels.Widgets.Queue
         private QueueCallsViewModel _queueCallsViewModel;
 
         private readonly IEventService _eventService;
+        private volatile UciConnectionStateEvent _lastUciConnectionStateEvent;
 
         private bool _disposed;
         private readonly IDisposable _lastUciGroupSettingsSubscribe;
         private readonly IDisposable _titleSubscribe;
         private readonly IDisposable _groupViewModelSubscribe;
         private readonly IDisposable _errorOccuredSubscribe;
+        private readonly IDisposable _contentInfoSubscribe;
         private ObservableAsPropertyHelper<string> _title;
         private ObservableAsPropertyHelper<IEnumerable<UciGroupSetting>> _lastUciGroupSettings;
 
@@ -98,6 +100,13 @@ namespace CYTEREN.UI.ViewModels.Widgets.Queue
             _errorOccuredSubscribe = this.WhenAnyValue(x => x.GroupViewModel)
                                          .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
                                          .Subscribe(groupViewModel => ErrorOccured = groupViewModel == null);
+
+            // The connection state replayed at registration can arrive before ContentInfo is set;
+            // the queue controls are then built once ContentInfo arrives.
+            _contentInfoSubscribe = this.WhenAnyValue(x => x.ContentInfo)
+                                        .WhereNotNull()
+                                        .Where(_ => _lastUciConnectionStateEvent != null)
+                                        .Subscribe(_ => OnUciConnectionStateChanged(_lastUciConnectionStateEvent));
         }
 
         protected override void Dispose(bool disposing)
@@ -110,6 +119,7 @@ namespace CYTEREN.UI.ViewModels.Widgets.Queue
                     _titleSubscribe?.Dispose();
                     _groupViewModelSubscribe?.Dispose();
                     _errorOccuredSubscribe?.Dispose();
+                    _contentInfoSubscribe?.Dispose();
                     // Queue controls are disposed here, but the group view model is not.
                     CleanQueue();
                     _eventService.Unregister(this);
@@ -131,7 +141,10 @@ namespace CYTEREN.UI.ViewModels.Widgets.Queue
         public async Task OnEventReceived(EventBase eventBase)
         {
             if (eventBase.EventType == EventType.UciConnectionStateChanged)
-                await OnUciConnectionStateChanged((UciConnectionStateEvent)eventBase);
+            {
+                _lastUciConnectionStateEvent = (UciConnectionStateEvent)eventBase;
+                await OnUciConnectionStateChanged(_lastUciConnectionStateEvent);
+            }
         }
 
         #endregion
