@@ -34,15 +34,17 @@ namespace CYTEREN.UI.Views
         {
             InitializeComponent();
             WindowHelper.SetMainWindow(this);
+            Topmost = SettingsManager.Settings.Topmost;
 
             // Declared before assignment so the activation block can capture it and dispose it on
             // deactivation. This subscription lives outside WhenActivated because
             // SourceInitialized fires once, before the window is activated, and would be missed
-            // inside it.
+            // inside it. The DPI is seeded first, as the command compares it with the saved one.
             IDisposable? sourceInitializedDisposable = null;
             sourceInitializedDisposable = this
                                           .Events()
                                           .SourceInitialized
+                                          .Do(_ => GetInitialProperties())
                                           .Select(_ => (HwndSource)PresentationSource.FromVisual(this))
                                           .InvokeCommand(this,
                                                          x => x.ViewModel!.InitializedCommand);
@@ -182,6 +184,26 @@ namespace CYTEREN.UI.Views
                                    .BindCommand(ViewModel,
                                                 viewModel => viewModel.CommandOpenSettingsDialog,
                                                 view => view.ButtonSettings)
+                                   .DisposeWith(disposable);
+
+                                   // The help menu is opened by code, outside the window's
+                                   // DataContext, so its entries are bound here.
+                                   this
+                                   .BindCommand(ViewModel,
+                                                viewModel => viewModel.CommandOpenHelpAreaLink,
+                                                view => view.MenuItemHelpAreaLink)
+                                   .DisposeWith(disposable);
+
+                                   this
+                                   .BindCommand(ViewModel,
+                                                viewModel => viewModel.CommandOpenCreateSupportPackageDialog,
+                                                view => view.MenuItemCreateSupportPackage)
+                                   .DisposeWith(disposable);
+
+                                   this
+                                   .BindCommand(ViewModel,
+                                                viewModel => viewModel.CommandOpenAboutDialog,
+                                                view => view.MenuItemAbout)
                                    .DisposeWith(disposable);
 
                                    this
