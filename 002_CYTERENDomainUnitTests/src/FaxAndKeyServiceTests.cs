@@ -16,12 +16,14 @@ using CYTEREN.Domain.Models;
 using CYTEREN.Domain.Models.Events;
 using CYTEREN.Domain.Models.Uci.FunctionKeys;
 using CYTEREN.Domain.Models.Uci.Module;
+using CYTEREN.Domain.Models.Various.Proxies.Lists.Filter;
 using CYTEREN.Domain.Models.Various;
 using CYTEREN.Domain.Services.Events;
 using CYTEREN.Domain.Services.Events.Interfaces;
 using CYTEREN.Domain.Services.Uci;
 using CYTEREN.Domain.Services.Uci.Interfaces;
 using CYTEREN.Domain.Services.Various;
+using CYTEREN.Domain.Utils;
 
 namespace CYTEREN.Domain.UnitTests
 {
@@ -83,6 +85,14 @@ namespace CYTEREN.Domain.UnitTests
             Assert.AreEqual( 2, _server.SentFaxes.Count );
             faxQueueService.Dispose();
             ( (IDisposable) uciFaxService ).Dispose();
+        }
+
+        [ Test ]
+        public void TestEachFolderOfTheFaxListConvertsToAServerFolder()
+        {
+            var serverFolders = Enum.GetValues<FaxFolder>().Distinct().Select( folder => new FaxListFilter( folder, null, null, false ).Folder.ConvertFaxFolder() );
+
+            CollectionAssert.AreEqual( new[] { FaxListEntryFolder.NEW, FaxListEntryFolder.SENT, FaxListEntryFolder.SENT, FaxListEntryFolder.PRIVATE, FaxListEntryFolder.SENT }, serverFolders.ToList() );
         }
 
         [ Test ]

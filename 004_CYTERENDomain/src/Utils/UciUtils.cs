@@ -154,8 +154,9 @@ public static class UciUtils
     }
 
     /// <summary>
-    /// The server's folder of a fax folder; FaxSpam is filed with the new faxes and the recycle bin
-    /// as private, and the folders of this client's own queue are no folders of the server.
+    /// The server's folder of a fax folder; FaxSpam is filed with the new faxes, the recycle bin as
+    /// private and the outbox (the fax list's queue folder) with the sent faxes; Failed and Queue
+    /// are no folders of the server.
     /// </summary>
     public static FaxListEntryFolder ConvertFaxFolder(this UciFaxFolder folder)
     {
@@ -163,7 +164,7 @@ public static class UciUtils
         {
             UciFaxFolder.FaxNew or UciFaxFolder.FaxSpam => FaxListEntryFolder.NEW,
             UciFaxFolder.FaxOld => FaxListEntryFolder.OLD,
-            UciFaxFolder.FaxSent => FaxListEntryFolder.SENT,
+            UciFaxFolder.FaxSent or UciFaxFolder.Outbox => FaxListEntryFolder.SENT,
             UciFaxFolder.FaxPrivate or UciFaxFolder.Deleted => FaxListEntryFolder.PRIVATE,
             _ => throw new ArgumentOutOfRangeException(nameof(folder), folder, "No fax folder of the server")
         };
