@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reactive.Disposables;
 using ReactiveUI;
 using CYTEREN.Domain.Models.Various.Proxies.Lists.Filter;
@@ -15,8 +16,8 @@ public partial class FaxListFilterView : ReactiveUserControl<FaxListFilterViewMo
 	{
 		InitializeComponent();
 
-		ComboBoxFolder.ItemsSource = Enum.GetValues<FaxFolder>();
-		ComboBoxTime.ItemsSource = Enum.GetValues<TimeFilter>();
+		ComboBoxFolder.ItemsSource = Enum.GetValues<FaxFolder>().Distinct();
+		ComboBoxTime.ItemsSource = Enum.GetValues<TimeFilter>().Distinct();
 
 		this.WhenActivated(disposable =>
 		{

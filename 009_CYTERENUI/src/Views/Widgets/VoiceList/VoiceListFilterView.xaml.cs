@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reactive.Disposables;
 using ReactiveUI;
 using CYTEREN.Domain.Models.Various.Proxies.Lists.Filter;
@@ -16,7 +17,7 @@ public partial class VoiceListFilterView : ReactiveUserControl<VoiceListFilterVi
 		InitializeComponent();
 
 		ComboBoxFolder.ItemsSource = Enum.GetValues<VoicemailFolder>();
-		ComboBoxTime.ItemsSource = Enum.GetValues<TimeFilter>();
+		ComboBoxTime.ItemsSource = Enum.GetValues<TimeFilter>().Distinct();
 
 		this.WhenActivated(disposable =>
 		{
