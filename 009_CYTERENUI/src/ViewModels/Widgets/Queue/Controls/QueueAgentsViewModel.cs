@@ -38,14 +38,14 @@ namespace CYTEREN.UI.ViewModels.Widgets.Queue.Controls
 
             // AutoRefreshOnObservable re-runs the filter when an agent logs in or out, so the list
             // follows login state without the source changing. Agents whose account lookup yields
-            // null are dropped by WhereNotNull, and DisposeMany disposes each agent view model
+            // null are dropped by the second Filter, and DisposeMany disposes each agent view model
             // when it leaves the list.
             _queueAgentViewModelsSubscribe = sourceQueueAgents
                                             .AutoRefreshOnObservable(x => x.UciQueueAgentState.IsLoggedInChanged)
                                             .Filter(x => x.UciQueueAgentState.IsLoggedIn)
                                             .Sort(SortExpressionComparer<UciQueueAgent>.Ascending(x => x.Name))
                                             .TransformAsync(CreateUciUserAgentAsync)
-                                            .WhereNotNull()
+                                            .Filter(uciUserAgent => uciUserAgent != null)
                                             .Transform(uciUserAgent => new QueueAgentViewModel(uciUserAgent))
                                             .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
                                             .Bind(out _queueAgentViewModels)
