@@ -71,7 +71,7 @@ public class QueueCallsListTabViewModel : QueueCallsTabViewModel
         // The list is limited to the past week and grouped by this queue, with the queue id passed
         // as its decimal string.
         var callListFilter = new CallListFilter(callFolder, TimeFilter.Week, new GroupFilter(queueId.ToString(), string.Empty, false));
-        _callListService.Load(callListFilter);
+        _callListService.Load(callListFilter, true);
     }
 
     private void PlaceCall(string phoneNumber)
