@@ -46,6 +46,7 @@ public class VoiceListViewModel : WidgetViewModel, IContentFilter<VoiceListFilte
     };
 
     private readonly IVoicemailListService _voicemailListService;
+    private readonly IMonitorListService _monitorListService;
     private readonly IPhoneService _phoneService;
     private readonly IDisposable _voiceListSubscribe;
     private readonly IDisposable _filterViewModelSubscribe;
@@ -58,6 +59,9 @@ public class VoiceListViewModel : WidgetViewModel, IContentFilter<VoiceListFilte
 
     [Reactive]
     public VoiceListEntryProxy? SelectedVoiceListEntry { get; set; }
+
+    [Reactive]
+    private bool IsRecordedCalls { get; set; }
 
     public VoicePlayerViewModel VoicePlayerViewModel { get; private set; }
 
@@ -75,9 +79,10 @@ public class VoiceListViewModel : WidgetViewModel, IContentFilter<VoiceListFilte
     public ReactiveCommand<string, Unit> PlaceCallCommand { get; }
 
     public VoiceListViewModel(IVoicemailListService? voicemailListService = null, IPhoneService? phoneService = null,
-        IAudioPlayerService? audioPlayerService = null, IScheduler? scheduler = null)
+        IAudioPlayerService? audioPlayerService = null, IMonitorListService? monitorListService = null, IScheduler? scheduler = null)
     {
         _voicemailListService = voicemailListService ?? Locator.Current.GetService<IVoicemailListService>()!;
+        _monitorListService = monitorListService ?? Locator.Current.GetService<IMonitorListService>()!;
         _phoneService = phoneService ?? Locator.Current.GetService<IPhoneService>()!;
         audioPlayerService ??= Locator.Current.GetService<IAudioPlayerService>();
 
@@ -100,7 +105,10 @@ public class VoiceListViewModel : WidgetViewModel, IContentFilter<VoiceListFilte
                     .Subscribe(Reload);
             });
 
-        _voiceListSubscribe = _voicemailListService.Connect()
+        // The recorded-calls folder shows the monitor list, every other folder the voicemails.
+        _voiceListSubscribe = this.WhenAnyValue(x => x.IsRecordedCalls)
+            .Select(isRecordedCalls => isRecordedCalls ? _monitorListService.Connect() : _voicemailListService.Connect())
+            .Switch()
             .Transform(uciVoiceListEntry => new VoiceListEntryProxy(uciVoiceListEntry))
             .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
             .Bind(out _voiceList, 25)
@@ -129,7 +137,7 @@ public class VoiceListViewModel : WidgetViewModel, IContentFilter<VoiceListFilte
 
     private async Task DeleteEntryAsync(VoiceListEntryProxy voiceListEntry)
     {
-        await _voicemailListService.DeleteEntryAsync(voiceListEntry.Id);
+        await (voiceListEntry.IsRecordedCall ? _monitorListService.DeleteEntryAsync(voiceListEntry.Id) : _voicemailListService.DeleteEntryAsync(voiceListEntry.Id));
     }
 
     private void PlaceCall(string phoneNumber)
@@ -138,10 +146,29 @@ public class VoiceListViewModel : WidgetViewModel, IContentFilter<VoiceListFilte
     }
 
     private void Reload(VoicemailListFilter? voicemailListFilter)
-        => _voicemailListService.Load(voicemailListFilter!, true);
+    {
+        IsRecordedCalls = voicemailListFilter?.VoicemailFolder is VoicemailFolder.RecordedCalls;
+        if (IsRecordedCalls)
+        {
+            _monitorListService.Load(new MonitorListFilter(voicemailListFilter!), true);
+        }
+        else
+        {
+            _voicemailListService.Load(voicemailListFilter!, true);
+        }
+    }
 
     private void Load()
-        => _voicemailListService.Load(null!, false);
+    {
+        if (IsRecordedCalls)
+        {
+            _monitorListService.Load(null!, false);
+        }
+        else
+        {
+            _voicemailListService.Load(null!, false);
+        }
+    }
 
     protected override void Dispose(bool disposing)
     {
@@ -157,6 +184,7 @@ public class VoiceListViewModel : WidgetViewModel, IContentFilter<VoiceListFilte
                 DeleteEntryCommand?.Dispose();
                 PlaceCallCommand?.Dispose();
                 _voicemailListService?.Dispose();
+                _monitorListService?.Dispose();
                 VoicePlayerViewModel?.Dispose();
                 FilterViewModel?.Dispose();
 
