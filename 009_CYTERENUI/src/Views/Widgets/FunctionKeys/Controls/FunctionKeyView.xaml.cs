@@ -28,6 +28,12 @@ public partial class FunctionKeyView
       x => x.ViewModel!.ExecuteFunctionCommand)
       .DisposeWith(disposable);
 
+      // The key's state shows as its background, the brush the view model names; a resource
+      // reference follows a theme change.
+      this.WhenAnyValue(x => x.ViewModel!.ActiveBrushResourceKey)
+      .Subscribe(resourceKey => this.ControlFunctionKey.SetResourceReference(BackgroundProperty, resourceKey))
+      .DisposeWith(disposable);
+
       this.OneWayBind(this.ViewModel,
         viewModel => viewModel.AccessibilityImage,
         view => view.ImageAccessibility.Source)
