@@ -4,7 +4,8 @@ namespace CYTEREN.UI.Controls;
 /// How a widget may be placed on a workspace. The grid reads NotAttachable (no move or resize) and
 /// OnceAttachable (the palette entry is marked in use while placed); the setup views read
 /// SingleInstance (never detached), Column (not offered in the palette) and SideArea (no hover
-/// highlight). The other values are those the widgets declare.
+/// highlight). The other values are those the widgets declare; Singleton and
+/// SingleInstanceWorkspaceFrameContent are other names of OnceAttachable.
 /// </summary>
 public enum AttachableType
 {
@@ -21,7 +22,8 @@ public enum AttachableType
     FreeFloating,
     Mandatory,
     Content,
-    SingleInstanceWorkspaceFrameContent,
     Widget,
-    Singleton
+
+    SingleInstanceWorkspaceFrameContent = OnceAttachable,
+    Singleton = OnceAttachable
 }
