@@ -160,13 +160,21 @@ public sealed partial class XmppServer : IDisposable
                         continue;
                     }
                     session.User = user;
-                    BindResource(session, child.Element(IqAuth + "resource")?.Value);
+                    if (!BindResource(session, child.Element(IqAuth + "resource")?.Value))
+                    {
+                        session.Send(Error(element, "conflict"));
+                        continue;
+                    }
                     session.Send(Result(element));
                     return;
                 }
                 if (child.Name == Bind + "bind" && authenticated)
                 {
-                    BindResource(session, child.Element(Bind + "resource")?.Value);
+                    if (!BindResource(session, child.Element(Bind + "resource")?.Value))
+                    {
+                        session.Send(Error(element, "conflict"));
+                        continue;
+                    }
                     session.Send(Result(element, new XElement(Bind + "bind", new XElement(Bind + "jid", session.Jid))));
                     return;
                 }
@@ -179,18 +187,18 @@ public sealed partial class XmppServer : IDisposable
 
     private static string Sha512Hex(string value) => Convert.ToHexString(SHA512.HashData(Encoding.UTF8.GetBytes(value))).ToLowerInvariant();
 
-    /// <summary>Gives the session its address; a session with the same address before it is closed with a conflict.</summary>
-    private void BindResource(XmppSession session, string? resource)
+    /// <summary>
+    /// Gives the session its address; false while another session has it (the client logs in again when its session is
+    /// ended with a conflict, so two clients with one address would take turns without end).
+    /// </summary>
+    private bool BindResource(XmppSession session, string? resource)
     {
-        session.Bare = session.User + "@" + _domain;
-        session.Jid = session.Bare + "/" + (string.IsNullOrEmpty(resource) ? Guid.NewGuid().ToString("N")[..8] : resource);
-        if (_sessions.TryRemove(session.Jid, out XmppSession? previous))
-        {
-            LoggedOut(previous);
-            previous.Close("conflict");
-        }
-        _sessions[session.Jid] = session;
+        string bare = session.User + "@" + _domain, jid = bare + "/" + (string.IsNullOrEmpty(resource) ? Guid.NewGuid().ToString("N")[..8] : resource);
+        if (!_sessions.TryAdd(jid, session))
+            return false;
+        (session.Bare, session.Jid) = (bare, jid);
         Log($"XMPP: {session.Jid} logged in");
+        return true;
     }
 
     private void LoggedOut(XmppSession session)

@@ -118,10 +118,9 @@ internal sealed class XmppSession
         }
     }
 
-    /// <summary>Ends the stream, with a stream error when given (e.g. "conflict").</summary>
-    public void Close(string? error = null)
+    public void Close()
     {
-        Send(error == null ? "</stream:stream>" : $"<stream:error><{error} xmlns='urn:ietf:params:xml:ns:xmpp-streams'/></stream:error></stream:stream>");
+        Send("</stream:stream>");
         _tcp.Close();
     }
 }
