@@ -98,7 +98,11 @@ namespace CYTEREN.Domain.UnitTests
             lock ( _listeners ) return _listeners.OfType<TEvents>().Single();
         }
 
-        public TRequests GetRequests<TRequests>() where TRequests : class => _server as TRequests;
+        /// <summary>
+        /// The server itself, or the first of its request objects (a list of them) that offers TRequests.
+        /// </summary>
+        public TRequests GetRequests<TRequests>() where TRequests : class =>
+            _server as TRequests ?? ( _server as IEnumerable<object> )?.OfType<TRequests>().FirstOrDefault();
 
         public bool SubscribeEvents<TEvents>( TEvents listener ) where TEvents : class
         {
