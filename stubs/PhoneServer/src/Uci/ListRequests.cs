@@ -78,9 +78,13 @@ internal sealed class ListRequests : UciGroupRequests, UciModuleInstanceRequests
         {
             _server.LogOn(_user, UciLists.GroupId, !Own.LoggedOn);
         }
-        else
+        else if (key == Own.ModuleId)
         {
             _server.SetModule(_user, key, !Own.ModuleActive);
+        }
+        else
+        {
+            throw new UciException($"No key {key}");
         }
     });
 
