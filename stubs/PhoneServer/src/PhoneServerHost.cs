@@ -45,9 +45,9 @@ public sealed class PhoneServerHost : IDisposable
         _xmpp = new XmppServer(IPAddress.Parse(_address), UciPort, Users, UciService.XmppUser, uciSecret, _log);
         _xmpp.Start();
         UciPort = _xmpp.Port;
-        _uci = new UciService(Users, _log);
-        _uci.Start(_address, UciPort, uciSecret);
         WebPort = WebPort == 0 ? FreePort() : WebPort;
+        _uci = new UciService(Users, _log) { WebPort = WebPort };
+        _uci.Start(_address, UciPort, uciSecret);
         _rest = new RestApi(Users);
         _rest.Start($"http://{_address}:{WebPort}/");
         _log.WriteLine($"Phone server stand-in on {_address}: UCI and chat (XMPP) port {UciPort}, web port {WebPort}");
