@@ -188,7 +188,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 		}
 
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "de.cyteren.com.rpc.RpcException" })]
-		protected internal virtual global::de.cyteren.com.rpc.xmlrpc.smack.JID createDefaultServerTransportToken()
+		protected internal override global::de.cyteren.com.rpc.xmlrpc.smack.JID createDefaultServerTransportToken()
 		{
 			// Without a stored user name there is no default server and null is returned.
 			if (global::org.apache.commons.lang3.StringUtils.isEmpty(defaultXmlRpcServerXmppUserName))

@@ -16,9 +16,11 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		UserState getUserState();
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(I)Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/CallInfo;>;")]
 		List getCallInfoByAccountId(int accountId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(I)Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/RedirectSetting;>;")]
 		List getRedirectSettingsByAccountId(int accountId);
 
 		/// <summary>
@@ -26,12 +28,14 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		/// returns.
 		/// </summary>
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/util/List<Ljava/lang/Integer;>;Z)Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/UserState;>;")]
 		List getUserStatesByAccountId(List accountIds, bool subscribe);
 
 		/// <summary>
 		/// Stops updates only for the accounts listed and leaves other subscriptions in place.
 		/// </summary>
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/util/List<Ljava/lang/Integer;>;)V")]
 		void unsubscribeUserStatesByAccountId(List accountIds);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
@@ -41,6 +45,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		/// Returns the accounts still subscribed through getUserStatesByAccountId.
 		/// </summary>
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("()Ljava/util/List<Ljava/lang/Integer;>;")]
 		List getSubscribedAccountIds();
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
