@@ -8,13 +8,11 @@ using System.Threading.Tasks;
 using de.cyteren.com.rpc.server;
 using de.cyteren.com.rpc.xmlrpc;
 using de.cyteren.com.rpc.xmlrpc.smack;
-using de.cyteren.com.xmpp.smack;
 using de.cyteren.integration.uci.java.v30;
 using de.cyteren.integration.uci.java.v30.messages.events;
 using de.cyteren.integration.uci.java.v30.types;
 using de.cyteren.integration.uci.java.v30.ucp.messages.events;
 using de.cyteren.integration.uci.java.v30.values;
-using de.cyteren.security.auth;
 using org.jivesoftware.smack;
 using org.jivesoftware.smack.iqrequest;
 using org.jivesoftware.smack.packet;
@@ -24,13 +22,16 @@ namespace PhoneServer.Uci;
 
 /// <summary>
 /// Answers the UCI requests of the logged-in users and sends them their events. Each client
-/// session (the sender's full JID, whose local part is the login id) has its own registry of
+/// session (the sender's full JID, whose local part is "uci-" and the login id) has its own registry of
 /// request objects; its requests run one after the other, and so do the events sent to it.
 /// </summary>
 public sealed class UciService : IUciHost, IDisposable
 {
     /// <summary>The XMPP user that the client library sends its UCI requests to (resource "CYTEREN").</summary>
     public const string XmppUser = "cyteren.xmpp.uci";
+
+    /// <summary>A user's UCI account is "uci-" and the login id (the client library names it so).</summary>
+    internal const string UciAccountPrefix = "uci-";
 
     /// <summary>The event groups whose events this server sends.</summary>
     internal static readonly string[] ProvidedEvents = new[]
@@ -67,8 +68,9 @@ public sealed class UciService : IUciHost, IDisposable
     public void Start(string host, int xmppPort, string secret)
     {
         Domain = host;
-        var settings = new XmppConnectionSettings(XmppUser, "CYTEREN", secret, host, host, xmppPort, false, false, true, new DisabledXmppSSLContextSupport());
-        _client = XmppXmlRpcClient.createWithNewConnection(settings);
+        // Not through XmppConnectionSettings: that names a client's UCI account ("uci-" and the login id), while the
+        // clients send their requests to XmppUser itself.
+        _client = XmppXmlRpcClient.createWithNewConnection(XmppUser, "CYTEREN", secret, host, xmppPort, true, false, false);
         _client.getConnection().registerIQRequestHandler(new RequestHandler(this));
         _client.open();
     }
@@ -126,6 +128,11 @@ public sealed class UciService : IUciHost, IDisposable
 
     internal void LoggedIn(UciSession session)
     {
+        if (session.LoggedIn)
+        {
+            return;
+        }
+
         session.LoggedIn = true;
         _log.WriteLine($"UCI: {session.Jid} logged in");
         SendUserState(session.User);
@@ -216,7 +223,7 @@ public sealed class UciService : IUciHost, IDisposable
         UciSession? session;
         lock (_sessions)
         {
-            if (!_sessions.TryGetValue(jid, out session) && Users.FirstOrDefault(u => u.LoginId == jid.Split('@')[0]) is { } user)
+            if (!_sessions.TryGetValue(jid, out session) && Users.FirstOrDefault(u => UciAccountPrefix + u.LoginId == jid.Split('@')[0]) is { } user)
             {
                 _sessions[jid] = session = new UciSession(this, user, jid);
                 foreach (var requests in _switch.RequestsFor(user.LoginId).Concat(_lists.RequestsFor(user.LoginId)).Prepend(session))

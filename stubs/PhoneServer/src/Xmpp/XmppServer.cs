@@ -175,7 +175,9 @@ public sealed partial class XmppServer : IDisposable
         }
     }
 
-    private bool Authenticate(string user, string? secret) => secret != null && _secrets.TryGetValue(user, out string? expected) && expected == secret;
+    /// <summary>A user's UCI account ("uci-" and the login id, as the client library names it) has the user's secret.</summary>
+    private bool Authenticate(string user, string? secret) =>
+        secret != null && _secrets.TryGetValue(user.StartsWith(Uci.UciService.UciAccountPrefix) ? user[Uci.UciService.UciAccountPrefix.Length..] : user, out string? expected) && expected == secret;
 
     private static string Sha512Hex(string value) => Convert.ToHexString(SHA512.HashData(Encoding.UTF8.GetBytes(value))).ToLowerInvariant();
 
