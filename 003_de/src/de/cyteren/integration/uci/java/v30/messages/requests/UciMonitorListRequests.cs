@@ -25,6 +25,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		void deleteMonitorListEntry(string entryId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/util/List<Ljava/lang/String;>;)V")]
 		void deleteMonitorListEntries(List entryIds);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]

@@ -12,6 +12,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 	public interface UciPhoneRequests
 	{
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("()Ljava/util/List<Ljava/lang/String;>;")]
 		List getPhoneIds();
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
@@ -33,6 +34,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		void setDisplayNumberId(string displayNumberId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("()Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/PhoneNumber;>;")]
 		List getAvailableDisplayNumbers();
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]

@@ -14,15 +14,18 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		public const string SERVICE_NAME = "ucp.v30.requests.queue";
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("()Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/QueueSetting;>;")]
 		List getQueueSettings();
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
 		QueueSetting getQueueSetting(int queueId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(I)Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/QueueAgentState;>;")]
 		List getQueueAgents(int queueId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("()Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/UciQueueCall;>;")]
 		List getQueueCalls();
 
 		/// <summary>

@@ -14,6 +14,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		/// arguments sort the result.
 		/// </summary>
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Lde/cyteren/integration/uci/java/v30/values/RedirectSettingType;Ljava/lang/String;Lde/cyteren/integration/uci/java/v30/values/RedirectSettingProperties;Lde/cyteren/integration/uci/java/v30/values/OrderDirection;)Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/RedirectSetting;>;")]
 		List getRedirectSettings(RedirectSettingType type, string id, RedirectSettingProperties orderBy, OrderDirection orderDirection);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
@@ -23,6 +24,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		/// The batch form of setRedirectSetting, applied in a single call.
 		/// </summary>
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/RedirectSetting;>;)V")]
 		void setRedirectSettings(List settings);
 	}
 }

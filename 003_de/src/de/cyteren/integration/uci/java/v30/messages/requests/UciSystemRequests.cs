@@ -12,6 +12,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 	public interface UciSystemRequests
 	{
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/lang/String;)Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/PermissionSetting;>;")]
 		List getPermissions(string userId);
 
 		/// <summary>

@@ -24,6 +24,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		void deleteVoicemailListEntry(string entryId);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/util/List<Ljava/lang/String;>;)V")]
 		void deleteVoicemailListEntries(List entryIds);
 
 		/// <summary>
@@ -33,6 +34,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		void moveVoicemailListEntry(string entryId, VoicemailListEntryFolder folder);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("(Ljava/util/List<Ljava/lang/String;>;Lde/cyteren/integration/uci/java/v30/values/VoicemailListEntryFolder;)V")]
 		void moveVoicemailListEntries(List entryIds, VoicemailListEntryFolder folder);
 
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
@@ -45,6 +47,7 @@ namespace de.cyteren.integration.uci.java.v30.messages.requests
 		/// The ids returned here are the mailboxId values used by the other requests.
 		/// </summary>
 		[Throws(new string[] { "de.cyteren.integration.uci.java.v30.exceptions.UciException" })]
+		[Signature("()Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/Mailbox;>;")]
 		List getMailboxes();
 
 		/// <summary>
