@@ -95,7 +95,8 @@ internal sealed class UciSession : UcpConnectionRequests, UcpServiceRequests, Uc
     {
         lock (this)
         {
-            queue = queue.ContinueWith(_ => work(), TaskScheduler.Default);
+            // On a thread of its own: the work waits for the client's reply, which must not wait for a pool thread.
+            queue = queue.ContinueWith(_ => work(), System.Threading.CancellationToken.None, TaskContinuationOptions.LongRunning, TaskScheduler.Default);
         }
     }
 

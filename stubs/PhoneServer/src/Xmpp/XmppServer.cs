@@ -89,7 +89,7 @@ public sealed partial class XmppServer : IDisposable
             {
                 return;
             }
-            _ = Task.Run(() => Serve(new XmppSession(tcp)));
+            _ = Task.Factory.StartNew(() => Serve(new XmppSession(tcp)), TaskCreationOptions.LongRunning); // a blocking reader: a thread of its own
         }
     }
 

@@ -17,7 +17,7 @@ internal sealed class XmppSession
     private readonly TcpClient _tcp;
     private readonly object _writeLock = new();
     private Stream _stream;
-    private XmlReader _reader;
+    private SmackTransport.StanzaFramer? _framer;
 
     public XmppSession(TcpClient tcp)
     {
@@ -40,65 +40,22 @@ internal sealed class XmppSession
         var ssl = new SslStream(_stream, false);
         ssl.AuthenticateAsServer(certificate);
         _stream = ssl;
+        _framer = null;
     }
 
-    /// <summary>Reads the client's stream header (a new reader: the stream starts over) and answers with ours and the features.</summary>
+    /// <summary>Reads the client's stream header (the stream starts over) and answers with ours and the features.</summary>
     public bool OpenStream(string domain, string features)
     {
-        var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, IgnoreComments = true, IgnoreProcessingInstructions = true, CloseInput = false };
-        _reader = XmlReader.Create(new StreamReader(_stream, Utf8, false, 4096, true), settings);
-        while (_reader.Read())
-        {
-            if (_reader.NodeType == XmlNodeType.Element && _reader.LocalName == "stream")
-            {
-                Send($"<?xml version='1.0'?><stream:stream xmlns='jabber:client' xmlns:stream='http://etherx.jabber.org/streams' from='{domain}' id='{Guid.NewGuid():N}' version='1.0'>"
-                     + $"<stream:features>{features}</stream:features>");
-                return true;
-            }
-        }
-        return false;
+        _framer ??= new SmackTransport.StanzaFramer(_stream);
+        if (_framer.ReadHeader() == null)
+            return false;
+        Send($"<?xml version='1.0'?><stream:stream xmlns='jabber:client' xmlns:stream='http://etherx.jabber.org/streams' from='{domain}' id='{Guid.NewGuid():N}' version='1.0'>"
+             + $"<stream:features>{features}</stream:features>");
+        return true;
     }
 
-    /// <summary>The next top-level element, or null at the stream's end; built node by node so nothing past it is read.</summary>
-    public XElement? Read()
-    {
-        XElement? current = null;
-        while (_reader.Read())
-        {
-            switch (_reader.NodeType)
-            {
-                case XmlNodeType.Element:
-                    var element = new XElement(XName.Get(_reader.LocalName, _reader.NamespaceURI));
-                    if (_reader.MoveToFirstAttribute())
-                    {
-                        do
-                        {
-                            if (_reader.Prefix != "xmlns" && _reader.LocalName != "xmlns")
-                                element.SetAttributeValue(XName.Get(_reader.LocalName, _reader.NamespaceURI), _reader.Value);
-                        } while (_reader.MoveToNextAttribute());
-                        _reader.MoveToElement();
-                    }
-                    current?.Add(element);
-                    if (!_reader.IsEmptyElement)
-                        current = element;
-                    else if (current == null)
-                        return element;
-                    break;
-                case XmlNodeType.EndElement:
-                    if (current?.Parent == null)
-                        return current;
-                    current = current.Parent;
-                    break;
-                case XmlNodeType.Text:
-                case XmlNodeType.CDATA:
-                case XmlNodeType.SignificantWhitespace:
-                case XmlNodeType.Whitespace:
-                    current?.Add(new XText(_reader.Value));
-                    break;
-            }
-        }
-        return null;
-    }
+    /// <summary>The next top-level element, or null at the stream's end.</summary>
+    public XElement? Read() => _framer!.ReadElement();
 
     public void Send(XElement stanza) => Send(stanza.ToString(SaveOptions.DisableFormatting));
 

@@ -41,7 +41,7 @@ namespace SmackTransport
 		private readonly object writeLock = new object();
 		private TcpClient tcp;
 		private Stream stream;
-		private XmlReader reader;
+		private StanzaFramer framer;
 		private XElement features;
 		private volatile bool open;
 
@@ -96,6 +96,7 @@ namespace SmackTransport
 					var ssl = new SslStream(stream, false, validate);
 					ssl.AuthenticateAsClient(host);
 					stream = ssl;
+					framer = null;
 					OpenStream();
 				}
 				else if (security == StreamSecurity.Required)
@@ -218,69 +219,18 @@ namespace SmackTransport
 		private void OpenStream()
 		{
 			Send($"<?xml version='1.0' encoding='UTF-8'?><stream:stream to='{SecurityEscape(Domain)}' xmlns='jabber:client' xmlns:stream='http://etherx.jabber.org/streams' version='1.0'>");
-			var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, IgnoreComments = true, IgnoreProcessingInstructions = true, CheckCharacters = false, CloseInput = false };
-			reader = XmlReader.Create(new StreamReader(stream, Utf8, false, 4096, true), settings);
-			while (reader.Read())
-			{
-				if (reader.NodeType == XmlNodeType.Element && reader.LocalName == "stream")
-				{
-					string from = reader.GetAttribute("from");
-					if (!string.IsNullOrEmpty(from))
-						Domain = from;
-					features = ReadElement();
-					if (features?.Name != Streams + "features")
-						throw new XmppStreamException(features?.Elements().FirstOrDefault()?.Name.LocalName ?? "bad-format", "The server sent no stream features");
-					return;
-				}
-			}
-			throw new IOException("The server closed the XMPP stream");
+			framer ??= new StanzaFramer(stream);
+			string header = framer.ReadHeader() ?? throw new IOException("The server closed the XMPP stream");
+			var from = System.Text.RegularExpressions.Regex.Match(header, "\\sfrom=['\"]([^'\"]*)['\"]");
+			if (from.Success && from.Groups[1].Value.Length > 0)
+				Domain = from.Groups[1].Value;
+			features = ReadElement();
+			if (features?.Name != Streams + "features")
+				throw new XmppStreamException(features?.Elements().FirstOrDefault()?.Name.LocalName ?? "bad-format", "The server sent no stream features");
 		}
 
-		/// <summary>
-		/// Reads the next top-level element of the stream, or null at its end. Builds the element node by node so
-		/// that nothing past its end tag is read (the server may be waiting for us).
-		/// </summary>
-		private XElement ReadElement()
-		{
-			XElement current = null;
-			while (reader.Read())
-			{
-				switch (reader.NodeType)
-				{
-					case XmlNodeType.Element:
-						var element = new XElement(XName.Get(reader.LocalName, reader.NamespaceURI));
-						if (reader.MoveToFirstAttribute())
-						{
-							do
-							{
-								if (reader.Prefix != "xmlns" && reader.LocalName != "xmlns")
-									element.SetAttributeValue(XName.Get(reader.LocalName, reader.NamespaceURI), reader.Value);
-							} while (reader.MoveToNextAttribute());
-							reader.MoveToElement();
-						}
-						current?.Add(element);
-						if (!reader.IsEmptyElement)
-							current = element;
-						else if (current == null)
-							return element;
-						break;
-					case XmlNodeType.EndElement:
-						if (current == null)
-							return null;
-						if (current.Parent == null)
-							return current;
-						current = current.Parent;
-						break;
-					case XmlNodeType.Text:
-					case XmlNodeType.CDATA:
-					case XmlNodeType.SignificantWhitespace:
-					case XmlNodeType.Whitespace:
-						current?.Add(new XText(reader.Value));
-						break;
-				}
-			}
-			return null;
-		}
+		/// <summary>The next top-level element of the stream, or null at its end.</summary>
+		private XElement ReadElement() => framer.ReadElement();
 
 		private int nextId;
 
