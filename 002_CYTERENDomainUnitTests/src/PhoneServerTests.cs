@@ -72,6 +72,21 @@ namespace CYTEREN.Domain.UnitTests
         }
 
         [ Test ]
+        public void TestWrongPasswordGivesFailedAuthentication()
+        {
+            var eventService = new EventService( new List<EventType> { EventType.LocalEvent, EventType.Error } );
+            var receiver = new EventCollector( new List<EventTypeFilter> { EventTypeFilter.ConnectionEvents }, new List<EventType> { EventType.UciConnectionStateEvent } );
+            eventService.Register( receiver );
+
+            new UciConnectionService( eventService ).Login( new ConnectionSettings
+            {
+                NetworkHost = "127.0.0.1", UciPort = _host.UciPort, LoginId = "23", Password = PasswordEncryption.StringToSecureString( "wrong" )
+            } );
+
+            Assert.AreEqual( UciConnectionState.ConnectionStateFailedAuthentication, receiver.Take<UciConnectionStateEvent>( 10000 ).ConnectionState );
+        }
+
+        [ Test ]
         public void TestCallIsPlacedRingsIsAnsweredAndHungUpOnBothSides()
         {
             var alice = Call( _alice, _bob );
