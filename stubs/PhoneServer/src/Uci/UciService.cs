@@ -193,6 +193,7 @@ public sealed class UciService : IUciHost, IDisposable
     private void TrackCall(string loginId, Call call)
     {
         var user = Users.First(u => u.LoginId == loginId);
+        _log.WriteLine($"Call: {call.getId()} of {user.Number} ({call.getCallerNumber()} to {call.getCalledNumber()}): {call.getState()}");
         bool changed;
         lock (Lock)
         {
