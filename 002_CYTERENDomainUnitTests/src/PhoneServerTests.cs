@@ -112,13 +112,9 @@ namespace CYTEREN.Domain.UnitTests
         [ Test ]
         public void TestAttendedTransferConnectsTheTwoOthers()
         {
-            var alice = Call( _alice, _bob );
-            _alice.Phone.PlaceConsultationCall( "203", alice, PhoneNumberSource.Manual );
-            _alice.WaitFor( "202", CallState.PARKED );
-            _charlie.Phone.AnswerCall( _charlie.WaitFor( "201", CallState.RINGING ).CallParticipantId );
-            var consultation = _alice.WaitFor( "203", CallState.CONSULT );
+            var consultation = Consult( _alice, Call( _alice, _bob ), _charlie );
 
-            _alice.Phone.TransferConsultationCall( consultation.CallParticipantId );
+            _alice.Phone.TransferConsultationCall( consultation );
             _alice.WaitForNoCalls();
             _bob.WaitFor( "203", CallState.CONNECTED );
             _charlie.WaitFor( "202", CallState.CONNECTED );
@@ -128,11 +124,9 @@ namespace CYTEREN.Domain.UnitTests
         public void TestConferenceOfThreeAndOneLeaving()
         {
             var alice = Call( _alice, _bob );
-            _alice.Phone.PlaceConsultationCall( "203", alice, PhoneNumberSource.Manual );
-            _charlie.Phone.AnswerCall( _charlie.WaitFor( "201", CallState.RINGING ).CallParticipantId );
-            var consultation = _alice.WaitFor( "203", CallState.CONSULT );
+            var consultation = Consult( _alice, alice, _charlie );
 
-            _alice.Phone.Conference( new List<string> { alice, consultation.CallParticipantId } );
+            _alice.Phone.Conference( new List<string> { alice, consultation } );
             foreach ( var client in new[] { _alice, _bob, _charlie } )
             {
                 client.WaitUntil( groups => groups.Count == 1 && Items( groups[ 0 ].ConnectConferenceParticipants() ).Count == 2, "conference of three" );
@@ -177,6 +171,15 @@ namespace CYTEREN.Domain.UnitTests
             callee.WaitFor( caller.Number, CallState.CONNECTED );
             caller.WaitFor( callee.Number, CallState.CONNECTED );
             return calling.CallParticipantId;
+        }
+
+        /// <summary>The caller consults the third from the call, which is held meanwhile; the third answers. Gives the consultation's participant id.</summary>
+        private static string Consult( Client caller, string call, Client third )
+        {
+            caller.Phone.PlaceConsultationCall( third.Number, call, PhoneNumberSource.Manual );
+            third.Phone.AnswerCall( third.WaitFor( caller.Number, CallState.RINGING ).CallParticipantId );
+            caller.WaitUntil( groups => groups.SelectMany( group => Items( group.ConnectParticipants() ) ).Count( p => p.UciCallState == UciUtils.ConvertCallState( CallState.PARKED ) ) == 1, "held call" );
+            return caller.WaitFor( third.Number, CallState.CONSULT ).CallParticipantId;
         }
 
         #endregion
