@@ -38,7 +38,9 @@ public sealed class UciService : IUciHost, IDisposable
     {
         typeof(UcpConnectionEvents), typeof(UciSystemEvents), typeof(UciUserStateEvents), typeof(UciPhoneEvents),
         typeof(UciRedirectEvents), typeof(UciFmcPhoneEvents), typeof(UciCallEvents), typeof(UciConferenceCallEvents),
-        typeof(UciCcbsCallEvents), typeof(UciCallListEvents), typeof(UciVoicemailListEvents),
+        typeof(UciCcbsCallEvents), typeof(UciCallListEvents), typeof(UciVoicemailListEvents), typeof(UciGroupEvents),
+        typeof(UciQueueEvents), typeof(UciModuleInstanceEvents), typeof(UciFunctionKeyEvents), typeof(UciFaxEvents),
+        typeof(UciFaxListEvents), typeof(UciMonitorListEvents),
     }.Select(ServiceName).ToArray();
 
     private readonly TextWriter _log;
