@@ -98,11 +98,7 @@ namespace CYTEREN.Domain.UnitTests
             lock ( _listeners ) return _listeners.OfType<TEvents>().Single();
         }
 
-        /// <summary>
-        /// The server itself, or the first of its request objects (a list of them) that offers TRequests.
-        /// </summary>
-        public TRequests GetRequests<TRequests>() where TRequests : class =>
-            _server as TRequests ?? ( _server as IEnumerable<object> )?.OfType<TRequests>().FirstOrDefault();
+        public TRequests GetRequests<TRequests>() where TRequests : class => _server as TRequests;
 
         public bool SubscribeEvents<TEvents>( TEvents listener ) where TEvents : class
         {

@@ -1,6 +1,7 @@
 using System;
 
 using de.cyteren.com.rpc.annotation;
+using IKVM.Attributes;
 using de.cyteren.integration.uci.java.v30.values;
 
 using java.io;
@@ -46,10 +47,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 		/// </summary>
 		[RpcValue]
 		private int totalCount;
-		/// <summary>
-		/// Untyped Java list; the shown code never fixes the element type, so callers must agree on
-		/// it.
-		/// </summary>
+		[Signature("Ljava/util/List<Lde/cyteren/integration/uci/java/v30/types/CallListEntry;>;")]
 		[RpcValue]
 		private List entries;
 
