@@ -14,6 +14,7 @@ namespace ReactiveUI.Wpf
 			registerFunction(() => new ActivationForViewFetcher(), typeof(IActivationForViewFetcher));
 			registerFunction(() => new DependencyObjectObservableForProperty(), typeof(ICreatesObservableForProperty));
 			registerFunction(() => new AutoDataTemplateBindingHook(), typeof(IPropertyBindingHook));
+			registerFunction(() => new BooleanToVisibilityTypeConverter(), typeof(IBindingTypeConverter));
 
 			// Unit test runners keep the core's own schedulers: nothing pumps a dispatcher there.
 			if (ModeDetector.InUnitTestRunner())
