@@ -46,6 +46,11 @@ namespace org.mortbay.jetty
 			addConnector(new bio.SocketConnector { Port = port });
 		}
 
+		/// <summary>Called before a server is created; nothing to do here.</summary>
+		public static void vuh()
+		{
+		}
+
 		public void addConnector(Connector connector) => connectors.Add(connector);
 
 		internal void AddContext(servlet.Context context) => contexts.Add(context);
@@ -370,6 +375,11 @@ namespace org.mortbay.jetty.servlet
 		{
 			ContextPath = string.IsNullOrEmpty(contextPath) || contextPath == "/" ? "/" : contextPath.TrimEnd('/');
 			server.AddContext(this);
+		}
+
+		/// <summary>Called before a context is created; nothing to do here.</summary>
+		public static void wnf()
+		{
 		}
 
 		public void addServlet(ServletHolder holder, string pathSpec) => servlets.Add(new KeyValuePair<string, ServletHolder>(pathSpec, holder));

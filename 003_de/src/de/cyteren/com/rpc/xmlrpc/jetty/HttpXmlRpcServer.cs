@@ -143,6 +143,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
         [LineNumberTable(new byte[] { 127, 119, 121 })]
         private void deployRpcServlet()
         {
+            Context.wnf();
             Context context = new Context(this.server, "/", 1);
             context.addServlet(new ServletHolder(servlet), serverPath);
         }
@@ -163,6 +164,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
         [LineNumberTable(new byte[] { 112, 118 })]
         private void createNewHttpServer()
         {
+            Server.vuh();
             this.server = new Server(serverPort);
         }
 
