@@ -4,41 +4,9 @@ using System.Collections.Generic;
 
 namespace Interop.Plantronics
 {
-	/// <summary>
-	/// The device that the stand-in Hub has active: none, as no device is connected.
-	/// </summary>
-	public static class ConnectedDevices
-	{
-		private static readonly object Sync = new object();
-		private static readonly List<COMSessionManager> Managers = new List<COMSessionManager>();
-
-		internal static COMDevice? ActiveDevice { get; private set; }
-
-		internal static void Register(COMSessionManager manager)
-		{
-			lock (Sync)
-			{
-				Managers.Add(manager);
-			}
-		}
-
-		internal static void Unregister(COMSessionManager manager)
-		{
-			lock (Sync)
-			{
-				Managers.Remove(manager);
-			}
-		}
-	}
-
 	public class COMSessionManager : ICOMSessionManagerEvents_Event
 	{
 		private readonly List<COMSession> _sessions = new List<COMSession>();
-
-		public COMSessionManager()
-		{
-			ConnectedDevices.Register(this);
-		}
 
 		public event ICOMSessionManagerEvents_DeviceStateChangedEventHandler? DeviceStateChanged;
 
@@ -53,25 +21,12 @@ namespace Interop.Plantronics
 			return session;
 		}
 
-		/// <summary>
-		/// Ends a session; the manager stops reporting when its last session is gone.
-		/// </summary>
 		public void Unregister(COMSession session)
 		{
 			lock (_sessions)
 			{
-				if (!_sessions.Remove(session) || _sessions.Count != 0)
-				{
-					return;
-				}
+				_sessions.Remove(session);
 			}
-
-			ConnectedDevices.Unregister(this);
-		}
-
-		internal void OnDeviceStateChanged()
-		{
-			DeviceStateChanged?.Invoke(new COMStateDeviceEventArgs());
 		}
 	}
 
@@ -87,9 +42,9 @@ namespace Interop.Plantronics
 		public COMCallCommand CallCommand { get; } = new COMCallCommand();
 
 		/// <summary>
-		/// Null while the Hub has no device.
+		/// Null: the stand-in Hub has no device.
 		/// </summary>
-		public COMDevice? ActiveDevice => ConnectedDevices.ActiveDevice;
+		public COMDevice? ActiveDevice => null;
 	}
 
 	public class COMDevice : ICOMDeviceListenerEvents_Event

@@ -46,7 +46,7 @@ public sealed class PhoneServerHost : IDisposable
         _xmpp.Start();
         UciPort = _xmpp.Port;
         WebPort = WebPort == 0 ? FreePort() : WebPort;
-        _uci = new UciService(Users, _log) { WebPort = WebPort };
+        _uci = new UciService(Users, _log);
         _uci.Start(_address, UciPort, uciSecret);
         _rest = new RestApi(Users);
         _rest.Start($"http://{_address}:{WebPort}/");

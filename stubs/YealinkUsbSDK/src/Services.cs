@@ -59,107 +59,18 @@ namespace YealinkUsbSDK
 	}
 
 	/// <summary>
-	/// The devices that the stand-in reports as plugged in. None is, until a test adds one.
+	/// The stand-in has no Yealink device and no connecter: no device is plugged in, and the softphone has the focus.
 	/// </summary>
-	public static class ConnectedDevices
+	internal static class ConnectedDevices
 	{
-		private static readonly object Sync = new object();
-		private static readonly List<Device> Attached = new List<Device>();
-		private static readonly List<DeviceService> Services = new List<DeviceService>();
+		internal static bool SoftphoneInFocus => true;
 
-		public static void Add(Device device)
-		{
-			DeviceService[] services;
-			lock (Sync)
-			{
-				if (Attached.Contains(device))
-				{
-					return;
-				}
-
-				Attached.Add(device);
-				services = Services.ToArray();
-			}
-
-			foreach (var service in services)
-			{
-				service.OnDeviceAdded(device);
-			}
-		}
-
-		public static void Remove(Device device)
-		{
-			DeviceService[] services;
-			lock (Sync)
-			{
-				if (!Attached.Remove(device))
-				{
-					return;
-				}
-
-				services = Services.ToArray();
-			}
-
-			foreach (var service in services)
-			{
-				service.OnDeviceRemoved(device);
-			}
-		}
-
-		/// <summary>
-		/// Whether the softphone has the focus, as the Yealink connecter sees it; true until changed.
-		/// </summary>
-		internal static bool SoftphoneInFocus { get; private set; } = true;
-
-		public static void SetSoftphoneFocus(bool inFocus)
-		{
-			DeviceService[] services;
-			lock (Sync)
-			{
-				SoftphoneInFocus = inFocus;
-				services = Services.ToArray();
-			}
-
-			foreach (var service in services)
-			{
-				service.OnSoftphoneFocusChanged(inFocus);
-			}
-		}
-
-		internal static IDevice[] GetAll()
-		{
-			lock (Sync)
-			{
-				return Attached.ToArray();
-			}
-		}
-
-		internal static void Register(DeviceService service)
-		{
-			lock (Sync)
-			{
-				Services.Add(service);
-			}
-		}
-
-		internal static void Unregister(DeviceService service)
-		{
-			lock (Sync)
-			{
-				Services.Remove(service);
-			}
-		}
+		internal static IDevice[] GetAll() => Array.Empty<IDevice>();
 	}
 
 	internal sealed class DeviceService : IDeviceService
 	{
 		private EventHandler? _firstScanDone;
-		private bool _stdHidEvents = true;
-
-		internal DeviceService()
-		{
-			ConnectedDevices.Register(this);
-		}
 
 		public string SdkVersion => typeof(DeviceService).Assembly.GetName().Version?.ToString() ?? string.Empty;
 
@@ -189,7 +100,6 @@ namespace YealinkUsbSDK
 
 		public void SetStdHIDEventsFromYealinkDevices(bool enabled)
 		{
-			_stdHidEvents = enabled;
 		}
 
 		public IEnumerable<IDevice> GetAllAvailableDevices()
@@ -199,22 +109,6 @@ namespace YealinkUsbSDK
 
 		public void Uninitialize()
 		{
-			ConnectedDevices.Unregister(this);
-		}
-
-		internal void OnDeviceAdded(Device device)
-		{
-			DeviceAdded?.Invoke(this, new DeviceAddedEventArgs(device));
-		}
-
-		internal void OnDeviceRemoved(Device device)
-		{
-			DeviceRemoved?.Invoke(this, new DeviceRemovedEventArgs(device.DeviceId));
-		}
-
-		internal void OnSoftphoneFocusChanged(bool inFocus)
-		{
-			SoftPhoneFocusChangeInput?.Invoke(this, new SoftPhoneFocusChangeEventArgs(inFocus));
 		}
 	}
 

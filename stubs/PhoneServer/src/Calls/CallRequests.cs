@@ -32,9 +32,9 @@ internal sealed class CallRequests : UciCallRequests
         return list;
     }
 
-    public java.util.List getCallIds() => _switch.Do(() => ToList(_switch.CallIds(_user)));
+    public java.util.List getCallIds() => throw Unsupported();
 
-    public Call getCallState(string id) => _switch.Do(() => _switch.GetCall(_user, id));
+    public Call getCallState(string id) => throw Unsupported();
 
     public string placeCallWithPhone(string phone, string accountUuid, string num) => _switch.Do(() => _switch.Place(_user, num, null));
 

@@ -79,10 +79,6 @@ public sealed class CallSwitch
     internal UserAccount Find(string number) =>
         _host.Users.FirstOrDefault(u => u.Number == number || u.LoginId == number) ?? throw new UciException($"Unknown number {number}");
 
-    internal List<string> CallIds(UserAccount user) => _legs.Values.Where(l => l.User == user).Select(l => l.Id).ToList();
-
-    internal Call GetCall(UserAccount user, string id) => ToCall(Own(user, id));
-
     internal string Place(UserAccount user, string number, string? reference)
     {
         var target = Find(number);

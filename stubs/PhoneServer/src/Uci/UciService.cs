@@ -60,9 +60,6 @@ public sealed class UciService : IUciHost, IDisposable
 
     public IReadOnlyList<UserAccount> Users { get; }
 
-    /// <summary>The web port that the REST API listens on.</summary>
-    internal int WebPort { get; init; }
-
     /// <summary>The XMPP domain (the host's address), the domain of the users' JIDs.</summary>
     internal string Domain { get; private set; } = "";
 

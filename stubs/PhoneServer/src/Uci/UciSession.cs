@@ -61,7 +61,6 @@ internal sealed class UciSession : UcpConnectionRequests, UcpServiceRequests, Uc
 
     private readonly UciService _service;
     private readonly Dictionary<Type, object> _eventsProxies = new();
-    private readonly HashSet<string> _requests = new();
 
     public readonly string Jid;
     public readonly UserAccount User;
@@ -86,7 +85,6 @@ internal sealed class UciSession : UcpConnectionRequests, UcpServiceRequests, Uc
         foreach (var type in requests.GetType().GetInterfaces().Where(i => i.IsDefined(typeof(UciServiceAttribute), false)))
         {
             Registry.registerRpcObject(requests, UciService.ClassOf(type));
-            _requests.Add(UciService.ServiceName(type));
         }
     }
 
@@ -193,11 +191,11 @@ internal sealed class UciSession : UcpConnectionRequests, UcpServiceRequests, Uc
 
     public bool providesEvents(string serviceName) => UciService.ProvidedEvents.Contains(serviceName);
 
-    public bool providesRequests(string serviceName) => _requests.Contains(serviceName);
+    public bool providesRequests(string serviceName) => throw Unsupported();
 
-    public java.util.List getProvidedEvents() => ToList(UciService.ProvidedEvents);
+    public java.util.List getProvidedEvents() => throw Unsupported();
 
-    public java.util.List getProvidedRequests() => ToList(_requests);
+    public java.util.List getProvidedRequests() => throw Unsupported();
 
     public bool subscribeEvents(string serviceName)
     {
@@ -227,7 +225,7 @@ internal sealed class UciSession : UcpConnectionRequests, UcpServiceRequests, Uc
         return permission;
     }));
 
-    public bool requestPermission(string permission) => Permissions.Contains(permission);
+    public bool requestPermission(string permission) => throw Unsupported();
 
     /// <summary>The internal numbers are the users' numbers: one block from the lowest to the highest.</summary>
     public GlobalLineConfiguration getGlobalLineConfiguration()
@@ -246,15 +244,9 @@ internal sealed class UciSession : UcpConnectionRequests, UcpServiceRequests, Uc
 
     public string getServerVersion() => Version;
 
-    public WebServerConfiguration getWebServerConfiguration()
-    {
-        var configuration = new WebServerConfiguration();
-        configuration.setHttpActive(true);
-        configuration.setHttpPort(_service.WebPort);
-        return configuration;
-    }
+    public WebServerConfiguration getWebServerConfiguration() => throw Unsupported();
 
-    public string getTimeZoneId() => TimeZoneInfo.Local.Id;
+    public string getTimeZoneId() => throw Unsupported();
 
     #endregion
 
