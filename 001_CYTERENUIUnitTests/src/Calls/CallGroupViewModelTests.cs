@@ -87,9 +87,6 @@ public class CallGroupViewModelTests
             Assert.That(callGroupViewModel.CallParticipantViewModels,
                         Has.Count.EqualTo(1));
 
-            Assert.That(callGroupViewModel.CallConferenceParticipantViewModels,
-                        Has.Count.EqualTo(0));
-
             Assert.That(callGroupViewModel.CallParticipantViewModels[0].CallParticipantProxy.PeerName,
                         Is.EqualTo(callerName));
 
@@ -175,9 +172,6 @@ public class CallGroupViewModelTests
             // Two entries are expected: the single caller plus the one conference participant.
             Assert.That(callGroupViewModel.CallParticipantViewModels,
                         Has.Count.EqualTo(2));
-
-            Assert.That(callGroupViewModel.CallConferenceParticipantViewModels,
-                        Has.Count.EqualTo(1));
 
             Assert.That(callGroupViewModel.CallParticipantViewModels[0].CallParticipantProxy.PeerName,
                         Is.EqualTo(callerName));

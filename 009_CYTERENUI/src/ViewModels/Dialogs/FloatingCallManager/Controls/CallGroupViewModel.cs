@@ -29,20 +29,16 @@ public class CallGroupViewModel : DisposableReactiveObject
     private bool _disposed;
 
     private readonly IDisposable _participantsSubscribe;
-    private readonly IDisposable _conferenceParticipantsSubscribe;
     private readonly IDisposable _callStateImageSubscribe;
     private readonly IDisposable _callStateTextSubscribe;
     private readonly IDisposable _callGroupActionsSubscribe;
     private readonly IDisposable _actionMenuSubscribe;
 
     private readonly ReadOnlyObservableCollection<CallParticipantViewModel> _callParticipantViewModels;
-    private readonly ReadOnlyObservableCollection<CallParticipantViewModel> _callConferenceParticipantViewModels;
 
     public CallGroupProxy CallGroupProxy { get; }
 
     public ReadOnlyObservableCollection<CallParticipantViewModel> CallParticipantViewModels => _callParticipantViewModels;
-
-    public ReadOnlyObservableCollection<CallParticipantViewModel> CallConferenceParticipantViewModels => _callConferenceParticipantViewModels;
 
     [ObservableAsProperty]
     public ImageSource? CallStateImage { get; }
@@ -76,15 +72,6 @@ public class CallGroupViewModel : DisposableReactiveObject
                 new CallParticipantProxy(callParticipant), phoneService, scheduler: scheduler))
             .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
             .Bind(out _callParticipantViewModels)
-            .DisposeMany()
-            .Subscribe();
-
-        _conferenceParticipantsSubscribe = CallGroupProxy
-            .ConnectConferenceParticipants()
-            .Transform(callParticipant => new CallParticipantViewModel(CallGroupProxy,
-                new CallParticipantProxy(callParticipant), phoneService, scheduler: scheduler))
-            .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
-            .Bind(out _callConferenceParticipantViewModels)
             .DisposeMany()
             .Subscribe();
 
@@ -164,7 +151,6 @@ public class CallGroupViewModel : DisposableReactiveObject
                 _callGroupActionsSubscribe.Dispose();
                 _callStateTextSubscribe.Dispose();
                 _callStateImageSubscribe.Dispose();
-                _conferenceParticipantsSubscribe.Dispose();
                 _participantsSubscribe.Dispose();
                 CallGroupActionMenuViewModel?.Dispose();
                 CallGroupProxy.PrimaryCallParticipantProxy?.Dispose();
