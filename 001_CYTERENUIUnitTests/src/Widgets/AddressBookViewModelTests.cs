@@ -1,18 +1,23 @@
 using System;
+using System.Reactive.Linq;
+using System.Threading.Tasks;
 using CYTEREN.Domain.Models.Uci.AddressBook;
 using CYTEREN.Domain.Models.Various.Proxies;
 using CYTEREN.Domain.Services.Phone.Interfaces;
 using CYTEREN.Domain.Services.Rest.Interfaces;
 using CYTEREN.Domain.Services.Uci.Interfaces;
 using CYTEREN.Domain.Services.Various.Proxies.Interfaces;
+using CYTEREN.UI.Models.Dialogs;
 using CYTEREN.UI.Models.Workspace.Filter;
 using CYTEREN.UI.Services.Interfaces;
 using CYTEREN.UI.ViewModels.Widgets.AddressBook;
+using CYTEREN.UI.ViewModels.Widgets.AddressBook.Dialogs;
 using DynamicData;
 using DynamicData.Binding;
 using Microsoft.Reactive.Testing;
 using Moq;
 using NUnit.Framework;
+using Splat;
 using System.Reactive.Concurrency;
 
 namespace CYTEREN.UI.UnitTests.Widgets
@@ -120,6 +125,35 @@ namespace CYTEREN.UI.UnitTests.Widgets
 
             _scheduler.AdvanceTo(2);
             Assert.That(canEdit, Is.True);
+        }
+
+        [Test]
+        public async Task ShowContact_EditedFromCard_ReloadsAddressBook()
+        {
+            // The card fetches its contact through the services that Bootstrapper registers.
+            var restContactsService = new Mock<IRestContactsService>();
+            restContactsService.Setup(x => x.GetAddressBookEntryDetailsAsync("ABCD", false)).ReturnsAsync(new AddressBookEntryDetails("ABCD", true));
+            Locator.CurrentMutable.RegisterConstant(restContactsService.Object, typeof(IRestContactsService));
+            Locator.CurrentMutable.RegisterConstant(_uciUserStateServiceMock.Object, typeof(IUciUserStateService));
+            // The contact is edited from the open card; as the dialog service does, the card is
+            // disposed on close unless the caller disposes it.
+            _dialogServiceMock.Setup(x => x.OpenDialogAsync(It.IsAny<AddressBookCardViewModel>(), It.IsAny<IDialogOwner>(), It.IsAny<bool>()))
+                              .Callback<AddressBookCardViewModel, IDialogOwner, bool>((card, _, disposeManually) =>
+                              {
+                                  card.WasEdited = true;
+                                  if (!disposeManually)
+                                  {
+                                      card.Dispose();
+                                  }
+                              })
+                              .ReturnsAsync(DialogResult.Close);
+            _addressBookService.Invocations.Clear();
+
+            Assert.That(await _viewModel.ShowContactCommand.Execute("ABCD"), Is.True);
+            _addressBookService.Verify(x => x.Load(null!, true), Times.Once());
+
+            Locator.CurrentMutable.UnregisterCurrent(typeof(IRestContactsService));
+            Locator.CurrentMutable.UnregisterCurrent(typeof(IUciUserStateService));
         }
     }
 }

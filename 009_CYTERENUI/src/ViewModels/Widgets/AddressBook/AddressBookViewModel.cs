@@ -242,7 +242,7 @@ namespace CYTEREN.UI.ViewModels.Widgets.AddressBook
             {
                 // The factory may return null, for example when the contact cannot be loaded, in
                 // which case no dialog opens and nothing reloads.
-                var addressBookCard = await AddressBookCardViewModel.Instance(
+                using var addressBookCard = await AddressBookCardViewModel.Instance(
                     contactId,
                     FilterViewModel.AddressBookTags?.ToList());
                 if (addressBookCard is null)
@@ -250,7 +250,8 @@ namespace CYTEREN.UI.ViewModels.Widgets.AddressBook
                     return false;
                 }
 
-                await _dialogService.OpenDialogAsync(addressBookCard);
+                // The card is disposed here, after its user state and edit mark have been read.
+                await _dialogService.OpenDialogAsync(addressBookCard, disposeManually: true);
 
                 // Opening the card can subscribe to the user state of the contact's account, so
                 // once the dialog closes that account is unsubscribed here. Contacts without a
