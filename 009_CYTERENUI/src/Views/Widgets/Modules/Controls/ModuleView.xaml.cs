@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Reactive.Disposables;
 using ReactiveUI;
 using System.Reactive.Linq;
+using CYTEREN.UI.Resources;
 using CYTEREN.UI.ViewModels.Widgets.Modules;
 using CYTEREN.UI.Views.Widgets.Modules.Controls;
 
@@ -21,6 +22,9 @@ namespace CYTEREN.UI.Views.Widgets.Modules.Controls
                 // The name comes through UciModuleProxy, so a change of proxy as well as of its
                 // Name updates the text.
                 this.OneWayBind (ViewModel, viewModel => viewModel.UciModuleProxy.Name, view => view.TextBlockName.Text).DisposeWith (disposable);
+                // An active module shows the brush of an active module function key.
+                this.WhenAnyValue (x => x.ViewModel!.UciModuleProxy.IsActive)
+                    .Subscribe (isActive => this.ControlModule.SetResourceReference (BackgroundProperty, isActive ? ResourceKeys.Warning300 : ResourceKeys.Base400)).DisposeWith (disposable);
                 this.WhenAnyValue (x => x.ViewModel).BindTo (this, x => x.DataContext).DisposeWith (disposable);
             });
         }
