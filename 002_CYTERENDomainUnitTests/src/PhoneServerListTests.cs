@@ -42,7 +42,7 @@ namespace CYTEREN.Domain.UnitTests
         [ SetUp ]
         public void SetUp()
         {
-            _host = new PhoneServerHost( "127.0.0.1", TestSupport.FreePort(), TestSupport.FreePort(), UserAccount.Load( PhoneServerHost.DefaultUsersFile ));
+            _host = new PhoneServerHost( "127.0.0.1", TestSupport.FreePort(), TestSupport.FreePort(), UserAccount.Load( PhoneServerHost.DefaultUsersFile ) );
             _host.Start();
             var eventService = new EventService( new List<EventType> { EventType.LocalEvent, EventType.Error } );
             Locator.CurrentMutable.RegisterConstant<IEventService>( eventService );

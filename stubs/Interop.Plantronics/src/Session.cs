@@ -1,32 +1,19 @@
 // Stand-in for the Poly (Plantronics) Hub COM interop (Interop.Plantronics): session manager, session, device and call commands.
 using System;
-using System.Collections.Generic;
 
 namespace Interop.Plantronics
 {
 	public class COMSessionManager : ICOMSessionManagerEvents_Event
 	{
-		private readonly List<COMSession> _sessions = new List<COMSession>();
-
 		public event ICOMSessionManagerEvents_DeviceStateChangedEventHandler? DeviceStateChanged;
 
-		public COMSession Register(string pluginName)
-		{
-			var session = new COMSession(pluginName);
-			lock (_sessions)
-			{
-				_sessions.Add(session);
-			}
+		public COMSession Register(string pluginName) => new COMSession(pluginName);
 
-			return session;
-		}
-
+		/// <summary>
+		/// The stand-in Hub keeps no sessions, so there is nothing to end.
+		/// </summary>
 		public void Unregister(COMSession session)
 		{
-			lock (_sessions)
-			{
-				_sessions.Remove(session);
-			}
 		}
 	}
 
