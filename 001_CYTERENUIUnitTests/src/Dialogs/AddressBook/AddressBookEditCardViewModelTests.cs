@@ -55,6 +55,8 @@ public class AddressBookEditCardViewModelTests {
                          return await Task.FromResult(_addressBookEntryDetails);
                      });
 
+        _addressBookEntryDetails.HasErrors = false;
+
         // Each test gets a new edit card, but the details behind it are still the shared object.
         _viewModel = await AddressBookEditCardViewModel.Instance(_contactId, _addressBookTags, false, _restContactServiceMock.Object);
     }
@@ -72,7 +74,7 @@ public class AddressBookEditCardViewModelTests {
     [Test]
     public void CanExecuteSubmitAsyncCommand_DetailsHaveErrors_ReturnFalse() {
         // The flag is set on the shared details after the card is built, so CanExecute has to
-        // react to later changes; the flag is not reset, so tests that come later may see it.
+        // react to later changes; the flag is reset in SetUp before each test.
         _addressBookEntryDetails.HasErrors = true;
         
         // Disposing right after subscribing keeps only the value sent at once, so a value sent
