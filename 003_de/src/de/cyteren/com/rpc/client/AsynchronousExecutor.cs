@@ -94,7 +94,7 @@ namespace de.cyteren.com.rpc.client
 
         /// <summary>
         /// Returns tasks that were queued but never started. Draining happens first, then up to 250
-        /// ms is given for the running task to finish before it is interrupted.
+        /// ms is given for the running task to finish before it is interrupted and waited for.
         /// </summary>
         private java.util.List shutdownExecutor(java.util.concurrent.ThreadPoolExecutor oldThreadPoolExecutor)
         {
@@ -108,6 +108,8 @@ namespace de.cyteren.com.rpc.client
                     // shutdownNow interrupts the task that is still running. The tasks it returns
                     // are added to the drained ones.
                     arrayList.addAll((java.util.Collection)oldThreadPoolExecutor.shutdownNow());
+                    // The old thread must end before a new executor runs the next call.
+                    oldThreadPoolExecutor.awaitTermination(long.MaxValue, java.util.concurrent.TimeUnit.MILLISECONDS);
                 }
             }
             catch (java.lang.InterruptedException)
