@@ -192,7 +192,7 @@ namespace de.cyteren.com.rpc.client
         {
             if (Object.instancehelper_equals(rpcMethod.getDeclaringClass(), ClassLiteral<Object>.Value))
             {
-                return rpcMethod.invoke(proxy, prarameters, GetOrCreateCallerId());
+                return rpcMethod.invoke(this, prarameters, GetOrCreateCallerId());
             }
             OutgoingRequest result = OutgoingRequest.createRequestWithPrefix(rpcNamePrefix, rpcInterface, rpcMethod, prarameters, targetTransportToken, rpcClient);
             de.cyteren.com.rpc.common.interceptor.RequestInterceptorChain requestInterceptorChain;
