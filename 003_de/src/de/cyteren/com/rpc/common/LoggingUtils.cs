@@ -37,7 +37,7 @@ namespace de.cyteren.com.rpc.common
                 builder.append(java.lang.Object.instancehelper_toString(value));
                 builder.append("\"");
             }
-            else if ((object)value is java.lang.Byte[])
+            else if ((object)value is byte[])
             {
                 builder.append("<binary data>");
             }
