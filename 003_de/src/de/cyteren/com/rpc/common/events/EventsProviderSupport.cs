@@ -256,6 +256,20 @@ namespace de.cyteren.com.rpc.common.events
             })]
             public virtual object invoke(object proxy, Method method, object[] args)
             {
+                string name = method.getName();
+                int argCount = (args == null) ? 0 : args.Length;
+                if (argCount == 0 && name == "hashCode")
+                {
+                    return java.lang.Integer.valueOf(RuntimeHelpers.GetHashCode(proxy));
+                }
+                if (argCount == 0 && name == "toString")
+                {
+                    return EventsProviderSupport.GetLog(this.owner).getName() + "$EventsDistributor@" + java.lang.Integer.toHexString(RuntimeHelpers.GetHashCode(proxy));
+                }
+                if (argCount == 1 && name == "equals" && method.getParameterTypes()[0] == ClassLiteral<java.lang.Object>.Value)
+                {
+                    return java.lang.Boolean.valueOf(proxy == args[0]);
+                }
                 this.sendEvents(method, args);
                 return null;
             }
