@@ -17,7 +17,7 @@ namespace de.cyteren.com.rpc.common.interceptor
         [LineNumberTable(28)]
         static RequestInterceptorChain()
         {
-            RequestInterceptorChain.log = LogManager.getLogger(ClassLiteral<RequestInterceptorChainLink>.Value);
+            RequestInterceptorChain.log = LogManager.getLogger(ClassLiteral<RequestInterceptorChain>.Value);
         }
 
         [Throws(new string[]
