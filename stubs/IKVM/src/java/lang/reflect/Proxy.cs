@@ -76,5 +76,24 @@ namespace java.lang.reflect
 				throw new IllegalArgumentException("void array");
 			return System.Array.CreateInstance(componentType.type, length);
 		}
+
+		public static int getLength(object array) => asArray(array).Length;
+
+		/// <summary>The element, a primitive one boxed in its Java wrapper.</summary>
+		public static object get(object array, int index) => Reflect.toJava(asArray(array).GetValue(index));
+
+		/// <summary>Stores the value, a Java wrapper unboxed for a primitive array.</summary>
+		public static void set(object array, int index, object value)
+		{
+			System.Array a = asArray(array);
+			a.SetValue(Reflect.toNet(value, a.GetType().GetElementType()), index);
+		}
+
+		private static System.Array asArray(object array)
+		{
+			if (array == null)
+				throw new NullPointerException();
+			return array as System.Array ?? throw new IllegalArgumentException("Argument is not an array");
+		}
 	}
 }

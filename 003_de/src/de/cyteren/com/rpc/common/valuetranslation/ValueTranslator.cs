@@ -204,6 +204,10 @@ namespace de.cyteren.com.rpc.common.valuetranslation
 				}
 				if (@class.isArray() && rpcValue is java.util.List)
 				{
+					if (@class.getComponentType().isPrimitive())
+					{
+						return rpcListToJavaPrimitiveArray((java.util.List)rpcValue, @class.getComponentType());
+					}
 					return rpcListToJavaArray((java.util.List)rpcValue, @class.getComponentType());
 				}
 				if (@class.isInstance(rpcValue))
@@ -399,7 +403,7 @@ namespace de.cyteren.com.rpc.common.valuetranslation
 			}
 			if (javaClass.isArray())
 			{
-				return this.javaArrayToRpcList((object[])javaValue, javaClass.getComponentType());
+				return this.javaArrayToRpcList(toObjectArray(javaValue), javaClass.getComponentType());
 			}
 			if (((java.lang.Class)ClassLiteral<java.lang.Enum>.Value).isAssignableFrom(javaClass))
 			{
@@ -574,7 +578,7 @@ namespace de.cyteren.com.rpc.common.valuetranslation
 			}
 			if (javaClass.isArray())
 			{
-				return this.javaArrayToRpcList((object[])javaValue, javaClass.getComponentType());
+				return this.javaArrayToRpcList(toObjectArray(javaValue), javaClass.getComponentType());
 			}
 			string message = new java.lang.StringBuilder().append("The value translation to RPC type Array of java type ").append(javaClass).append(" is not supported.").toString();
 			throw new java.lang.IllegalArgumentException(message);
@@ -948,6 +952,40 @@ namespace de.cyteren.com.rpc.common.valuetranslation
 		public virtual FileTranslator getFileTranslator()
 		{
 			return this.fileTranslator;
+		}
+
+		private static object[] toObjectArray(object javaArray)
+		{
+			if (javaArray == null)
+			{
+				return null;
+			}
+			object[] objects = javaArray as object[];
+			if (objects != null)
+			{
+				return objects;
+			}
+			int length = java.lang.reflect.Array.getLength(javaArray);
+			object[] result = new object[length];
+			for (int i = 0; i < length; i++)
+			{
+				result[i] = java.lang.reflect.Array.get(javaArray, i);
+			}
+			return result;
+		}
+
+		private object rpcListToJavaPrimitiveArray(java.util.List rpcList, java.lang.Class componentType)
+		{
+			object array = java.lang.reflect.Array.newInstance(componentType, rpcList.size());
+			int index = 0;
+			java.util.Iterator iterator = rpcList.iterator();
+			while (iterator.hasNext())
+			{
+				object element = iterator.next();
+				java.lang.reflect.Array.set(array, index, this.rpcValueToJavaValue(element, componentType));
+				index++;
+			}
+			return array;
 		}
 
 		private static java.lang.reflect.Type getTypeParameter(java.lang.reflect.ParameterizedType parameterizedType, int index)
