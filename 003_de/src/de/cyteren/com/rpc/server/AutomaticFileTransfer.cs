@@ -431,12 +431,12 @@ public class AutomaticFileTransfer : Object, FileTranslator
 		{
 			// A null count marks a file that came in by upload (registerUploadedFile passes null).
 			// Files handed out for download are registered with a count of 1. An upload file whose
-			// deleteUploadFiles is false falls through to the deleteDownloadFiles check.
+			// deleteUploadFiles is false is kept.
 			if (count == null && outer.deleteUploadFiles)
 			{
 				deleteFile(removedFile.getFile());
 			}
-			else if (outer.deleteDownloadFiles)
+			else if (count != null && outer.deleteDownloadFiles)
 			{
 				deleteFile(removedFile.getFile());
 			}
