@@ -102,7 +102,7 @@ namespace de.cyteren.com.rpc.server
         public virtual RpcMethod createAndAddRpcMethod(java.lang.reflect.Method method, string rpcMethodNameSuffix)
         {
             Validate.isTrue(
-                (object) method.getDeclaringClass() == (object) this.rpcInterface,
+                method.getDeclaringClass().isAssignableFrom(this.rpcInterface),
                 new java.lang.StringBuilder().append(
                         "Cannot add methods that don't belong to this RPC object's RPC interface ")
                     .append(this.rpcInterface.getName()).toString(), new object[0]);
