@@ -141,9 +141,8 @@ namespace de.cyteren.com.rpc.server
 					foreach (RpcService? rpcService in rpcObject.getRpcServices())
 					{
 						// A service registers itself against this registry, so it can add entries
-						// of its own. Only IllegalArgumentException triggers the rollback below.
-						// Any other exception leaves earlier methods and services registered, and
-						// the object is not recorded.
+						// of its own. Any runtime exception triggers the rollback below, and the
+						// object is not recorded.
 						registerRpcService(rpcService);
 						registeredRpcServices.add(rpcService);
 					}
@@ -151,7 +150,7 @@ namespace de.cyteren.com.rpc.server
 					LOGGER.debug("Successfully registered " + rpcObject);
 
 				}
-				catch (IllegalArgumentException)
+				catch (RuntimeException)
 				{
 					// Could not register this RPC object -> Unregister the RPC methods already registered
 					unregisterRpcMethods(registeredRpcMethods);
@@ -160,7 +159,7 @@ namespace de.cyteren.com.rpc.server
 
 					LOGGER.debug("Failed to register " + rpcObject);
 
-					// The original IllegalArgumentException is rethrown, so callers see why
+					// The original exception is rethrown, so callers see why
 					// registration failed and not just that it did.
 					throw;
 				}
