@@ -166,8 +166,9 @@ namespace de.cyteren.com.rpc.server
 			startup();
 
 			CountDownLatch shutdownLatch = new CountDownLatch(1);
-			// The hook is added only after a successful startup. It only releases the latch, and
-			// the actual shutdown runs on the waiting thread.
+			// The hook is added only after a successful startup. It releases the latch and shuts
+			// down too, so the process does not end before the shutdown is done; the second of the
+			// two shutdown calls only logs.
 			Runtime.getRuntime().addShutdownHook(new ShutdownLatchHook(this, shutdownLatch));
 
 			// wait until CountDownlLatch is decremented by shoutdown hook thread, CountDownLatch.countDown()
@@ -192,9 +193,17 @@ namespace de.cyteren.com.rpc.server
 
 			public override void run()
 			{
-				// Releases the thread blocked in runAndWait. No further work is done inside the
-				// hook itself.
+				// Releases the thread blocked in runAndWait, then waits for the shutdown to
+				// complete before the hook returns.
 				shutdownLatch.countDown();
+				try
+				{
+					outerInstance.shutdown();
+				}
+				catch (RpcException e)
+				{
+					LOGGER.warn("runAndWait: Could not shutdown() this RpcServer.", e);
+				}
 			}
 		}
 
