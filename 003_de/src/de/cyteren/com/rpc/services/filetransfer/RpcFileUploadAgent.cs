@@ -55,6 +55,14 @@ namespace de.cyteren.com.rpc.services.filetransfer
 			{
 				global::de.cyteren.com.rpc.services.filetransfer.common.InitializeUploadResult initializeUploadResult = this.fileUploadProxy.initializeUpload(fileInfo, hashMethod);
 				string fileTransferId = initializeUploadResult.getFileTransferId();
+				// Without a transfer id no transfer object can be built, so the rejection is
+				// built directly, sent to listeners, then thrown.
+				if (global::org.apache.commons.lang3.StringUtils.isEmpty(global::java.lang.CharSequence.Cast(fileTransferId)))
+				{
+					global::de.cyteren.com.rpc.services.filetransfer.FileTransferFailedException rejection = new global::de.cyteren.com.rpc.services.filetransfer.FileTransferFailedException(1, null, "The file transfer request was not accepted by the server.");
+					((global::de.cyteren.com.rpc.services.filetransfer.FileTransferEventListener)this.eventsSupport.getEventsDistributor()).fileTransferFailed(rejection);
+					throw rejection;
+				}
 				// Unlike a download, the RpcFile is keyed by the transfer id the server returned.
 				global::de.cyteren.com.rpc.services.filetransfer.RpcFile rpcFile = new global::de.cyteren.com.rpc.services.filetransfer.RpcFile(fileTransferId, file, fileInfo);
 				global::de.cyteren.com.rpc.services.filetransfer.common.OutgoingFileTransfer outgoingFileTransfer = new global::de.cyteren.com.rpc.services.filetransfer.common.OutgoingFileTransfer(fileTransferId, rpcFile, hashMethod, (global::de.cyteren.com.rpc.services.filetransfer.FileTransferEventListener)this.eventsSupport.getEventsDistributor(), false);
