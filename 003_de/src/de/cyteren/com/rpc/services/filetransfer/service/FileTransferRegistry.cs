@@ -7,9 +7,10 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
   {
     /// <summary>
     /// One timer is shared by all registry instances and guarded by syncTimeoutTimer; it exists
-    /// only while this registry has entries.
+    /// only while any registry has entries.
     /// </summary>
     private static Timer timeoutTimer;
+    private static Set registriesWithTransfers = new HashSet();
     private static object syncTimeoutTimer;
     private Map registeredFileTransfers;
 
@@ -44,10 +45,20 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
 
     private void createOrDestroyTimeoutTimer()
     {
-      if (this.registeredFileTransfers.isEmpty())
-        this.destroyTimeoutTimer();
-      else
-        this.createTimeoutTimer();
+      lock (FileTransferRegistry.syncTimeoutTimer)
+      {
+        if (this.registeredFileTransfers.isEmpty())
+        {
+          FileTransferRegistry.registriesWithTransfers.remove(this);
+          if (FileTransferRegistry.registriesWithTransfers.isEmpty())
+            this.destroyTimeoutTimer();
+        }
+        else
+        {
+          FileTransferRegistry.registriesWithTransfers.add(this);
+          this.createTimeoutTimer();
+        }
+      }
     }
 
     
@@ -86,8 +97,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
     public virtual void unregisterFileTransfer(FileTransferBase fileTransfer)
     {
       this.registeredFileTransfers.remove(fileTransfer.getId());
-      // Removing the last transfer cancels the shared timer, including timeout tasks of other
-      // registry instances.
+      // Removing the last transfer of the last registry with entries cancels the shared timer.
       this.createOrDestroyTimeoutTimer();
     }
 
