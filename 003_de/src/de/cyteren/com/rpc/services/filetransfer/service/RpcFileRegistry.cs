@@ -11,11 +11,11 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
     public class RpcFileRegistry : java.lang.Object
     {
         /// <summary>
-        /// Shared instance; the timeout timer is static, so every registry instance uses the same
-        /// timer and one instance emptying its map destroys the timer for all.
+        /// Shared instance; each registry instance uses its own timeout timer, so one instance
+        /// emptying its map destroys only its own timer.
         /// </summary>
         public static readonly RpcFileRegistry DEFAULT_REGISTY = new RpcFileRegistry();
-        static Timer timeoutTimer = null;
+        Timer timeoutTimer = null;
         static readonly object syncTimeoutTimer = new object();
         readonly Map registeredFiles = new HashMap();
         readonly EventsProviderSupport eventsSupport = new EventsProviderSupport(ikvm.runtime.Util.getClassFromTypeHandle(typeof(FileTimeoutListener).TypeHandle));
@@ -155,7 +155,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
                 // once per fetch.
                 if (re.isToBeRemoved())
                 {
-                    registeredFiles.remove(fileId);
+                    removeRegisteredFileAndCreateOrDestroyTimer(fileId);
                 }
                 RpcFile rpcFile = re.getRpcFile();
                 return rpcFile;
@@ -176,9 +176,9 @@ namespace de.cyteren.com.rpc.services.filetransfer.service
             {
                 lock (syncTimeoutTimer)
                 {
-                    if (timeoutTimer != null)
+                    if (fileRegistry.timeoutTimer != null)
                     {
-                        timeoutTimer.purge();
+                        fileRegistry.timeoutTimer.purge();
                     }
                 }
             }
