@@ -20,7 +20,7 @@ namespace de.cyteren.com.rpc.xmlrpc
             if ((re.getCode() == 1) ||
                 (re.getCode() == 16))
             {
-                exceptionClass = Object.instancehelper_getClass(throwable).getCanonicalName();
+                exceptionClass = Object.instancehelper_getClass(throwable).getName();
                 exceptionMessage = Throwable.instancehelper_getMessage(throwable);
             }
             else
