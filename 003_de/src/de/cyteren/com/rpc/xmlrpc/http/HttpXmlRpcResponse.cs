@@ -92,9 +92,10 @@ namespace de.cyteren.com.rpc.xmlrpc.http
 		[Throws(new string[] { "de.cyteren.com.rpc.RpcException" })]
 		public static HttpXmlRpcResponse createOutgoingResponse(System.Object response)
 		{
-			HttpXmlRpcResponse httpXmlRpcResponse = new HttpXmlRpcResponse(response);
+			HttpXmlRpcResponse httpXmlRpcResponse;
 			try
 			{
+				httpXmlRpcResponse = new HttpXmlRpcResponse(response);
 				// Serializes the result a second time, since the constructor already did it; a
 				// failure here is wrapped as code 12 and non-Java exceptions are rethrown.
 				httpXmlRpcResponse.serializeResult();
