@@ -232,8 +232,8 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty {
 		})]
 		protected internal override void startupImpl() {
 			// Order matters: the server must exist before the servlet is deployed into it, and the
-			// servlet must be deployed before start. On failure the half-built server is dropped
-			// and code 8 is reported.
+			// servlet must be deployed before start. On failure the half-built server is stopped,
+			// dropped and code 8 is reported.
 			try {
 				this.createNewServer();
 				this.deployRpcServlet();
@@ -242,6 +242,12 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty {
 				java.lang.Exception e = ByteCodeHelper.MapException<java.lang.Exception>(obj, ByteCodeHelper.MapFlags.None);
 				if (e == null) {
 					throw;
+				}
+				if (this.server != null) {
+					try {
+						this.server.stop();
+					} catch (System.Exception) {
+					}
 				}
 				this.server = null;
 				throw new RpcException(8, "Could not start Jetty server.", e);
