@@ -230,6 +230,16 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
                 {
                     throw;
                 }
+                if (this.server != null)
+                {
+                    try
+                    {
+                        this.server.stop();
+                    }
+                    catch (System.Exception)
+                    {
+                    }
+                }
                 this.server = null;
                 throw new RpcException(8, "Could not start Jetty server.", cause);
             }
