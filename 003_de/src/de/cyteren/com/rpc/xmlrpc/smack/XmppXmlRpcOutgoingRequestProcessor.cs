@@ -78,9 +78,10 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			IQ iQ;
 			try
 			{
+				bool sent;
 				try
 				{
-					connection.trySendStanza((Stanza)packet);
+					sent = connection.trySendStanza((Stanza)packet);
 				}
 				catch (global::System.Exception x)
 				{
@@ -91,6 +92,10 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 					}
 					log.debug("Could not send XML-RPC call over XMPP", (global::System.Exception)e);
 					throw new RpcException(-8, "Could not send XML-RPC call over XMPP", (global::System.Exception)e);
+				}
+				if (!sent)
+				{
+					throw new RpcException(-8, "Could not send XML-RPC call over XMPP");
 				}
 				try
 				{
