@@ -63,9 +63,9 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			{
 				try
 				{
-					// After shutdown the handler stays in the cache until evicted, so late packets
-					// are dropped here instead of being rejected by the executor.
-					if (executor.isTerminated())
+					// A packet that reached this handler after its shutdown is dropped here
+					// instead of being rejected by the executor.
+					if (executor.isShutdown())
 					{
 						XmppXmlRpcServer.log.info(name + ": ignore packet due terminated executor ");
 						return;
@@ -165,7 +165,10 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 					{
 						// If sending fails because the connection is down, the result is lost and
 						// only logged. The request is not retried.
-						this.outerInstance._connection.trySendStanza(response);
+						if (!this.outerInstance._connection.trySendStanza(response))
+						{
+							XmppXmlRpcServer.log.error("Message could not be sent because the outgoing stanza queue is full!");
+						}
 					}
 					catch (org.jivesoftware.smack.SmackException.NotConnectedException ex)
 					{
@@ -313,6 +316,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			running = false;
 			stopListening();
 			((java.lang.Iterable)cache.asMap().values()).forEach(new ConsumerAnonymousInnerClass());
+			cache.invalidateAll();
 
 			if (myConnection)
 			{
