@@ -118,7 +118,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			this._connection.addPacketListener(this, new AndFilter(new PacketFilter[]
 			{
 				new PacketTypeFilter(ClassLiteral<XmlRpcRequestPacket>.Value),
-				new IQTypeFilter(IQ.Type.jul)
+				new IQTypeFilter(IQ.Type.SET)
 			}));
 		}
 
@@ -167,6 +167,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			// existing ones are being shut down.
 			this.stopListening();
 			((Iterable)this.cache.asMap().values()).forEach(new XmppXmlRpcServer.HandlerShutdownConsumer());
+			this.cache.invalidateAll();
 			if (this.myConnection)
 			{
 				// The connection is closed only if this server opened it; a connection passed in
@@ -264,9 +265,9 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			{
 				try
 				{
-					// After shutdown the executor is terminated, so packets for an evicted or
+					// After shutdown the executor takes no tasks, so packets for an evicted or
 					// stopped handler are logged and dropped.
-					if (this.executor.isTerminated())
+					if (this.executor.isShutdown())
 					{
 						XmppXmlRpcServer.log.info(new StringBuilder().append(this.name).append(": ignore packet due terminated executor ").toString());
 					}
