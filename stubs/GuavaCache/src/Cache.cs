@@ -45,6 +45,9 @@ namespace com.google.common.cache
 
 		/// <summary>The live entries as a map.</summary>
 		java.util.concurrent.ConcurrentMap asMap();
+
+		/// <summary>Discards all entries; the removal listener is told of each.</summary>
+		void invalidateAll();
 	}
 
 	public interface RemovalListener
@@ -61,7 +64,7 @@ namespace com.google.common.cache
 			this.value = value;
 		}
 
-		/// <summary>The value of the entry that was removed (because it expired).</summary>
+		/// <summary>The value of the entry that was removed (because it expired or was invalidated).</summary>
 		public object getValue() => value;
 	}
 
@@ -116,6 +119,23 @@ namespace com.google.common.cache
 		{
 			EvictExpired();
 			return map;
+		}
+
+		public void invalidateAll()
+		{
+			var removed = new List<RemovalNotification>();
+			lock (lastAccess)
+			{
+				foreach (object key in new List<object>(lastAccess.Keys))
+				{
+					object value = map.remove(key);
+					if (value != null)
+						removed.Add(new RemovalNotification(value));
+				}
+				lastAccess.Clear();
+			}
+			foreach (var notification in removed)
+				listener?.onRemoval(notification);
 		}
 
 		private void EvictExpired()

@@ -363,6 +363,12 @@ namespace java.util.concurrent
 			}
 		}
 
+		public virtual bool isShutdown()
+		{
+			lock (sync)
+				return shuttingDown;
+		}
+
 		public virtual bool isTerminated()
 		{
 			lock (sync)

@@ -186,6 +186,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			this.running = false;
 			this.stopListening();
 			((java.lang.Iterable)((java.util.Map)this.cache.asMap()).values()).forEach(XmppXmlRpcServer.HandlerShutdownConsumer.getInstance());
+			this.cache.invalidateAll();
 			if (this.myConnection)
 			{
 				this._connector.disconnect();
@@ -323,7 +324,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			private readonly global::java.util.concurrent.ThreadPoolExecutor executor;
 			
 			/// <summary>
-			/// A terminated executor means this handler was shut down but a reference still reached
+			/// A shut-down executor means this handler was shut down but a reference still reached
 			/// it; the call is logged and dropped instead of queued. A full queue or a shutdown
 			/// between the check and execute surfaces as RejectedExecutionException, which is
 			/// logged and not answered.
@@ -333,7 +334,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 				
 				try
 				{
-					if (this.executor.isTerminated())
+					if (this.executor.isShutdown())
 					{
 						XmppXmlRpcServer.getLog().info("" + this.name + ": ignore packet due terminated executor ");
 					}
@@ -490,7 +491,10 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 						{
 							// A send failure is only logged; the result is lost and the caller
 							// gets no reply.
-							XmppXmlRpcServer.connectionOf(server).trySendStanza(packet);
+							if (!XmppXmlRpcServer.connectionOf(server).trySendStanza(packet))
+							{
+								XmppXmlRpcServer.getLog().error("Message could not be sent because the outgoing stanza queue is full! Request was " + this.createRequestInfo(xmlRpcRequest, from));
+							}
 						}
 						catch (global::org.jivesoftware.smack.SmackException.NotConnectedException ex2)
 						{
