@@ -192,9 +192,9 @@ public class XmppConnector : global::java.lang.Object
 
 	private void configureLogging()
 	{
-		// The java.util.logging logger is named after this class, so the filter affects only
-		// records logged under that name.
-		java.util.logging.Logger logger_1 = global::java.util.logging.Logger.getLogger(ClassLiteral<XmppConnector>.Value.getName());
+		// The java.util.logging logger is named after the connection class, so the filter affects
+		// only records logged under that name.
+		java.util.logging.Logger logger_1 = global::java.util.logging.Logger.getLogger(ClassLiteral<XMPPTCPConnection>.Value.getName());
 		java.util.logging.Filter filter_1 = new LogFilter();
 		logger_1.setFilter(filter_1);
 	}
@@ -378,12 +378,15 @@ public class XmppConnector : global::java.lang.Object
 		{
 			try
 			{
-				connector.doConnect();
-				// Without auto-reconnect, the timer stops after the first attempt that throws
-				// nothing. Failing attempts throw and are caught below, so retries continue.
-				if (!connector.xmppAutoReconnect)
+				lock (connector)
 				{
-					connector.stopReconnectTimer();
+					connector.doConnect();
+					// Without auto-reconnect, the timer stops after the first attempt that throws
+					// nothing. Failing attempts throw and are caught below, so retries continue.
+					if (!connector.xmppAutoReconnect)
+					{
+						connector.stopReconnectTimer();
+					}
 				}
 			}
 			catch (global::de.cyteren.com.xmpp.smack.XmppConnectionException)
