@@ -106,11 +106,11 @@ namespace de.cyteren.integration.uci.java.v30.types
 		})]
 		public override string toString()
 		{
-			// Requires resultList to be non-null, because its values are iterated directly. Keys
+			// A null resultList lists no FunctionKeys; otherwise its values are iterated directly. Keys
 			// are not printed. Keys appear in the map's own iteration order, one per line, each
 			// line ending with a newline.
 			string text = new StringBuilder().append("Search result: uuid =").append(this.searchId).append(", search term = ").append(this.searchTerm).append("\n List of FunctionKeys:\n").toString();
-			global::java.util.Iterator iterator = this.resultList.values().iterator();
+			global::java.util.Iterator iterator = (this.resultList != null) ? this.resultList.values().iterator() : global::java.util.Collections.emptyList().iterator();
 			while (iterator.hasNext())
 			{
 				FunctionKey functionKey = (FunctionKey)iterator.next();
