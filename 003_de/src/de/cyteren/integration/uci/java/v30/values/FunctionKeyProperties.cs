@@ -147,7 +147,7 @@ namespace de.cyteren.integration.uci.java.v30.values
 			__userState = new FunctionKeyProperties("userState", 5, IKVM.Runtime.ClassLiteral<global::java.util.Map>.Value);
 			__imageHash = new FunctionKeyProperties("imageHash", 6, IKVM.Runtime.ClassLiteral<global::java.lang.String>.Value);
 			__position = new FunctionKeyProperties("position", 7, IKVM.Runtime.ClassLiteral<global::java.lang.Integer>.Value);
-			__email = new FunctionKeyProperties("email", 8, IKVM.Runtime.ClassLiteral<global::java.lang.Integer>.Value);
+			__email = new FunctionKeyProperties("email", 8, IKVM.Runtime.ClassLiteral<global::java.lang.String>.Value);
 			__phoneNumber = new FunctionKeyProperties("phoneNumber", 9, IKVM.Runtime.ClassLiteral<global::java.lang.String>.Value);
 			__phoneNumber2 = new FunctionKeyProperties("phoneNumber2", 10, IKVM.Runtime.ClassLiteral<global::java.lang.String>.Value);
 			__mobilePhoneNumber = new FunctionKeyProperties("mobilePhoneNumber", 11, IKVM.Runtime.ClassLiteral<global::java.lang.String>.Value);
