@@ -45,7 +45,7 @@ namespace de.cyteren.integration.uci.v30.client.impl
                 this.openTransportAndAttach();
             }
             // Reached when the attach attempt did not throw but left the state unattached, for
-            // example when the event subscription returned false.
+            // example when the link was marked down again during the attempt.
             if (!this.attached)
             {
                 throw new global::de.cyteren.integration.uci.java.v30.ucp.exceptions.UcpNotConnectedException("UCI Proxy is not connected to UCP server.");
@@ -103,6 +103,10 @@ namespace de.cyteren.integration.uci.v30.client.impl
         {
             // Probe first. A failed probe clears attached, so the block below reconnects within
             // the same tick instead of 30 seconds later.
+            if (!this.started)
+            {
+                return;
+            }
             if (this.attached)
             {
                 this.probe();
@@ -169,7 +173,7 @@ namespace de.cyteren.integration.uci.v30.client.impl
                 this.connectionRequests = (global::de.cyteren.integration.uci.java.v30.ucp.messages.requests.UcpConnectionRequests)this.transport.getUcpRequests((global::java.lang.Class)global::IKVM.Runtime.ClassLiteral<global::de.cyteren.integration.uci.java.v30.ucp.messages.requests.UcpConnectionRequests>.Value);
                 this.serviceRequests = (global::de.cyteren.integration.uci.java.v30.ucp.messages.requests.UcpServiceRequests)this.transport.getUcpRequests((global::java.lang.Class)global::IKVM.Runtime.ClassLiteral<global::de.cyteren.integration.uci.java.v30.ucp.messages.requests.UcpServiceRequests>.Value);
                 this.attach();
-                // Runs even when attach() returns without becoming attached, which also resets the
+                // Runs only after attach() returned without an exception. It also resets the
                 // failure counter.
                 this.onConnectionEstablished();
             }
@@ -314,7 +318,12 @@ namespace de.cyteren.integration.uci.v30.client.impl
                         throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(6, new global::java.lang.StringBuilder().append("Could not subscribe to events ").append(((global::java.lang.Class)(object)global::IKVM.Runtime.ClassLiteral<global::de.cyteren.integration.uci.java.v30.ucp.messages.events.UcpConnectionEvents>.Value).getName()).append(" at UCP server.").toString(), ex2);
                     }
                     // Attached becomes true only when both login and subscription succeed. A
-                    // subscription result of false leaves it false without an exception.
+                    // subscription result of false logs out and is reported with code 6.
+                    if (!flag)
+                    {
+                        this.detach();
+                        throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(6, new global::java.lang.StringBuilder().append("Could not subscribe to events ").append(((global::java.lang.Class)(object)global::IKVM.Runtime.ClassLiteral<global::de.cyteren.integration.uci.java.v30.ucp.messages.events.UcpConnectionEvents>.Value).getName()).append(" at UCP server.").toString());
+                    }
                     this.setConnectionState(flag);
                 }
                 catch (global::de.cyteren.integration.uci.java.v30.exceptions.UciIllegalAccessException exception)
