@@ -126,6 +126,16 @@ namespace de.cyteren.integration.uci.v30.client.transport
 				var cause = ex;
 				throw new UciProxyConfigurationFailedException(message, cause);
 			}
+			finally
+			{
+				try
+				{
+					inputStream.close();
+				}
+				catch (global::java.io.IOException)
+				{
+				}
+			}
 
 			return createFromPropertiesMap(properties);
 		}
