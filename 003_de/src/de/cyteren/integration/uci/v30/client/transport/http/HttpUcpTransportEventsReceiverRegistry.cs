@@ -73,7 +73,10 @@ namespace de.cyteren.integration.uci.v30.client.transport.http
 				HttpUcpTransportEventsReceiver eventsReceiver = (HttpUcpTransportEventsReceiver)iterator.next();
 				eventsReceiver.removeListener(loginId);
 				if (eventsReceiver.isEmpty())
+				{
 					linkedList.add((object)eventsReceiver.getEventsInterface());
+					iterator.remove();
+				}
 			}
 			return (Collection)linkedList;
 		}
