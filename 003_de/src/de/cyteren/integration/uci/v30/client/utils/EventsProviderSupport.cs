@@ -80,6 +80,22 @@ public class EventsProviderSupport : global::java.lang.Object, EventsProvider
 		})]
 		public virtual object invoke(object proxy, global::java.lang.reflect.Method method, object[] args)
 		{
+			if ("java.lang.Object".Equals(method.getDeclaringClass().getName()))
+			{
+				string name = method.getName();
+				if ("hashCode".Equals(name))
+				{
+					return global::java.lang.Integer.valueOf(RuntimeHelpers.GetHashCode(proxy));
+				}
+				if ("equals".Equals(name))
+				{
+					return global::java.lang.Boolean.valueOf(proxy == args[0]);
+				}
+				if ("toString".Equals(name))
+				{
+					return new global::java.lang.StringBuilder().append(provider.getEventsInterface().getName()).append("@").append(global::java.lang.Integer.toHexString(RuntimeHelpers.GetHashCode(proxy))).toString();
+				}
+			}
 			sendEvents(method, args);
 			return null;
 		}
