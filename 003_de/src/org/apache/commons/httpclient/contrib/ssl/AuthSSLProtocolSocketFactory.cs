@@ -207,8 +207,16 @@ namespace org.apache.commons.httpclient.contrib.ssl
 			Socket socket = sslsocketFactory.createSocket();
 			InetSocketAddress endpoint = new InetSocketAddress(localAddress, localPort);
 			InetSocketAddress endpoint2 = new InetSocketAddress(host, port);
-			socket.bind(endpoint);
-			socket.connect(endpoint2, connectionTimeout);
+			try
+			{
+				socket.bind(endpoint);
+				socket.connect(endpoint2, connectionTimeout);
+			}
+			catch (Exception)
+			{
+				socket.close();
+				throw;
+			}
 			return socket;
 		}
 
