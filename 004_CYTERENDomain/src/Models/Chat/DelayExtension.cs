@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Security;
 using NLog;
 using SolvaRia.Utils.Utils;
 
@@ -82,12 +83,12 @@ public class DelayExtension : org.jivesoftware.smack.packet.PacketExtension
          // The from attribute is written only when set.
          if (!string.IsNullOrEmpty(_from))
          {
-            from = "from='" + _from + "'";
+            from = "from='" + SecurityElement.Escape(_from) + "'";
          }
 
-         // Values are inserted without XML escaping.
-         writer.Write($"<x xmlns='jabber:x:delay' stamp='{_stamp}' {from}>");
-         writer.Write(_content);
+         // Values are inserted with XML escaping.
+         writer.Write($"<x xmlns='jabber:x:delay' stamp='{SecurityElement.Escape(_stamp)}' {from}>");
+         writer.Write(SecurityElement.Escape(_content));
          writer.Write("</x>");
          result = writer.ToString();
       }
