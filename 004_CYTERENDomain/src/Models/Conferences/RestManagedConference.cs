@@ -50,7 +50,7 @@ public class RestManagedConference
    /// <summary>
    /// This reads Summary without a null check, so it throws when no summary has been set.
    /// </summary>
-   public bool IsTerminated => Summary.IsTerminated == false;
+   public bool IsTerminated => Summary.IsTerminated == true;
 
    public ManagedConferenceSummary Summary { get; set; }
 
