@@ -261,6 +261,7 @@ namespace CYTEREN.Domain.Services.Chat
                 var countReceived = packet.Chats.Count;
                 if (countReceived == 0)
                 {
+                    IsSynchronized = true;
                     return; // All known.
                 }
                 foreach (var collectionChat in packet.Chats)
