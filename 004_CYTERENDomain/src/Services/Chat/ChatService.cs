@@ -870,9 +870,9 @@ namespace CYTEREN.Domain.Services.Chat
                     value.OrderByDescending(x => x.Timestamp).ToList().ForEach(chatMessageCollection.AddChatMessage);
                     if (string.IsNullOrEmpty(chatMessageCollection.Title))
                     {
-                        chatMessageCollection.Title = GetDisplayNameForJabberIdFromRoster(string.IsNullOrEmpty(chatMessageCollection.PeerJabberId)
+                        chatMessageCollection.Title = string.IsNullOrEmpty(chatMessageCollection.PeerJabberId)
                             ? DisplayName
-                            : chatMessageCollection.PeerJabberId);
+                            : GetDisplayNameForJabberIdFromRoster(chatMessageCollection.PeerJabberId);
                     }
 
                     return chatMessageCollection;
@@ -1092,7 +1092,7 @@ namespace CYTEREN.Domain.Services.Chat
                         {
                             var roomInfo = new ChatRoomInfo(GetChatRoomJidFromName(chatRoomName), chatRoomName, rosterName);
                             chatRoomInfos.Add(roomInfo);
-                            rosterNames.Add(rosterName);
+                            rosterNames.Add(chatRoomName);
                         }
                     }
                 }
@@ -1158,6 +1158,13 @@ namespace CYTEREN.Domain.Services.Chat
                 }
 
                 var multiUserChat = new MultiUserChat(OpenFireConnection, room);
+
+                var chatSession = new MultiUserChatSession(this, OwnJabberId, room, string.Empty, multiUserChat, false, false, multiUserChat.getSubject());
+
+                _multiUserChatSessionSourceList.Edit(innerList =>
+                {
+                    innerList.Add(chatSession);
+                });
                 
                 // Join chat, but we get no feedback when the user accepted the invitation
                 Enqueue(() => Task.Run(() =>
@@ -1167,17 +1174,16 @@ namespace CYTEREN.Domain.Services.Chat
                     {
                         multiUserChat.join(MultiUserChatNickName, password);
                     }
-                    catch (System.Exception)
+                    catch (System.Exception ex)
                     {
+                        _logger.Error(ex, "Joining multi user chat failed: " + room);
+                        _multiUserChatSessionSourceList.Edit(innerList =>
+                        {
+                            innerList.Remove(chatSession);
+                        });
+                        chatSession.Dispose();
                     }
                 }));
-
-                var chatSession = new MultiUserChatSession(this, OwnJabberId, room, string.Empty, multiUserChat, false, false, multiUserChat.getSubject());
-
-                _multiUserChatSessionSourceList.Edit(innerList =>
-                {
-                    innerList.Add(chatSession);
-                });
             }
             catch (System.Exception)
             {
