@@ -185,15 +185,32 @@ namespace CYTEREN.Domain.Services.Chat
 
                     var chatSession = await _chatService.OpenPeer2PeerChatSessionAsync(fileTransferRequest.getRequestor(), true, false, true);
                     if (chatSession == null)
+                    {
+                        RejectPendingRequest(fileTransferRequest);
                         return;
+                    }
 
                     chatSession.AddIncomingFileTransfer(new FileTransferDetails(fileName, false, fileTransferRequest.getStreamID()));
                 }
                 catch (Exception e)
                 {
                     _logger.Error(e, "Could not enqueue file transfer request");
+                    RejectPendingRequest(fileTransferRequest);
                 }
             });
+        }
+
+        private void RejectPendingRequest(FileTransferRequest fileTransferRequest)
+        {
+            try
+            {
+                if (_pendingFileTransferRequests.TryRemove(fileTransferRequest.getStreamID(), out _))
+                    fileTransferRequest.reject();
+            }
+            catch (Exception e)
+            {
+                _logger.Error(e, "Could not reject file transfer request");
+            }
         }
 
         internal void RejectFile(Peer2PeerChatSession chatSession, FileTransferDetails fileTransferDetails)
