@@ -65,7 +65,7 @@ namespace CYTEREN.Domain.Services.Chat
                     return;
                 }
 
-                if (Subject.Contains(newParticipant))
+                if (Subject.Split(new[] { ", " }, StringSplitOptions.None).Contains(newParticipant))
                     return;
 
                 Subject = Subject + ", " + newParticipant;
@@ -215,8 +215,9 @@ namespace CYTEREN.Domain.Services.Chat
                                 continue;
                             result.Add(new ChatParticipant(rosterEntry.JabberId, rosterEntry.DisplayName));
                         }
-                        catch (Exception)
+                        catch (Exception e)
                         {
+                            _logger.Error(e);
                         }
                     }
                 }
