@@ -82,9 +82,9 @@ public class Peer2PeerChatSession : BaseChatSession, ChatStateListener, org.jive
 
     #region chat messages
     /// <summary>
-    /// Returns 0 on success, or 503 if building or sending the message threw. A send path that
-    /// fails is dropped and the next one is tried, so the caller only sees an error when the whole
-    /// attempt throws.
+    /// Returns 0 on success, or 503 if building or sending the message threw or no connection is
+    /// left. A send path that fails is dropped and the next one is tried, so the caller only sees an
+    /// error when no path sends it.
     /// </summary>
     public override async Task<int> SendChatMessageAsync(string messageText, string threadId)
     {
@@ -151,13 +151,19 @@ public class Peer2PeerChatSession : BaseChatSession, ChatStateListener, org.jive
                 // last resort: send as packet 
                 if (!sent)
                 {
-                    // With no connection the message is silently not sent, yet it is still
-                    // recorded below as sent and 0 is returned.
+                    // With no connection the message cannot be sent, so it is not recorded and
+                    // an error is returned.
                     var connection = ChatService.OpenFireConnection;
                     if (connection != null)
                     {
                         ChatService.LogPacket(true, message, "Peer2PeerChatSession.SendChatMessage");
                         connection.sendPacket(message);
+                    }
+                    else
+                    {
+                        _logger.Error("Could not send chat message: no connection.");
+                        errorCode = (int) HttpStatusCode.ServiceUnavailable;
+                        return;
                     }
                 }
 
