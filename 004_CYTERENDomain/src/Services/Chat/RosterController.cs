@@ -101,7 +101,8 @@ public class RosterController : RosterListener
             {
                 try
                 {
-                    var next = (RosterEntry)it.next();
+                    var item = it.next();
+                    var next = item is string s ? _xmppConnection.getRoster().getEntry(s) : (RosterEntry)item;
                     if (next == null)
                     {
                         continue;
@@ -125,7 +126,14 @@ public class RosterController : RosterListener
             while (it.hasNext()) {
                 try
                 {
-                    var next = (RosterEntry)it.next();
+                    var item = it.next();
+                    if (item is string s)
+                    {
+                        _jabberIdToRosterEntry.TryRemove(s, out _);
+                        continue;
+                    }
+
+                    var next = (RosterEntry)item;
                     if (next == null)
                     {
                         continue;
