@@ -26,6 +26,7 @@ namespace CYTEREN.Domain.Services.Headsets
     {
         private readonly IEventService _eventService;
         private IHeadsets? _headsets;
+        private IDisposable? _ownUserStateSubscription;
 
         /// <summary>
         /// On a headless client or a terminal server the constructor returns early, leaving
@@ -54,7 +55,7 @@ namespace CYTEREN.Domain.Services.Headsets
 
             // Do-not-disturb is driven by this observable, not by the event queue, so it is not in
             // EventTypes.
-            uciUserStateService!.OwnUciUserStateChanged.Subscribe(OnOwnUserStateChanged);
+            _ownUserStateSubscription = uciUserStateService!.OwnUciUserStateChanged.Subscribe(OnOwnUserStateChanged);
 
             InitializeHeadsetSdks();
         }
@@ -81,6 +82,8 @@ namespace CYTEREN.Domain.Services.Headsets
 
         public void Dispose()
         {
+            _ownUserStateSubscription?.Dispose();
+            _ownUserStateSubscription = null;
             ((IDisposable?)_headsets)?.Dispose();
             _headsets = null;
         }
