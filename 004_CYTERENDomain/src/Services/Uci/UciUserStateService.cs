@@ -197,22 +197,27 @@ namespace CYTEREN.Domain.Services.Uci
             {
                 try
                 {
-                    // Decrements counts first. Ids with no count at all are still sent to the
-                    // server, so unsubscribing an id that was never requested here still reaches
-                    // the server.
-                    var accountIdsToUnsubscribe = GetAccountIdsToUnsubscribe(accountIds);
-
-                    if (!accountIdsToUnsubscribe.Any())
+                    // One lock spans counting, the server call and cache removal, so no other
+                    // caller can count or fetch an id while it is being unsubscribed.
+                    lock (_lock)
                     {
-                        return;
+                        // Decrements counts first. Ids with no count at all are still sent to the
+                        // server, so unsubscribing an id that was never requested here still reaches
+                        // the server.
+                        var accountIdsToUnsubscribe = GetAccountIdsToUnsubscribe(accountIds);
+
+                        if (!accountIdsToUnsubscribe.Any())
+                        {
+                            return;
+                        }
+
+                        Requests?.unsubscribeUserStatesByAccountId(
+                            UciUtils.ConvertToJavaIntegerList(accountIdsToUnsubscribe));
+
+                        // Cache entries and counts are dropped only after the server call returns; if
+                        // it throws, they stay in place.
+                        accountIdsToUnsubscribe.ForEach(RemoveCacheUciUserStateByAccountId);
                     }
-
-                    Requests?.unsubscribeUserStatesByAccountId(
-                        UciUtils.ConvertToJavaIntegerList(accountIdsToUnsubscribe));
-
-                    // Cache entries and counts are dropped only after the server call returns; if
-                    // it throws, they stay in place.
-                    accountIdsToUnsubscribe.ForEach(RemoveCacheUciUserStateByAccountId);
                 }
 
                 catch (Exception ex)
