@@ -50,6 +50,7 @@ public class NeonService : INeonService
             {
                 _logger.Info("NEON launcher is already running");
                 SetNeonAppToForeground(neonProcess);
+                neonProcess.Dispose();
                 return;
             }
 
@@ -152,6 +153,7 @@ public class NeonService : INeonService
 
             if (!TryStartProcess(meetingParameter, neonLauncherPath, out var process))
             {
+                SetNeonLauncherStatus(NeonLauncherStatus.Inactive);
                 return;
             }
 
@@ -244,7 +246,7 @@ public class NeonService : INeonService
 
                     // Moves only from Launching to Active, so a status that was changed in the
                     // meantime is not overwritten.
-                    if (_neonLauncherStatus == NeonLauncherStatus.Launching)
+                    if (_neonLauncherStatus == NeonLauncherStatus.Launching && !process.HasExited)
                     {
                         SetNeonLauncherStatus(NeonLauncherStatus.Active);
                     }
@@ -262,6 +264,7 @@ public class NeonService : INeonService
                     // Always runs, so both an exit and a watcher error leave the status Inactive
                     // and allow a new launch.
                     SetNeonLauncherStatus(NeonLauncherStatus.Inactive);
+                    process.Dispose();
                 }
             });
     }
