@@ -113,6 +113,8 @@ namespace CYTEREN.Domain.UnitTests
             // New entries as the server reports them to the UCI call list service.
             uciCallListService.newCallListEntry( NewCallListEntry( "answered-in", CallListEntryDirection.INBOUND, CallListEntryResult.ANSWERED ) );
             uciCallListService.newCallListEntry( NewCallListEntry( "outgoing", CallListEntryDirection.OUTBOUND, CallListEntryResult.ANSWERED ) );
+            // The same outgoing call again, hidden by the filter: the redials keep it once.
+            uciCallListService.newCallListEntry( NewCallListEntry( "outgoing", CallListEntryDirection.OUTBOUND, CallListEntryResult.ANSWERED ) );
             uciCallListService.newCallListEntry( NewCallListEntry( "missed-in", CallListEntryDirection.INBOUND, CallListEntryResult.MISSED ) );
 
             Assert.IsTrue( SpinWait.SpinUntil( () => { lock ( entries ) return entries.Count > 0; }, 5000 ) );

@@ -214,6 +214,7 @@ namespace CYTEREN.Domain.Services.Various.Proxies
 
         private void UpdateRedialList(UciCallListEntry newCallListEntry)
         {
+            if (_redialList.Items.Any(x => x.Id == newCallListEntry.Id)) return;
             _redialList.Insert(0, newCallListEntry);
 
             // Trims the tail so the redial list never holds more than 7 entries.
