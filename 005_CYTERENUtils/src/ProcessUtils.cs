@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -86,7 +87,7 @@ public static class ProcessUtils
 
             if (!string.IsNullOrEmpty(body))
             {
-                tMailtoLink += $"&body={EncodeForMailtoLink(body)}";
+                tMailtoLink += (string.IsNullOrEmpty(subject) ? "?" : "&") + $"body={EncodeForMailtoLink(body)}";
             }
 
             TryOpenProcess(tMailtoLink);
@@ -130,7 +131,15 @@ public static class ProcessUtils
         var processes = Process.GetProcessesByName(processname);
         foreach (var p in processes)
         {
-            var processModule = p.MainModule;
+            ProcessModule? processModule;
+            try
+            {
+                processModule = p.MainModule;
+            }
+            catch (Win32Exception)
+            {
+                continue;
+            }
             // Only processes with a window count. The path is lower-cased before the suffix test,
             // so expectedFileName must be given in lower case to match.
             if (processModule is not null && processModule.FileName.ToLower().EndsWith(expectedFileName) && p.MainWindowHandle != IntPtr.Zero)
