@@ -31,7 +31,8 @@ public static class RegistryUtils
             }
             else if (isAutostartConfigured)
             {
-                Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run", true)?.DeleteValue(tProcessName);
+                using var runKey = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run", true);
+                runKey?.DeleteValue(tProcessName);
             }
         }
         catch (Exception)
@@ -95,7 +96,7 @@ public static class RegistryUtils
         {
             // CreateSubKey also creates the key when it is missing, so even a read leaves the key
             // in place.
-            var imProvidersRegKey = Registry.CurrentUser.CreateSubKey(@"Software\IM Providers");
+            using var imProvidersRegKey = Registry.CurrentUser.CreateSubKey(@"Software\IM Providers");
             var imProvider = imProvidersRegKey?.GetValue("DefaultImApp") as string;
             return imProvider;
         }
@@ -119,7 +120,7 @@ public static class RegistryUtils
         try
         {
             const string targetCuKey = @"Software\IM Providers";
-            var imProvidersRegKey = Registry.LocalMachine.OpenSubKey(targetCuKey + "\\" + imProvider);
+            using var imProvidersRegKey = Registry.LocalMachine.OpenSubKey(targetCuKey + "\\" + imProvider);
             if (imProvidersRegKey is not null)
             {
                 imProviderName = imProvidersRegKey.GetValue("FriendlyName") as string;
@@ -146,13 +147,14 @@ public static class RegistryUtils
     public static string GetVersionFromUninstallRegistryEntry(string subKeyDisplayName)
     {
         var version = string.Empty;
-        var subKey = GetUninstallKey(GetBaseKey());
+        using var baseKey = GetBaseKey();
+        using var subKey = GetUninstallKey(baseKey);
 
         try
         {
             foreach (var subKeyName in subKey.GetSubKeyNames())
             {
-                var registryKey = subKey.OpenSubKey(subKeyName);
+                using var registryKey = subKey.OpenSubKey(subKeyName);
                 if (registryKey is null)
                 {
                     return version;
@@ -212,7 +214,7 @@ public static class RegistryUtils
         try
         {
             const string targetCuKey = @"SOFTWARE\CYTEREN\WINAPP";
-            var registryKey = Registry.CurrentUser.CreateSubKey(targetCuKey);
+            using var registryKey = Registry.CurrentUser.CreateSubKey(targetCuKey);
             if (registryKey is null)
             {
                 return;
@@ -259,7 +261,7 @@ public static class RegistryUtils
         {
             try
             {
-                var regKey = Registry.CurrentUser.OpenSubKey(regPath, true);
+                using var regKey = Registry.CurrentUser.OpenSubKey(regPath, true);
                 
                 if (regKey is null)
                 {
@@ -338,9 +340,9 @@ public static class RegistryUtils
         {
             try
             {
-                var openWithKey = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Explorer\FileExts", true);
-                var val = openWithKey?.OpenSubKey(name, true);
-                var openWithProgIds = val?.OpenSubKey(@"OpenWithProgids", true);
+                using var openWithKey = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Explorer\FileExts", true);
+                using var val = openWithKey?.OpenSubKey(name, true);
+                using var openWithProgIds = val?.OpenSubKey(@"OpenWithProgids", true);
                 var valueNames = openWithProgIds?.GetValueNames();
 
                 if (valueNames is null || valueNames.Length == 0)
@@ -373,9 +375,11 @@ public static class RegistryUtils
             var commandIcon = $"{exe},0";
             var command = $"{exe}/{identifier}=\"%1\"";
 
-            var cuKey = Registry.CurrentUser.CreateSubKey(@"Software\Classes\" + name);
-            var cuIcon = cuKey?.CreateSubKey("DefaultIcon");
-            var cuCommand = cuKey?.CreateSubKey("shell")?.CreateSubKey("open")?.CreateSubKey("command");
+            using var cuKey = Registry.CurrentUser.CreateSubKey(@"Software\Classes\" + name);
+            using var cuIcon = cuKey?.CreateSubKey("DefaultIcon");
+            using var cuShell = cuKey?.CreateSubKey("shell");
+            using var cuOpen = cuShell?.CreateSubKey("open");
+            using var cuCommand = cuOpen?.CreateSubKey("command");
 
             // The default value "URL:<name>" plus an empty "URL Protocol" value mark the class as
             // a URL scheme handler.
@@ -404,7 +408,7 @@ public static class RegistryUtils
             var pid = ProcessUtils.CurrentProcess.Id;
             
             const string targetCuKey = @"Software\IM Providers\Cyteren";
-            var imProvidersRegKey = Registry.CurrentUser.CreateSubKey(targetCuKey);
+            using var imProvidersRegKey = Registry.CurrentUser.CreateSubKey(targetCuKey);
             if (imProvidersRegKey is null)
             {
                 return false;
@@ -431,7 +435,7 @@ public static class RegistryUtils
         try
         {
             const string targetCuKey = @"Software\IM Providers";
-            var imProvidersRegKey = Registry.CurrentUser.CreateSubKey(targetCuKey);
+            using var imProvidersRegKey = Registry.CurrentUser.CreateSubKey(targetCuKey);
             if (imProvidersRegKey is null)
             {
                 return false;
@@ -531,7 +535,7 @@ public static class RegistryUtils
 
                 try
                 {
-                    var imProviderKey = imProvidersRegKey.OpenSubKey(imProvidersSubKey);
+                    using var imProviderKey = imProvidersRegKey.OpenSubKey(imProvidersSubKey);
                     if (imProviderKey is null)
                     {
                         continue;
