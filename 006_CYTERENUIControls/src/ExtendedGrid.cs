@@ -25,6 +25,7 @@ namespace CYTEREN.UI.Controls
 		public ExtendedGrid()
 		{
 			AllowDrop = true;
+			SetCurrentValue(GridFramesProperty, new List<IExtendedGridFrame>());
 		}
 
 		public static readonly DependencyProperty RowsProperty = DependencyProperty.Register
@@ -166,7 +167,7 @@ namespace CYTEREN.UI.Controls
 		}
 
 		/// <summary>
-		/// The default list instance is shared by every ExtendedGrid that does not set its own.
+		/// Each ExtendedGrid replaces the default list with its own instance in the constructor.
 		/// </summary>
 		public static readonly DependencyProperty GridFramesProperty = DependencyProperty.Register
 			(
@@ -262,8 +263,16 @@ namespace CYTEREN.UI.Controls
 			IExtendedGridAttachable? gridAttachable = ExtendedGridHelper.TryGetElement(ExtendedGridHelper.GetDragObject(e.Data));
 			this.GetRowColumn(e.GetPosition(this), out int nearestRow, out int nearestColumn);
 
-			if (gridAttachable == null) return;
-			if (!IsDragDropValid(gridAttachable, nearestRow, nearestColumn)) return;
+			if (gridAttachable == null)
+			{
+				TogglePlaceholder();
+				return;
+			}
+			if (!IsDragDropValid(gridAttachable, nearestRow, nearestColumn))
+			{
+				TogglePlaceholder();
+				return;
+			}
 
 			AttachElement(gridAttachable, nearestRow, nearestColumn);
 			DragDropHelper.RemoveDragDropFeedback();
@@ -629,12 +638,11 @@ namespace CYTEREN.UI.Controls
 		}
 
 		/// <summary>
-		/// Shrinking from the top is refused once the frame is at or below MinimalHeight. Because
-		/// only this check guards it, one large drag can remove more rows than the margin allows.
+		/// Shrinking from the top is refused when it would leave the frame below MinimalHeight.
 		/// </summary>
 		private PositionLength GetResizedRowHeightTopNegative(IExtendedGridFrame gridFrame, int draggedHeight, int gridRow)
 		{
-			if (gridFrame.MinimalHeight >= gridFrame.Height)
+			if (gridFrame.Height - draggedHeight < gridFrame.MinimalHeight)
 			{
 				return new PositionLength(-1, -1);
 			}
@@ -669,7 +677,7 @@ namespace CYTEREN.UI.Controls
 
 			if (targetRow < lastRowOfTarget)
 			{
-				if (gridFrame.MinimalHeight >= gridFrame.Height)
+				if (gridFrame.Height - (lastRowOfTarget - targetRow) < gridFrame.MinimalHeight)
 				{
 					return -1;
 				}
@@ -756,7 +764,7 @@ namespace CYTEREN.UI.Controls
 
 		private PositionLength GetResizedColumnWidthLeftNegative(IExtendedGridFrame gridFrame, int draggedWidth, int gridColumn)
 		{
-			if (gridFrame.MinimalWidth >= gridFrame.Width)
+			if (gridFrame.Width - draggedWidth < gridFrame.MinimalWidth)
 			{
 				return new PositionLength(-1, -1);
 			}
@@ -790,7 +798,7 @@ namespace CYTEREN.UI.Controls
 
 			if (targetColumn < lastColumnOfTarget)
 			{
-				if (gridFrame.MinimalWidth >= gridFrame.Width)
+				if (gridFrame.Width - (lastColumnOfTarget - targetColumn) < gridFrame.MinimalWidth)
 				{
 					return -1;
 				}
@@ -1199,6 +1207,7 @@ namespace CYTEREN.UI.Controls
 		private List<IExtendedGridVisual> GetVisualsExcept(IExtendedGridVisual extendedGridVisual)
 		{
 			return _activeGridContainer.Select(x => x.GridFrame.Visual)
+				.OfType<IExtendedGridVisual>()
 				.Where(x => x != extendedGridVisual)
 				.ToList();
 		}
