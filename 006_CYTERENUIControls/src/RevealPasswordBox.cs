@@ -209,7 +209,10 @@ public class RevealPasswordBox : Control, IDisposable
     {
         // When the toggle is turned off, text edited in plain view is written back through
         // HiddenPassword into Password.
-        this.HiddenPassword = this.EditorReveal.Text;
+        if( this.EditorReveal != null )
+        {
+            this.HiddenPassword = this.EditorReveal.Text;
+        }
     }
 
     public void Dispose()
