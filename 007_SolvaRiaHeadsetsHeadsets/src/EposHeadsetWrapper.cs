@@ -32,6 +32,7 @@ public class EposHeadsetWrapper : AsyncQueue<Func<Task>>
     private bool _isDisposed;
     private const int MaxReceiveBuffer = 2048; // Receive buffer size.
     private readonly byte[] _receiveBuffer = new byte[MaxReceiveBuffer];
+    private readonly StringBuilder _pendingReceived = new(); // received text not yet a complete message
 
     private const string XmlHeader = "<?xml version=\"1.0\" encoding=\"utf-8\"?>";
     private const string NamespaceSuffix =
@@ -138,9 +139,6 @@ public class EposHeadsetWrapper : AsyncQueue<Func<Task>>
     {
         try
         {
-            // Set first so that timer callbacks, receive callbacks and queued items that start
-            // after this point return without doing anything.
-            _isDisposed = true;
             _timerDelayFilesystemChanged?.Change(-1, -1);
             _timerSecommConnectionWatchDog?.Change(-1, -1);
             ListenForConfigFileChanges(false);
@@ -148,6 +146,9 @@ public class EposHeadsetWrapper : AsyncQueue<Func<Task>>
             // unless the softphone is registered.
             SendReqSfLoggedOutRequest();
             SendTerminateConnectionRequest();
+            // Set once logout and terminate are sent so that timer callbacks, receive callbacks and
+            // queued items that start after this point return without doing anything.
+            _isDisposed = true;
             CleanUpSocket(true);
             if (!_useEposSdk)
             {
@@ -415,14 +416,14 @@ public class EposHeadsetWrapper : AsyncQueue<Func<Task>>
                 _connectedTcpListenerPort = port;
                 Logger.Info($"Connected to TCP port {port}");
                 // The receive buffer holds 2048 bytes; a longer message arrives over several
-                // reads, and each of those reads is parsed on its own.
+                // reads, which are joined into complete messages before they are parsed.
                 _tcpSocket.BeginReceive(_receiveBuffer, 0, MaxReceiveBuffer, SocketFlags.None,
                     OnReceivedData, _tcpSocket);
             }
             catch (Exception e)
             {
                 Logger.Error(e);
-                CleanUpSocket(false);
+                CleanUpSocket(true);
             }
         });
     }
@@ -456,10 +457,15 @@ public class EposHeadsetWrapper : AsyncQueue<Func<Task>>
                 return;
             }
 
-            // An empty message means the remote side closed the connection; returning here leaves
-            // the flags set, and the watchdog only reconnects once they are cleared elsewhere.
+            // An empty message means the remote side closed the connection; the current socket is
+            // closed and the flags cleared so the watchdog reconnects.
             if (string.IsNullOrEmpty(message))
             {
+                if (senderSocket == _tcpSocket)
+                {
+                    CleanUpSocket(true);
+                }
+
                 return;
             }
 
@@ -467,7 +473,8 @@ public class EposHeadsetWrapper : AsyncQueue<Func<Task>>
             try
             {
                 // The receive loop re-arms only after a non-empty read; a zero-byte read (peer
-                // closed) or an exception ends the loop and falls through to CleanUpSocket(false).
+                // closed) is handled above, and an exception ends the loop and falls through to
+                // CleanUpSocket(true) when the socket is still the current one.
                 senderSocket.BeginReceive(_receiveBuffer, 0, MaxReceiveBuffer, SocketFlags.None,
                     OnReceivedData, senderSocket);
                 return;
@@ -498,7 +505,10 @@ public class EposHeadsetWrapper : AsyncQueue<Func<Task>>
             Logger.Error(e);
         }
 
-        CleanUpSocket(false);
+        if (asyncResult.AsyncState == _tcpSocket)
+        {
+            CleanUpSocket(true);
+        }
     }
 
     private void OnMessageReceived(string message)
@@ -511,7 +521,48 @@ public class EposHeadsetWrapper : AsyncQueue<Func<Task>>
         Logger.Trace("\n<<--EPOS--<<\n" + message);
         // Parsing and dispatch are queued so the receive callback can re-arm the socket at once
         // and messages are handled in arrival order.
-        Enqueue(() => { return OnMessageReceivedAsync(message); });
+        foreach (var completeMessage in TakeCompleteMessages(message))
+        {
+            Enqueue(() => { return OnMessageReceivedAsync(completeMessage); });
+        }
+    }
+
+    private List<string> TakeCompleteMessages(string received)
+    {
+        _pendingReceived.Append(received);
+        var text = _pendingReceived.ToString();
+        var messages = new List<string>();
+        var start = text.IndexOf("<?xml version");
+        if (start == -1)
+        {
+            return messages;
+        }
+
+        var next = text.IndexOf("<?xml version", start + 1);
+        while (next != -1)
+        {
+            // Bytes after the last '>' lead into the next message (e.g. its byte order mark) and
+            // are dropped.
+            var message = text.Substring(start, next - start);
+            messages.Add(message.Substring(0, message.LastIndexOf('>') + 1));
+            start = next;
+            next = text.IndexOf("<?xml version", start + 1);
+        }
+
+        var last = text.Substring(start);
+        try
+        {
+            new XmlDocument().LoadXml(last);
+            messages.Add(last);
+            last = string.Empty;
+        }
+        catch (XmlException)
+        {
+            // Not complete yet; kept until more data arrives.
+        }
+
+        _pendingReceived.Clear().Append(last);
+        return messages;
     }
 
     private async Task OnMessageReceivedAsync(string message)
@@ -523,9 +574,9 @@ public class EposHeadsetWrapper : AsyncQueue<Func<Task>>
                 return;
             }
 
-            // A read can start with leftover bytes before the XML declaration; everything before
-            // it is dropped. A read that holds only part of a message, or more than one, fails in
-            // LoadXml and is logged.
+            // A message can start with leftover bytes before the XML declaration; everything
+            // before it is dropped. A message that is not well-formed fails in LoadXml and is
+            // logged.
             var posXml = message.IndexOf("<?xml version");
             if (posXml == -1)
             {
@@ -1289,8 +1340,7 @@ public class EposHeadsetWrapper : AsyncQueue<Func<Task>>
 
             Logger.Trace("\n>>--EPOS-->>\n" + xmlString);
             // Passing the text through XmlDocument checks that it is well-formed before sending
-            // and re-encodes it as UTF-8. A parse error is caught below and drops the socket
-            // reference.
+            // and re-encodes it as UTF-8. A parse error is caught below and closes the socket.
             var ms = new MemoryStream();
             var doc = new XmlDocument();
             doc.LoadXml(xmlString);
@@ -1307,7 +1357,7 @@ public class EposHeadsetWrapper : AsyncQueue<Func<Task>>
         catch (Exception e)
         {
             Logger.Error(e);
-            CleanUpSocket(false);
+            CleanUpSocket(true);
         }
     }
 
