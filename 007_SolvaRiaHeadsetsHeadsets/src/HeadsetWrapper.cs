@@ -480,8 +480,8 @@ namespace SolvaRia.Headsets.Headsets
 		{
 			try
 			{
-                // Replaces the cached list; if the search throws, the empty catch leaves the
-                // previous list in place.
+                // Replaces the cached list; if the search throws, the list stays empty.
+                _cachedHandsetDevices = new List<HidDevice>();
                 _cachedHandsetDevices = HidUtils.SearchSupportedHidDevices();
                 foreach (HidDevice hidDevice in _cachedHandsetDevices)
                 {
@@ -490,8 +490,9 @@ namespace SolvaRia.Headsets.Headsets
                     hidDevice.HangupEventReceived += OnEndCallPressed;
                 }
             }
-			catch (System.Exception)
+			catch (System.Exception exception)
 			{
+				Logger.Error(exception);
 			}
 		}
 
