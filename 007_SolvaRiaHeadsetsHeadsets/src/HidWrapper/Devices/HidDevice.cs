@@ -361,8 +361,10 @@ namespace SolvaRia.Headsets.Headsets.HidWrapper.Devices
             }
             catch (Exception e)
             {
-                // An exception ends the read chain for good; no further reads are started.
+                // A read exception ends the read chain for good; no further reads are started,
+                // and the device is marked as no longer connected.
                 _logger.Error(e);
+                DeviceConnected = false;
             }
             return fileStream;
         }
@@ -375,9 +377,16 @@ namespace SolvaRia.Headsets.Headsets.HidWrapper.Devices
         /// <param name="receivedData">Data received from HID device</param>
         private void SendReceivedData(FileStream fileStream, byte[] receivedData)
         {
-            // Handlers run on the read task. If a handler throws, the exception reaches
-            // ReceiveDataAsync and stops the reads.
-            OnDataReceived?.Invoke(receivedData);
+            // Handlers run on the read task. If a handler throws, the exception is logged and
+            // reading goes on.
+            try
+            {
+                OnDataReceived?.Invoke(receivedData);
+            }
+            catch (Exception e)
+            {
+                _logger.Error(e);
+            }
             // The next read uses the same buffer length and runs on a fresh task, so the stack
             // never grows.
             Task.Run(() => ReceiveDataAsync(fileStream, receivedData.Length));
