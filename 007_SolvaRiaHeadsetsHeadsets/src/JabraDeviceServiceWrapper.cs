@@ -29,6 +29,10 @@ namespace SolvaRia.Headsets.Headsets
         private IApi _jabraApi;
         private const string PartnerKey = "YOUR-JABRA-PARTNER-KEY";
         private readonly ConcurrentDictionary<string, JabraDeviceWrapper> _knownDevices = new ConcurrentDictionary<string, JabraDeviceWrapper>();
+        private IDisposable _logSubscription;
+        private IDisposable _deviceAddedSubscription;
+        private IDisposable _deviceRemovedSubscription;
+        private volatile bool _isDisposed;
 
 		#endregion
 
@@ -77,16 +81,19 @@ namespace SolvaRia.Headsets.Headsets
             {
                 try
                 {
+                    // Dispose may run before this queued item; the SDK is then not initialized.
+                    if (_isDisposed)
+                        return;
                     // Spaces in the application name are replaced with hyphens for the first
                     // Config argument; the unchanged name is passed as the third.
                     _jabraApi = Init.InitSdk(new Config(PartnerKey, applicationName.Replace(" ", "-"), applicationName));
                     CallControlFactory = new CallControlFactory(_jabraApi);
                     Logger.Info($"Jabra SDK {_jabraApi.GetSdkVersion()}");
-                    _jabraApi.LogEvents.Subscribe(JabraLog);
+                    _logSubscription = _jabraApi.LogEvents.Subscribe(JabraLog);
                     // Device setup awaits call-control creation, so it runs on the thread pool and
                     // does not block the SDK's event stream.
-                    _jabraApi.DeviceAdded.Subscribe(device=> Task.Run(async ()=>await OnDeviceAdded(device)));
-                    _jabraApi.DeviceRemoved.Subscribe(OnDeviceRemoved);
+                    _deviceAddedSubscription = _jabraApi.DeviceAdded.Subscribe(device=> Task.Run(async ()=>await OnDeviceAdded(device)));
+                    _deviceRemovedSubscription = _jabraApi.DeviceRemoved.Subscribe(OnDeviceRemoved);
                 }
                 catch (Exception exception)
                 {
@@ -153,7 +160,9 @@ namespace SolvaRia.Headsets.Headsets
 
                 var callControl = await CallControlFactory.CreateCallControl(device);
 
-                _knownDevices.TryAdd(id,new JabraDeviceWrapper(this, device, callControl));
+                var deviceWrapper = new JabraDeviceWrapper(this, device, callControl);
+                if (!_knownDevices.TryAdd(id, deviceWrapper))
+                    deviceWrapper.Dispose();
 
                 // Recomputed from the dictionary, which also covers a concurrent removal.
                 AnyDeviceConnected = !_knownDevices.IsEmpty;
@@ -182,7 +191,8 @@ namespace SolvaRia.Headsets.Headsets
                 if (!_knownDevices.ContainsKey(id))
                     return; //ignore device w/o supports call control
 
-                _knownDevices.TryRemove(id, out _);
+                if (_knownDevices.TryRemove(id, out var removedWrapper))
+                    removedWrapper.Dispose();
 
                 AnyDeviceConnected = _knownDevices.Count != 0;
             }
@@ -261,6 +271,10 @@ namespace SolvaRia.Headsets.Headsets
 
         public override void Dispose()
         {
+            _isDisposed = true;
+            _logSubscription?.Dispose();
+            _deviceAddedSubscription?.Dispose();
+            _deviceRemovedSubscription?.Dispose();
             // Device wrappers are disposed before the queue is shut down.
             foreach (JabraDeviceWrapper jabraDeviceWrapper in _knownDevices.Values)
                 jabraDeviceWrapper.Dispose();
