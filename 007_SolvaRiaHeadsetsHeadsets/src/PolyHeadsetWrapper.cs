@@ -496,6 +496,10 @@ namespace SolvaRia.Headsets.Headsets
 		[return: MarshalAs(UnmanagedType.Bool)]
 		private static extern bool OpenProcessToken(IntPtr processHandle, UInt32 desiredAccess, out IntPtr tokenHandle);
 
+		[DllImport("kernel32.dll", SetLastError = true)]
+		[return: MarshalAs(UnmanagedType.Bool)]
+		private static extern bool CloseHandle(IntPtr handle);
+
 		private const UInt32 TokenQuery = 0x0008;
 
 		/// <summary>
@@ -519,9 +523,9 @@ namespace SolvaRia.Headsets.Headsets
 		{
 			try
 			{
-				var hkcr = RegistryKey.OpenBaseKey(RegistryHive.ClassesRoot, RegistryView.Default);
+				using var hkcr = RegistryKey.OpenBaseKey(RegistryHive.ClassesRoot, RegistryView.Default);
 
-				var regKey = hkcr.OpenSubKey(@"Plantronics.COMSessionManager\CLSID");
+				using var regKey = hkcr.OpenSubKey(@"Plantronics.COMSessionManager\CLSID");
 				if (regKey != null)
 				{
 					var value = regKey.GetValue(String.Empty) as string;
@@ -544,6 +548,7 @@ namespace SolvaRia.Headsets.Headsets
 	                        regkey64Bit = hkcr.OpenSubKey(@"CLSID\" + value + @"\LocalServer32");
                         }
 
+                        using var localServerKey = regkey64Bit;
                         if (regkey64Bit != null)
 						{
 							var valueXX = regkey64Bit.GetValue(String.Empty) as string;
@@ -573,7 +578,8 @@ namespace SolvaRia.Headsets.Headsets
 			{
 				try
 				{
-					var plantronicsKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Default).OpenSubKey(pltKey);
+					using var hklm = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Default);
+					using var plantronicsKey = hklm.OpenSubKey(pltKey);
 					if (plantronicsKey == null)
 					{
 						continue;
@@ -596,11 +602,12 @@ namespace SolvaRia.Headsets.Headsets
 
 		private static bool SpokesHubAlreadyRunningWithDifferentPrivileges()
 		{
+			var processes = Array.Empty<Process>();
 			try
 			{
 				var hubHasAdminPrivileges = false;
 				var spokesHubProcessFound = false;
-				var processes = Process.GetProcesses();
+				processes = Process.GetProcesses();
 				var weAreRunningAsAdmin = new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator);
 				foreach (var proc in processes)
 				{
@@ -614,7 +621,9 @@ namespace SolvaRia.Headsets.Headsets
 							// WindowsIdentity usually throws, and that is treated as the Hub
 							// running as admin.
 							OpenProcessToken(proc.Handle, TokenQuery, out var hToken);
-							var principal = new WindowsPrincipal(new WindowsIdentity(hToken));
+							using var identity = new WindowsIdentity(hToken);
+							CloseHandle(hToken);
+							var principal = new WindowsPrincipal(identity);
 							try
 							{
 								// This SID is the built-in Administrators group.
@@ -651,6 +660,13 @@ namespace SolvaRia.Headsets.Headsets
 			catch (Exception e)
 			{
 				Logger.Trace(e);
+			}
+			finally
+			{
+				foreach (var p in processes)
+				{
+					p.Dispose();
+				}
 			}
 
 			return true;
