@@ -24,6 +24,8 @@ namespace SolvaRia.Headsets.Headsets
 
         private bool _isSoftPhoneInFocus = true;
         private bool _isSoftPhoneReady;
+        private volatile bool _initialized;
+        private volatile bool _isDisposed;
 
         internal YealinkDeviceServiceWrapper(string applicationName)
         {
@@ -39,6 +41,9 @@ namespace SolvaRia.Headsets.Headsets
             {
                 try
                 {
+                    // Dispose may run before this queued item; the services are then not created.
+                    if (this._isDisposed) return;
+
                     ServiceFactory serviceFactory = new();
                     // The SDK expects the app id to be set on the factory before either service is
                     // created from it.
@@ -91,6 +96,8 @@ namespace SolvaRia.Headsets.Headsets
                 }
 
             });
+
+            this._initialized = true;
         }
 
         private void OnSoftPhoneFocusChangeInput(object sender, SoftPhoneFocusChangeEventArgs e)
@@ -105,6 +112,7 @@ namespace SolvaRia.Headsets.Headsets
         /// </summary>
         public override void Dispose()
         {
+            this._isDisposed = true;
             try
             {
                 var service = this._integrationService;
@@ -117,8 +125,8 @@ namespace SolvaRia.Headsets.Headsets
 
             try
             {
-                // This return also skips base.Dispose(), so when the device service never got
-                // created the queue is not disposed.
+                // When the device service never got created this return skips its teardown, and
+                // the queue is still disposed in the finally block.
                 if (this._deviceService == null) return;
 
                 this._deviceService.FirstScanDone -= this.OnFirstScanDone;
@@ -126,13 +134,16 @@ namespace SolvaRia.Headsets.Headsets
                 this._deviceService.DeviceRemoved -= this.OnDeviceRemoved;
                 this._deviceService.RawButtonInput -= this.OnRawButtonInput;
                 this._deviceService.TranslatedButtonInput -= this.OnTranslatedButtonInput;
+                this._deviceService.SoftPhoneFocusChangeInput -= this.OnSoftPhoneFocusChangeInput;
 
                 this._deviceService.Uninitialize();
                 this._deviceService = null;
             }
             catch (Exception) { }
-
-            base.Dispose();
+            finally
+            {
+                base.Dispose();
+            }
         }
 
         /// <summary>
@@ -343,7 +354,7 @@ namespace SolvaRia.Headsets.Headsets
             var service = this._deviceService;
             // The null check is repeated at run time, because Dispose may clear the service
             // between enqueueing and execution.
-            if (service == null) return;
+            if (service == null && this._initialized) return;
 
             // Set right away, before the queued device update runs, so readers see the requested
             // state even while the work is still pending.
@@ -436,7 +447,7 @@ namespace SolvaRia.Headsets.Headsets
         internal void SetSoftPhoneReady(bool isReady)
         {
             var intService = this._integrationService;
-            if (intService == null) return;
+            if (intService == null && this._initialized) return;
 
             this.Enqueue(() => this.SetSoftPhoneReadyAsync(isReady));
         }
@@ -451,14 +462,14 @@ namespace SolvaRia.Headsets.Headsets
                     if (intService == null) return;
 
                     // Repeated requests with the same value are not forwarded. The cache is set
-                    // before the SDK call, so if that call throws, the same value is not retried
+                    // after the SDK call, so if that call throws, the same value is retried
                     // later.
                     if (this._isSoftPhoneReady == isReady) return;
 
-                    this._isSoftPhoneReady = isReady;
-
                     Logger.Trace("Integration service: Set softphone ready: " + isReady);
                     intService.SetSoftphoneReady(isReady);
+
+                    this._isSoftPhoneReady = isReady;
                 }
                 catch (Exception e)
                 {
