@@ -1420,8 +1420,10 @@ public class TelephonyTests : IntegrationTestsBase
 
         // Perform search and wait for results
         Assert.AreEqual(0, alice.ObservableSearchResultUsers.Count);
+        var searchFinished = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+        alice.SearchFinished.Subscribe(x => searchFinished.TrySetResult(true));
         alice.Search(lastName);
-        alice.SearchFinished.Subscribe(async x =>
+        await searchFinished.Task;
         {
             // Assert general search results
             Assert.IsTrue(alice.ObservableSearchResultUsers.Count == 1);
@@ -1498,6 +1500,6 @@ public class TelephonyTests : IntegrationTestsBase
             }
 
             Logger.Info("Done");
-        });
+        }
     }
 }
