@@ -7,7 +7,7 @@ namespace CYTEREN.UI.Helper.Converters.TypeConverters
     {
         public int GetAffinityForObjects(Type fromType, Type toType)
         {
-            if (toType != typeof(TimeSpan))
+            if (fromType != typeof(TimeSpan) || toType != typeof(string))
                 return 0;
             
             return 2;
