@@ -110,9 +110,9 @@ public static class DependencyObjectExtensions
                         {
                             case ContentPresenter contentPresenter:
                             {
-                                // Content is compared with Equals, so this throws when Content is
-                                // null.
-                                if (contentPresenter.Content.Equals(child))
+                                // Content is compared with Equals; a null Content leaves the
+                                // parent untouched.
+                                if (contentPresenter.Content?.Equals(child) == true)
                                 {
                                     contentPresenter.Content = null;
                                 }
@@ -121,7 +121,7 @@ public static class DependencyObjectExtensions
                             }
                             default:
                             {
-                                if (parent is ContentControl contentControl && contentControl.Content.Equals(child))
+                                if (parent is ContentControl contentControl && contentControl.Content?.Equals(child) == true)
                                 {
                                     contentControl.Content = null;
                                 }
