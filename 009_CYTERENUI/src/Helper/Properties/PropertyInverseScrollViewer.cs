@@ -31,34 +31,42 @@ public static class PropertyInverseScrollViewer
     private static void OnActive(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
         if (d is not ScrollViewer scrollViewer) return;
-        // Handlers are added on every change of Active and never removed, so setting Active again
-        // adds them twice.
-        scrollViewer.Initialized += (_, _) =>
+        // Handlers are removed before being added and only added while Active is true, so each
+        // is attached at most once.
+        scrollViewer.Initialized -= OnInitialized;
+        scrollViewer.ScrollChanged -= OnScrollChanged;
+        if (e.NewValue is not true) return;
+        scrollViewer.Initialized += OnInitialized;
+        scrollViewer.ScrollChanged += OnScrollChanged;
+    }
+
+    private static void OnInitialized(object sender, EventArgs e)
+    {
+        ((ScrollViewer) sender).ScrollToBottom();
+    }
+
+    private static void OnScrollChanged(object sender, ScrollChangedEventArgs args)
+    {
+        var scrollViewer = (ScrollViewer) sender;
+        var gap = GetGap(scrollViewer);
+        var command = GetCommand(scrollViewer);
+        var commandParameter = GetCommandParameter(scrollViewer);
+        // Content grew without the view following it, as when older items are inserted above.
+        if (args.ExtentHeightChange > 0 && Math.Abs(args.ExtentHeightChange - args.VerticalChange) > 0.1)
         {
-            scrollViewer.ScrollToBottom();
-        };
-        scrollViewer.ScrollChanged += (s, args) =>
+            args.Handled = true;
+            // Shifts by the growth so the same items stay in view; for example offset 20,
+            // growth 300 and no scroll gives 320.
+            var offset = args.ExtentHeightChange + args.VerticalOffset - args.VerticalChange;
+            scrollViewer.ScrollToVerticalOffset(offset);
+        }
+        else if (args.VerticalOffset < gap && args.VerticalOffset > 0)
         {
-            var gap = GetGap(d);
-            var command = GetCommand(d);
-            var commandParameter = GetCommandParameter(d);
-            // Content grew without the view following it, as when older items are inserted above.
-            if (args.ExtentHeightChange > 0 && Math.Abs(args.ExtentHeightChange - args.VerticalChange) > 0.1)
+            if (command != null)
             {
-                args.Handled = true;
-                // Shifts by the growth so the same items stay in view; for example offset 20,
-                // growth 300 and no scroll gives 320.
-                var offset = args.ExtentHeightChange + args.VerticalOffset - args.VerticalChange;
-                scrollViewer.ScrollToVerticalOffset(offset);
+                command.Execute(commandParameter);
             }
-            else if (args.VerticalOffset < gap && args.VerticalOffset > 0)
-            {
-                if (command != null)
-                {
-                    command.Execute(commandParameter);
-                }
-            }
-        };
+        }
     }
 
     public static int GetGap(DependencyObject d)
