@@ -55,9 +55,12 @@ public class ExpertModeSettingsProperty
             {
                 try
                 {
-                    // Enums are parsed from the edited text, ignoring case; a non-string or
-                    // unknown name falls back to DefaultValue instead of failing.
-                    Value = Enum.Parse(_propertyInfo.PropertyType, Value as string ?? string.Empty, true) as Enum;
+                    // Enums are parsed from the edited text, ignoring case; a value already of the
+                    // enum type is kept, and any other non-string or unknown name falls back to
+                    // DefaultValue instead of failing.
+                    Value = Value != null && Value.GetType() == _propertyInfo.PropertyType
+                        ? Value
+                        : Enum.Parse(_propertyInfo.PropertyType, Value as string ?? string.Empty, true) as Enum;
                 }
                 catch (Exception)
                 {
