@@ -69,16 +69,11 @@ public class CallGroupProxy : AbstractNotifyPropertyChanged, IDisposable
         IDisposable uciCallStateRefresher = callGroup.UciCallStateChanged.Subscribe(_ =>
         {
             UciCallState = callGroup.UciCallState;
-            // The flag is false for the Preserved, Dialing, Ringing and Connected states and true
-            // for every other state, so despite its name it is not true during the Connected
-            // state.
+            // The flag is true only during the Connected state and false for every other state.
             CallConnected = callGroup.UciCallState switch
             {
-               UciCallState.Preserved or
-               UciCallState.Dialing or
-               UciCallState.Ringing or
-               UciCallState.Connected => false,
-                _ => true
+               UciCallState.Connected => true,
+                _ => false
             };
         });
 
@@ -98,14 +93,14 @@ public class CallGroupProxy : AbstractNotifyPropertyChanged, IDisposable
             PrimaryCallParticipantProxy = CreateCallParticipantProxy(callGroup.PrimaryCallParticipant);
         });
 
-        // Only the subscriptions are disposed here; the current PrimaryCallParticipantProxy is
-        // left as it is.
+        // The subscriptions and the current PrimaryCallParticipantProxy are disposed here.
         _cleanUp = Disposable.Create(() =>
         {
             uciCallStateRefresher.Dispose();
             connectedTimestampRefresher.Dispose();
             isConferenceAdminRefresher.Dispose();
             primaryCallParticipantRefresher.Dispose();
+            PrimaryCallParticipantProxy?.Dispose();
         });
     }
 
