@@ -132,7 +132,8 @@ public class Settings : ISettings
         IsAutoUpdateCheckEnabled = DefaultIsUpdateCheckEnabled;
         AutoUpdateCheckSkipVersion = DefaultAutoUpdateCheckSkipVersion;
         ConfigureFaxPrinterOnStart = DefaultConfigureFaxPrinterOnStart;
-        ShowInternalNumberOnFavorite = DefaultShowInternalNumberOnFavorite;
+        _showInternalNumberOnFavorite = DefaultShowInternalNumberOnFavorite;
+        _showInternalNumberOnFavoriteChanged.OnNext(_showInternalNumberOnFavorite);
         TapiCallerIdFormat = DefaultTapiCallerIdFormat;
 
         // Creating a Settings object changes the application culture and theme as a side effect.
