@@ -575,8 +575,7 @@ public class WorkspaceService : IWorkspaceService
     }
 
     /// <summary>
-    /// The inner break leaves only its own tab, so later tabs keep searching and a later match
-    /// overwrites the earlier one. The result is the first match in the last tab that has one.
+    /// Searches tabs in list order and returns the first match found.
     /// </summary>
     private IContent SearchFirstWidget(Type widgetType)
     {
@@ -589,7 +588,7 @@ public class WorkspaceService : IWorkspaceService
                 if (content != null && content.GetType() == widgetType)
                 {
                     iContent = content;
-                    break;
+                    return iContent;
                 }
             }
         }
@@ -679,9 +678,8 @@ public class WorkspaceService : IWorkspaceService
     }
 
     /// <summary>
-    /// Uses the list index as the position, so it assumes list order matches position order.
-    /// Example: positions 0,1,2,3, delete position 1; the list is now 0,2,3 and indices 1 and 2
-    /// drop to 1 and 2.
+    /// Lowers by one every tab whose position lies after the removed one, whatever its list index.
+    /// Example: positions 0,1,2,3, delete position 1; the rest are now 0,2,3 and drop to 0,1,2.
     /// </summary>
     private void ReducePositionsFrom(int startPosition)
     {
@@ -690,9 +688,12 @@ public class WorkspaceService : IWorkspaceService
 
         // Runs after the removal, so Count is already one smaller and the loop stays within the
         // list.
-        for (int position = startPosition; position < countWorkspaces; position++)
+        for (int index = 0; index < countWorkspaces; index++)
         {
-            workspaces[position].Position--;
+            if (workspaces[index].Position > startPosition)
+            {
+                workspaces[index].Position--;
+            }
         }
     }
 
