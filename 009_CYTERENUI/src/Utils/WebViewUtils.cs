@@ -188,12 +188,12 @@ public static class WebViewUtils
         if (!string.IsNullOrEmpty(callResponseParameters))
         {
             Logger.Info("Start process (external browser): " + callResponseCommand + " with parameter " + callResponseParameters);
-            ProcessUtils.TryOpenProcess(callResponseCommand, callResponseParameters);
+            ProcessUtils.TryOpenProcess(callResponseCommand, callResponseParameters)?.Dispose();
         }
         else
         {
             Logger.Info("Start process (external browser): " + callResponseCommand);
-            ProcessUtils.TryOpenProcess(callResponseCommand, string.Empty);
+            ProcessUtils.TryOpenProcess(callResponseCommand, string.Empty)?.Dispose();
         }
     }
 
@@ -204,7 +204,7 @@ public static class WebViewUtils
         {
             try
             {
-                var webHttpClient = new System.Net.Http.HttpClient();
+                using var webHttpClient = new System.Net.Http.HttpClient();
                 webHttpClient.DefaultRequestHeaders.Add("user-agent", "CYTEREN (win) v8.0.0.431");
                 Logger.Info("Request: " + callResponseUrl);
 
@@ -224,7 +224,7 @@ public static class WebViewUtils
 
         // UseShellExecute is needed so documents and URLs open with their associated program;
         // Process.Start may return null when no new process is created.
-        var process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(callResponseCommand, callResponseParameters)
+        using var process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(callResponseCommand, callResponseParameters)
         {
             UseShellExecute = true,
             CreateNoWindow = executeHidden,
@@ -284,7 +284,7 @@ public static class WebViewUtils
 
         try
         {
-            var webHttpClient = new System.Net.Http.HttpClient();
+            using var webHttpClient = new System.Net.Http.HttpClient();
 
             if (!string.IsNullOrEmpty(username))
             {
@@ -299,7 +299,8 @@ public static class WebViewUtils
             using var memoryStream = new MemoryStream();
 
             // This step generates a stream we can use to convert
-            System.Drawing.Image.FromStream(stream).Save(memoryStream, System.Drawing.Imaging.ImageFormat.Bmp);
+            using var image = System.Drawing.Image.FromStream(stream);
+            image.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Bmp);
 
             // Seek to the beginning of the memory stream (defaults to end).
             memoryStream.Seek(0, SeekOrigin.Begin);
@@ -340,7 +341,12 @@ public static class WebViewUtils
 
         var functionCallResult = JsonConvert.DeserializeObject<FunctionCallResult>(resultJson);
 
-        return functionCallResult.Result.Value.ToString();
+        if (functionCallResult?.ExceptionDetails != null)
+        {
+            Logger.Warn("EvaluateAsync: " + functionCallResult.ExceptionDetails.Text);
+        }
+
+        return functionCallResult?.Result?.Value?.ToString();
     }
 
     /// <summary>
