@@ -41,9 +41,9 @@ namespace CYTEREN.UI.Various
         {
             Logger.Trace($"Get image from category {categoryName}, image {imageName} and absolute path {expectAbsolute}");
 
-            // The key uses the theme last found in a theme folder, so after a theme switch a new
+            // The key uses the current theme, so after a theme switch a new
             // lookup fills the cache under a new key.
-            var imageHash = (categoryName, _currentImageTheme, imageName).GetHashCode();
+            var imageHash = (categoryName, ThemeManager.CurrentTheme?.ToString().ToLower() ?? DefaultImageTheme, imageName).GetHashCode();
 
             lock (LockUriImageCache)
             {
@@ -79,9 +79,8 @@ namespace CYTEREN.UI.Various
 
         public static ImageSource GetIconImageSource(string imageName, ResourceKey overrideColorKey = null)
         {
-            // The theme is not part of this key, so a cached icon keeps its first theme until the
-            // process restarts.
-            var imageHash = (imageName, overrideColorKey).GetHashCode();
+            // The theme is part of this key, so after a theme switch the icon is loaded again.
+            var imageHash = (imageName, overrideColorKey, ThemeManager.CurrentTheme).GetHashCode();
 
             lock (LockImageCache)
             {
@@ -144,8 +143,8 @@ namespace CYTEREN.UI.Various
 
         public static ImageSource GetImageSource(string categoryName, string imageName)
         {
-            // Keyed by category and name only, so this cache ignores the theme as well.
-            var imageHash = (categoryName, imageName).GetHashCode();
+            // Keyed by category, theme and name, as the uri cache is.
+            var imageHash = (categoryName, ThemeManager.CurrentTheme, imageName).GetHashCode();
 
             lock (LockImageCache)
             {
@@ -263,7 +262,9 @@ namespace CYTEREN.UI.Various
             {
                 Logger.Trace("Uri is relative");
                 // Try if local file exists -> there is no .IsFile in App.GetContentStream
-                fileExists = Application.GetContentStream(contentUri) != null;
+                var resourceInfo = Application.GetContentStream(contentUri);
+                fileExists = resourceInfo != null;
+                resourceInfo?.Stream?.Dispose();
             }
 
             Logger.Trace($"File exists {fileExists}");
