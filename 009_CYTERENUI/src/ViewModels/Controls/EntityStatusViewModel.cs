@@ -209,7 +209,8 @@ public class EntityStatusViewModel : DisposableReactiveObject
             .ToPropertyEx(this, x => x.ChatPresenceImage);
 
         _avatarSubscribe = this.WhenAnyValue(x => x.UciUserStateProxy.AvatarHash)
-            .SelectMany(GetAvatarAsync)
+            .Select(value => Observable.FromAsync(() => GetAvatarAsync(value)))
+            .Switch()
             .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
             .ToPropertyEx(this, x => x.Avatar);
 
@@ -228,7 +229,8 @@ public class EntityStatusViewModel : DisposableReactiveObject
         // Redirections are fetched again on every RedirectAlways change, including its initial
         // value.
         _uciRedirectionsSubscribe = this.WhenAnyValue(x => x.RedirectAlways)
-            .SelectMany(GetRedirectionsAsync)
+            .Select(value => Observable.FromAsync(() => GetRedirectionsAsync(value)))
+            .Switch()
             .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
             .ToPropertyEx(this, x => x.UciRedirections);
 
@@ -289,7 +291,8 @@ public class EntityStatusViewModel : DisposableReactiveObject
                                         });
 
         _avatarSubscribe = this.WhenAnyValue(x => x.UciUserStateProxy.AvatarHash)
-            .SelectMany(GetAvatarAsync)
+            .Select(value => Observable.FromAsync(() => GetAvatarAsync(value)))
+            .Switch()
             .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
             .ToPropertyEx(this, x => x.Avatar);
 
@@ -318,7 +321,8 @@ public class EntityStatusViewModel : DisposableReactiveObject
             .ToPropertyEx(this, x => x.RedirectAlways);
 
         _uciRedirectionsSubscribe = this.WhenAnyValue(x => x.RedirectAlways)
-            .SelectMany(GetRedirectionsAsync)
+            .Select(value => Observable.FromAsync(() => GetRedirectionsAsync(value)))
+            .Switch()
             .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
             .ToPropertyEx(this, x => x.UciRedirections);
 
@@ -386,10 +390,18 @@ public class EntityStatusViewModel : DisposableReactiveObject
     {
         if (telephonyState is not (TelephonyUserState.Ringing or TelephonyUserState.Connected)) return null;
 
-        List<UciCallInfo>? callInfoList = await _uciUserStateService!.GetCallInfosAsync(UciUserStateProxy!.AccountId);
-        // A null or empty list also yields an empty UciCallInfo, never null, so stale call details
-        // get replaced. Unlike the function key path, exceptions are not caught here.
-        return callInfoList is not null && callInfoList.Any() ? callInfoList.First() : new UciCallInfo();
+        try
+        {
+            List<UciCallInfo>? callInfoList = await _uciUserStateService!.GetCallInfosAsync(UciUserStateProxy!.AccountId);
+            // A null or empty list also yields an empty UciCallInfo, never null, so stale call details
+            // get replaced. As in the function key path, a failure returns null.
+            return callInfoList is not null && callInfoList.Any() ? callInfoList.First() : new UciCallInfo();
+        }
+        catch (Exception ex)
+        {
+            _logger.Error(ex);
+            return null;
+        }
     }
 
     private async Task<UciCallInfo?> GetFunctionKeyCallInfosAsync(TelephonyUserState telephonyUserState)
