@@ -116,10 +116,10 @@ namespace CYTEREN.UI.ViewModels.Dialogs
             _newestUpdateSubscribe = _updateService?.NewestUpdateChanged
                 .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
                 .Subscribe(SetNewestUpdate);
-            // The state is observed on the task pool by default, while the derived properties
-            // below switch back to the UI thread with their own ObserveOn.
+            // The state is observed on the UI thread by default, and the derived properties
+            // below also use their own ObserveOn.
             _updateStateSubscribe = _updateService?.UpdateStateChanged
-                .ObserveOn(scheduler ?? RxApp.TaskpoolScheduler)
+                .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
                 .ToPropertyEx(this, x => x.UpdateState);
             _updateActionDescriptionSubscribe = this.WhenAnyValue(x => x.UpdateState)
                 .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
@@ -157,7 +157,7 @@ namespace CYTEREN.UI.ViewModels.Dialogs
         {
             // Resets the update state before the base cancel runs, so the next opening of the
             // dialog does not start from the old state.
-            _updateService.ResetUpdateState();
+            _updateService?.ResetUpdateState();
             return base.CancelEx();
         }
 
@@ -221,6 +221,8 @@ namespace CYTEREN.UI.ViewModels.Dialogs
         /// </summary>
         private async Task NextUpdateActionAsync()
         {
+            // Without an update service there is no step to run.
+            if (_updateService == null) return;
             switch (UpdateState)
             {
                 case UpdateState.Undefined:
@@ -244,7 +246,7 @@ namespace CYTEREN.UI.ViewModels.Dialogs
         /// </summary>
         private void SkipUpdate()
         {
-            _updateService.SkipAutoUpdateCheckVersion(UpdateVersion);
+            _updateService?.SkipAutoUpdateCheckVersion(UpdateVersion);
             SettingsManager.Settings.AutoUpdateCheckSkipVersion = UpdateVersion;
         }
 
