@@ -94,7 +94,8 @@ public class CallParticipantViewModel : DisposableReactiveObject
         _avatarSubscribe = this
             .WhenAnyValue(x => x.CallParticipantProxy.PeerAvatarHash)
             .Throttle(TimeSpan.FromMilliseconds(100), scheduler ?? RxApp.TaskpoolScheduler)
-            .SelectMany(GetAvatarAsync)
+            .Select(value => Observable.FromAsync(() => GetAvatarAsync(value)))
+            .Switch()
             .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
             .ToPropertyEx(this, x => x.Avatar);
 
@@ -112,6 +113,7 @@ public class CallParticipantViewModel : DisposableReactiveObject
                 })
             .WhereNotNull()
             .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
+            .Do(_ => CallAction?.Dispose())
             .ToPropertyEx(this, x => x.CallAction);
 
         // Raise hand only makes sense for the user's own conference leg while it is muted.
