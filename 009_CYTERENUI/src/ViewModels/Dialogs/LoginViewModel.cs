@@ -332,9 +332,9 @@ public class LoginViewModel : ValidateDialogViewModel, IEventReceiver
                 _loginIdValidation?.Dispose();
                 _passwordValidation?.Dispose();
                 SubmitAsyncCommand?.Dispose();
-                // _eventService may be null when no service is registered, so this call relies on
-                // it being present.
-                _eventService.Unregister(this);
+                // _eventService may be null when no service is registered, so this call is skipped
+                // when it is absent.
+                _eventService?.Unregister(this);
             }
 
             _disposed = true;
