@@ -49,6 +49,7 @@ public class SettingsExpertModeViewModel : SettingsCategoryViewModel, IActivatab
     private static readonly string[] HiddenProperties = { "Password", "StartAutomatically", "WindowState", "Dpi", "Height", "Width", "Left", "Top", "InternalRingtoneFile", "ExternalRingtoneFile", "UseRinging", "MicrophoneDeviceNames", "SpeakerDeviceNames", "RingtoneDeviceNames", "RingtoneFiles", "Theme", "Culture", "CustomNeonDashboardHost", "CustomNeonJoinMeetingHost", "CustomNeonPbxId", "CustomNeonToken", "ShowInternalNumberOnFavoriteChanged" };
     private bool _disposed;
     private ReadOnlyObservableCollection<ExpertModeSettingsProperty>? _expertModeSettingsProperties;
+    private ExpertModeSettingsProperty[]? _allSettingsProperties;
 
     public SettingsExpertModeViewModel(SettingsViewModel settingsViewModel,
         IDialogService? dialogService = null,
@@ -77,9 +78,10 @@ public class SettingsExpertModeViewModel : SettingsCategoryViewModel, IActivatab
         this.WhenActivated(disposable =>
         {
             SourceList<ExpertModeSettingsProperty> sourceList = new();
+            _allSettingsProperties = typeof(Models.Settings).GetProperties().Where(IsVisibleProperty)
+                .Select(CreateSettingsProperty).ToArray();
             sourceList
-                .AddRange(typeof(Models.Settings).GetProperties().Where(IsVisibleProperty)
-                    .Select(CreateSettingsProperty));
+                .AddRange(_allSettingsProperties);
 
             // The search term is lower-cased once here because FilterFavorites lower-cases the
             // name and description before comparing. Together this gives a case-insensitive match,
@@ -128,10 +130,10 @@ public class SettingsExpertModeViewModel : SettingsCategoryViewModel, IActivatab
     /// </summary>
     public override SettingsChangedState GetChangedState()
     {
-        // The != comparison is on object?, so it compares references. Two equal boxed values that
-        // are separate objects still count as changed.
-        if (_expertModeSettingsProperties.Any(settingsProperty =>
-                settingsProperty.Value != settingsProperty.OriginValue))
+        // The comparison uses Equals, so two equal boxed values that are separate objects do not
+        // count as changed.
+        if (_allSettingsProperties.Any(settingsProperty =>
+                !Equals(settingsProperty.Value, settingsProperty.OriginValue)))
         {
             return SettingsChangedState.Changed;
         }
@@ -145,8 +147,8 @@ public class SettingsExpertModeViewModel : SettingsCategoryViewModel, IActivatab
     /// </summary>
     public override Task SaveAsync()
     {
-        foreach (ExpertModeSettingsProperty? expertModeSettingsProperty in _expertModeSettingsProperties
-                     .Where(settingsProperty => settingsProperty.Value != settingsProperty.OriginValue))
+        foreach (ExpertModeSettingsProperty? expertModeSettingsProperty in _allSettingsProperties
+                     .Where(settingsProperty => !Equals(settingsProperty.Value, settingsProperty.OriginValue)))
         {
             // The value is stored before Apply runs. The setting is therefore kept even if pushing
             // it to the running service fails.
@@ -195,7 +197,7 @@ public class SettingsExpertModeViewModel : SettingsCategoryViewModel, IActivatab
     /// </summary>
     private void ResetSettings()
     {
-        foreach (ExpertModeSettingsProperty expertModeSettingsProperty in _expertModeSettingsProperties)
+        foreach (ExpertModeSettingsProperty expertModeSettingsProperty in _allSettingsProperties)
         {
             expertModeSettingsProperty.ResetValue();
         }
