@@ -103,9 +103,9 @@ public class SettingsFmcPhonesViewModel : SettingsSectionViewModel
     {
         var fmcPhones = await _uciFmcPhoneService.GetFmcPhonesAsync(true);
 
-        // An empty or null result leaves the current list and pending deletions untouched, so the
-        // last phone removed on the server still shows here.
-        if (fmcPhones is { Count: > 0 })
+        // A null result leaves the current list and pending deletions untouched; an empty result
+        // clears them.
+        if (fmcPhones is not null)
         {
             // Pending deletions are cleared together with the list reload, so they cannot refer to
             // phones no longer shown.
