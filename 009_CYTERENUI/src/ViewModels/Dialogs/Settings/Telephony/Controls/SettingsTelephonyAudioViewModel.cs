@@ -296,9 +296,9 @@ public class SettingsTelephonyAudioViewModel : SettingsSectionViewModel
         var selected = Speaker.FirstOrDefault(x => x.Name == value?.Name);
         var index    = Speaker.IndexOf(selected!);
 
-        // With three devices, index 2 gives 3 < 3 and disables Down; index -1 gives 0 < 3 and
-        // leaves Down enabled.
-        return index + 1 < Speaker.Count;
+        // With three devices, index 2 gives 3 < 3 and disables Down; index -1 also
+        // disables Down.
+        return index >= 0 && index + 1 < Speaker.Count;
     }
 
     private void MicrophoneChangeOrderUp()
@@ -325,8 +325,7 @@ public class SettingsTelephonyAudioViewModel : SettingsSectionViewModel
         }
 
         // Unlike the speaker checks, this looks the device up by reference, not by name; an
-        // instance not in the list yields -1, which disables Up but enables Down when the list is
-        // not empty.
+        // instance not in the list yields -1, which disables both Up and Down.
         var selected = Microphones.IndexOf(value!);
 
         return selected - 1 >= 0;
@@ -341,7 +340,7 @@ public class SettingsTelephonyAudioViewModel : SettingsSectionViewModel
 
         var selected = Microphones.IndexOf(value!);
 
-        return selected + 1 < Microphones.Count;
+        return selected >= 0 && selected + 1 < Microphones.Count;
     }
 
     private void DeleteSpeaker()
