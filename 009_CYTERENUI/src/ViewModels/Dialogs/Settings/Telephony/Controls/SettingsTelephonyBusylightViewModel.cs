@@ -2,6 +2,7 @@ using System.Reactive.Disposables;
 using System.Reactive.Subjects;
 using System.Threading.Tasks;
 using ReactiveUI;
+using ReactiveUI.Fody.Helpers;
 using Splat;
 using CYTEREN.Domain.Services.Various.Interfaces;
 using CYTEREN.Localization;
@@ -36,9 +37,9 @@ public class SettingsTelephonyBusylightViewModel : SettingsSectionViewModel
     public override SettingsSection SettingsSection => SettingsSection.TelephonyBusylight;
 
     /// <summary>
-    /// A plain property that raises no change notification, so setting it in code does not refresh
-    /// bindings.
+    /// Raises a change notification, so setting it in code refreshes bindings.
     /// </summary>
+    [Reactive]
     public bool UseKuandoBusyLight
     {
         get; set;
