@@ -69,7 +69,7 @@ public class SettingsTelephonyDisplayNumberViewModel : SettingsSectionViewModel
         // Changed only when a number is selected and its id differs from the one loaded from the
         // service.
         return _selectedDisplayNumber is not null
-               && !_primaryPhoneNumberId.Equals(_selectedDisplayNumber.NumberId);
+               && !Equals(_primaryPhoneNumberId, _selectedDisplayNumber.NumberId);
     }
 
     /// <summary>
