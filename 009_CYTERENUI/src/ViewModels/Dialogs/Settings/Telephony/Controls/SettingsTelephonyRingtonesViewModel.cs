@@ -180,14 +180,14 @@ public class SettingsTelephonyRingtonesViewModel : SettingsSectionViewModel
         return RingtoneDevices.IndexOf(selectedAudioDevice) - 1 >= 0;
     }
     /// <summary>
-    /// An unknown device gives -1, and -1 + 1 is below Count, so this returns true unless the list
-    /// is empty.
+    /// The last index or an unknown device (-1) gives false.
     /// </summary>
     private bool IsRingtoneDeviceChangeOrderDownPossible(AudioDevice value)
     {
         if (RingtoneDevices == null) return false;
         var selectedAudioDevice = RingtoneDevices.FirstOrDefault(x => x.Name == value?.Name);
-        return RingtoneDevices.IndexOf(selectedAudioDevice) + 1 < RingtoneDevices.Count;
+        var index = RingtoneDevices.IndexOf(selectedAudioDevice);
+        return index >= 0 && index + 1 < RingtoneDevices.Count;
     }
 
     private async Task AddRingtonesAsync()
@@ -209,7 +209,9 @@ public class SettingsTelephonyRingtonesViewModel : SettingsSectionViewModel
     /// Plays on the selected device; it needs a device to be selected.
     /// </summary>
     private Task StartRingingAsync(RingtoneProxy ringtone)
-        => _ringerService.StartRingingAsync(ringtone.Ringtone, SelectedRingtoneDevice.Name);
+        => SelectedRingtoneDevice == null
+            ? Task.CompletedTask
+            : _ringerService.StartRingingAsync(ringtone.Ringtone, SelectedRingtoneDevice.Name);
 
     private string GetOrderedRingToneDeviceNames()
     {
