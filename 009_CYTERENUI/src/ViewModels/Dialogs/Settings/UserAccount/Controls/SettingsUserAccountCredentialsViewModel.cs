@@ -109,6 +109,7 @@ namespace CYTEREN.UI.ViewModels.Dialogs.Settings.UserAccount.Controls
         {
             NetworkHost = SettingsManager.Settings.NetworkHost;
             LoginId = SettingsManager.Settings.LoginId;
+            Password = null;
             SavePassword = SettingsManager.Settings.SavePassword;
             StartAutomatically = SettingsManager.Settings.StartAutomatically;
         }
