@@ -99,10 +99,11 @@ namespace CYTEREN.UI.ViewModels.Dialogs.Settings.UserAccount.Controls
 
                 async void LoadOwnUserAsync()
                 {
-                    // Recomputes the avatar whenever hash or path changes; SelectMany means a slow
-                    // result may arrive after a newer one.
+                    // Recomputes the avatar whenever hash or path changes; Switch drops a slow
+                    // result once a newer one is requested.
                     this.WhenAnyValue(x => x.AvatarHash, x => x.AvatarPath)
-                        .SelectMany(GetAvatarAsync)
+                        .Select(p => Observable.FromAsync(() => GetAvatarAsync(p)))
+                        .Switch()
                         .ObserveOn(RxApp.MainThreadScheduler)
                         .ToPropertyEx(this, x => x.Avatar)
                         .DisposeWith(disposable);
@@ -139,11 +140,10 @@ namespace CYTEREN.UI.ViewModels.Dialogs.Settings.UserAccount.Controls
             // ignored.
             if (ShouldDeleteAvatar) return true;
             if (!string.IsNullOrEmpty(AvatarPath)) return true;
-            // Equals is called on the edited value, which throws if the field is null while
-            // _ownUser is set.
-            if (_ownUser != null && !FirstName.Equals(_ownUser.FirstName)) return true;
-            if (_ownUser != null && !LastName.Equals(_ownUser.FamilyName)) return true;
-            if (_ownUser != null && !Email.Equals(_ownUser.Email)) return true;
+            // The static string.Equals compares null fields as values without throwing.
+            if (_ownUser != null && !string.Equals(FirstName, _ownUser.FirstName)) return true;
+            if (_ownUser != null && !string.Equals(LastName, _ownUser.FamilyName)) return true;
+            if (_ownUser != null && !string.Equals(Email, _ownUser.Email)) return true;
             return false;
         }
 
