@@ -29,7 +29,6 @@ namespace CYTEREN.UI.ViewModels.FocusArea.Controls
         private readonly IWorkspaceService _workspaceService;
         private bool _disposed;
 
-        private readonly IDisposable _sendChatMessageRemoveNotificationSubscribe;
         private readonly MainViewModel _mainViewModel;
         private readonly ChatMessageNotification _chatMessageNotification;
 
@@ -81,9 +80,6 @@ namespace CYTEREN.UI.ViewModels.FocusArea.Controls
 
             CommandSendChatMessage = ReactiveCommand.Create(SendChatMessage, canExecuteSendChatMessageCommand);
             CommandShowRelatedChat = ReactiveCommand.CreateFromTask(ShowRelatedChatAsync);
-            // The notification is removed as soon as SendChatMessage returns, before the
-            // asynchronous send reports success.
-            _sendChatMessageRemoveNotificationSubscribe = CommandSendChatMessage.InvokeCommand(CommandRemoveNotification);
         }
 
         #endregion constructors
@@ -96,7 +92,6 @@ namespace CYTEREN.UI.ViewModels.FocusArea.Controls
             {
                 if (disposing)
                 {
-                    _sendChatMessageRemoveNotificationSubscribe?.Dispose();
                     CommandSendChatMessage?.Dispose();
                     CommandShowRelatedChat?.Dispose();
                 }
@@ -141,11 +136,12 @@ namespace CYTEREN.UI.ViewModels.FocusArea.Controls
             {
                 chatViewModel.SendChatMessageAsync(Notification.JabberId, ChatMessageToSend).Await(sendSuccessful =>
                 {
-                    // The typed text is cleared only on a reported success, so a failed send keeps
-                    // it for another try.
+                    // The typed text is cleared and the notification removed only on a reported
+                    // success, so a failed send keeps both for another try.
                     if (sendSuccessful)
                     {
                         ChatMessageToSend = string.Empty;
+                        CommandRemoveNotification.Execute().Subscribe();
                     }
                 });
             });
