@@ -131,7 +131,9 @@ namespace CYTEREN.UI.ViewModels.FocusArea.Controls
             CommandCreateChatStatusPreset = ReactiveCommand.Create<ChatStatusOption, (XmppPresenceState, string)>(CreateChatStatusPreset, anyMessageText);
             // A newly created preset is also applied right away, with the same state and text that
             // were stored.
-            _createChatStatusPresetSetSubscribe = CommandCreateChatStatusPreset.Subscribe(SetChatPresenceAsync);
+            _createChatStatusPresetSetSubscribe = CommandCreateChatStatusPreset
+                .ObserveOn(scheduler ?? RxApp.TaskpoolScheduler)
+                .Subscribe(SetChatPresenceAsync);
         }
 
         #endregion
