@@ -357,7 +357,10 @@ namespace CYTEREN.UI.ViewModels.FocusArea
                 if (disposing)
                 {
                     // Subscriptions are disposed before the commands. Popup child view models that
-                    // are still open are not disposed here.
+                    // are still open are disposed first.
+                    ChatStatusPresetsViewModel?.Dispose();
+                    PhonesViewModel?.Dispose();
+                    OwnAlwaysRedirectsViewModel?.Dispose();
                     _ownPresenceViewModelSubscribe?.Dispose();
                     _notificationsSubscribe?.Dispose();
                     _ownUserNameSubscribe?.Dispose();
