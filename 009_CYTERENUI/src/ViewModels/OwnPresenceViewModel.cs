@@ -108,10 +108,11 @@ namespace CYTEREN.UI.ViewModels
                                                               .Bind(out _uciRedirectSettings)
                                                               .Subscribe();
 
-            // SelectMany starts an async load for each hash, and results are emitted as each load
-            // finishes. A slow earlier load can therefore land after a newer one.
+            // Each hash starts an async load, and Switch keeps only the latest one, so a slow
+            // earlier load cannot land after a newer one.
             _avatarImageSubscribe = this.WhenAnyValue(x => x._uciUserStateProxy!.AvatarHash)
-                                        .SelectMany(GetImageSourceOfHashAsync)
+                                        .Select(avatarHash => Observable.FromAsync(() => GetImageSourceOfHashAsync(avatarHash)))
+                                        .Switch()
                                         .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
                                         .ToPropertyEx(this, x => x.AvatarImage);
 
