@@ -121,12 +121,15 @@ namespace CYTEREN.UI.ViewModels
         public async Task GetSuggestionsAsync(string searchTerm)
         {
             _searchService.Search(searchTerm);
+            CancellationToken token;
             // The lock keeps a concurrent call from cancelling or replacing the source while it is
             // being swapped.
             lock (_lockToken)
             {
                 _cancellationTokenSource?.Cancel();
+                _cancellationTokenSource?.Dispose();
                 _cancellationTokenSource = new CancellationTokenSource();
+                token = _cancellationTokenSource.Token;
             }
 
             try
@@ -139,9 +142,10 @@ namespace CYTEREN.UI.ViewModels
                                             .Throttle(TimeSpan.FromMilliseconds(500))  // This is a "timeout" for a last search result.
                                             .Where(x => x)
                                             .Take(1)
-                                            .ToTask(_cancellationTokenSource.Token);
-                // Every task is kept until Dispose, so this list grows by one entry for each
-                // search.
+                                            .ToTask(token);
+                // Completed tasks are dropped before each new one is kept, and the rest are
+                // disposed at Dispose.
+                _searchFinishedTasks.RemoveAll(task => task is Task { IsCompleted: true });
                 _searchFinishedTasks.Add(searchTask);
                 await searchTask;
             }
