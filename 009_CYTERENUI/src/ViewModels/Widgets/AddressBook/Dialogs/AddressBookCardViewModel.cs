@@ -117,9 +117,8 @@ public class AddressBookCardViewModel : DialogViewModel
         IUciUserStateService uciUserStateService)
     {
         var accountId = addressBookEntryDetails?.AccountId;
-        // Only a present, non-positive account id skips the lookup. A missing id (no details, or
-        // no account) still queries state, with account id 0 from GetValueOrDefault.
-        if (accountId.HasValue && accountId.Value <= 0)
+        // A missing id (no details, or no account) or a non-positive account id skips the lookup.
+        if (!accountId.HasValue || accountId.Value <= 0)
         {
             return null;
         }
