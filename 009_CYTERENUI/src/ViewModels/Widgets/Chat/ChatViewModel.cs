@@ -147,8 +147,7 @@ public class ChatViewModel : WidgetViewModel, IContentFilter<ChatFilterViewModel
             .Select(FilterChatSessions);
 
         var isPeerToPeerChatSessionObservable = this.WhenAnyValue(x => x.SelectedChatSessionViewModel)
-            .WhereNotNull()
-            .Select(x => x.IsPeerToPeerChatSession);
+            .Select(x => x != null && x.IsPeerToPeerChatSession);
 
         var isPeerLoggedOnObservable = this.WhenAnyValue(x => x.SelectedChatSessionViewModel.EntityStatus.UciUserStateProxy)
             .WhereNotNull()
