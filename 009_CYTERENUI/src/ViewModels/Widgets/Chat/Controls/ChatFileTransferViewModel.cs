@@ -45,7 +45,7 @@ public class ChatFileTransferViewModel : DisposableReactiveObject
         _toastService = toastService ?? Locator.Current.GetService<IToastService>();
         _workspaceService = workspaceService ?? Locator.Current.GetService<IWorkspaceService>();
 
-        if (!AutoAcceptImageFile(fileTransferDetails.LocalFileFullPath))
+        if (!fileTransferDetails.Outgoing && !AutoAcceptImageFile(fileTransferDetails.LocalFileFullPath))
         {
             SendToastNotification();
         }
@@ -82,7 +82,7 @@ public class ChatFileTransferViewModel : DisposableReactiveObject
     {
         bool isApplicationActivated = NativeUtils.IsApplicationActivated();
         bool isChatTabSelected = _workspaceService.IsDefaultWorkspaceSelected(DefaultWorkspace.Chat);
-        if (isApplicationActivated || isChatTabSelected)
+        if (isApplicationActivated && isChatTabSelected)
         {
             return;
         }
