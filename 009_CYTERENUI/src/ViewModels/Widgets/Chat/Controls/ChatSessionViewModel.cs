@@ -171,7 +171,7 @@ public class ChatSessionViewModel : DisposableReactiveObject
 
         _isHiddenSubscribe = peer2PeerChatSession
             .IsHiddenChanged
-            .ObserveOn(scheduler ?? RxApp.TaskpoolScheduler)
+            .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
             .Subscribe(isHidden => IsHidden = isHidden);
 
         CommandHideChatSession = ReactiveCommand.Create(HideChatSession);
