@@ -89,12 +89,12 @@ public class ConferencesViewModel : WidgetViewModel, IContent, IEventReceiver
     // the bound collection feeds WPF and must change on the dispatcher thread.
     _filteredConferencesSubscribe = _managedConferences.Connect()
                                                        .Filter(selectedConferenceChanged)
-                                                       .Sort(SelectedConferenceType switch
+                                                       .Sort(this.WhenValueChanged(x => x.SelectedConferenceType).Select(type => (IComparer<RestManagedConference>) (type switch
                                                        {
                                                          ConferenceType.Active => SortExpressionComparer<RestManagedConference>.Ascending(x => x.StartTime!),
                                                          ConferenceType.Terminated => SortExpressionComparer<RestManagedConference>.Descending(x => x.StartTime!),
                                                          _ => SortExpressionComparer<RestManagedConference>.Descending(x => x.StartTime!)
-                                                     })
+                                                     })))
                                                        .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
                                                        .Bind(out _filteredConferences)
                                                        .DisposeMany()
