@@ -236,22 +236,28 @@ public class AddConferenceViewModel : ValidateDialogViewModel, ISuggestionProvid
 
         // The lock keeps overlapping calls from both swapping the token source at the same time.
         // Each new call cancels the wait of the one before it.
+        CancellationToken cancellationToken;
         lock (_lockToken)
         {
             _cancellationTokenSource?.Cancel();
+            _cancellationTokenSource?.Dispose();
             _cancellationTokenSource = new CancellationTokenSource();
+            cancellationToken = _cancellationTokenSource.Token;
         }
 
         try
         {
             // SearchFinished must stay true for 500 ms before the wait completes, and Take(1) ends
-            // it at the first such value. The token is read after the lock, so a newer call may
-            // already have replaced it.
+            // it at the first such value. The token is taken inside the lock, so it belongs to
+            // this call.
             Task<bool> searchFinishedTask = _searchService.SearchFinished.Throttle(TimeSpan.FromMilliseconds(500))
                                                           .Where(x => x)
                                                           .Take(1)
-                                                          .ToTask(_cancellationTokenSource.Token);
+                                                          .ToTask(cancellationToken);
 
+            // Completed waits are dropped before each new one is kept, and the rest are
+            // disposed at Dispose.
+            _searchFinishedTasks.RemoveAll(task => task is Task { IsCompleted: true });
             _searchFinishedTasks.Add(searchFinishedTask);
             await searchFinishedTask;
         }
@@ -317,11 +323,13 @@ public class AddConferenceViewModel : ValidateDialogViewModel, ISuggestionProvid
 
     /// <summary>
     /// Hour and minute are added to the midnight of SelectedDate: "9" and "5" give 09:05 on that
-    /// day. int.Parse throws if either value is null or not a number.
+    /// day. A missing or non-numeric value counts as 0, as in validation.
     /// </summary>
     private DateTime AddHourAndMinuteToSelectedDate()
     {
-        return SelectedDate + new TimeSpan(int.Parse(SelectedHour!), int.Parse(SelectedMinute!), 0);
+        int.TryParse(SelectedHour, out var hour);
+        int.TryParse(SelectedMinute, out var minute);
+        return SelectedDate + new TimeSpan(hour, minute, 0);
     }
 
     private List<ManagedConferenceParticipant> ConvertEntitiesToParticipants()
@@ -361,8 +369,7 @@ public class AddConferenceViewModel : ValidateDialogViewModel, ISuggestionProvid
                 _conferenceTimePastValidation?.Dispose();
                 _conferenceNoModeratorValidation?.Dispose();
 
-                // Every suggestion wait ever started is kept in this list and disposed here,
-                // including ones that have already completed.
+                // Suggestion waits not yet dropped by a later search are disposed here.
                 _searchFinishedTasks?.ForEach(task => task.Dispose());
 
                 CommandAddParticipant?.Dispose();
