@@ -156,12 +156,13 @@ public class FaxListEntryViewModel : ListEntryViewModel
 
     private async Task MoveFax(FaxFolder? faxFolder)
     {
-        // Example: Sent maps to Sent and null to Inbox; any folder not listed, including Inbox,
+        // Example: Sent maps to Sent and null or Inbox to Inbox; any folder not listed
         // falls through to Recyclebin.
         var targetFolder =
             faxFolder switch
             {
                 null => UciFaxFolder.Inbox,
+                FaxFolder.Inbox => UciFaxFolder.Inbox,
                 FaxFolder.Outbox => UciFaxFolder.Outbox,
                 FaxFolder.Sent => UciFaxFolder.Sent,
                 FaxFolder.Queue => UciFaxFolder.Queue,
