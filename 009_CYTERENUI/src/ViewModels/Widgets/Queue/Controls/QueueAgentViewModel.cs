@@ -34,9 +34,9 @@ namespace CYTEREN.UI.ViewModels.Widgets.Queue.Controls
             QueueAgentEntityStatusFieldViewModel = new QueueAgentEntityStatusFieldViewModel(uciUserAgent, phoneService,  chatService, scheduler);
             // Each change of the agent's call replaces the call view model; a null call clears it.
             _queueCallSubscribe = uciUserAgent.UciQueueAgent.UciQueueCallChanged
-                                              .Select(GetQueueCallViewModel)
                                               .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
-                                              .ToPropertyEx(this, x => x.QueueCallViewModel);
+                                              .Select(GetQueueCallViewModel)
+                                              .ToPropertyEx(this, x => x.QueueCallViewModel, scheduler: Scheduler.Immediate);
         }
 
         private QueueCallViewModel GetQueueCallViewModel(UciQueueCall uciQueueCall)
