@@ -93,7 +93,12 @@ namespace CYTEREN.UI.ViewModels.Widgets.Queue
                                            .Where(uciGroupSetting => uciGroupSetting == null || GroupViewModel == null)
                                            .Select(CreateGroupViewModel)
                                            .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
-                                           .Subscribe(groupViewModel => GroupViewModel = groupViewModel);
+                                           .Subscribe(groupViewModel =>
+                                                      {
+                                                          if (!ReferenceEquals(GroupViewModel, groupViewModel))
+                                                              GroupViewModel?.Dispose();
+                                                          GroupViewModel = groupViewModel;
+                                                      });
 
             // ErrorOccured is true while no group view model exists, including the initial state
             // before settings arrive.
@@ -120,7 +125,8 @@ namespace CYTEREN.UI.ViewModels.Widgets.Queue
                     _groupViewModelSubscribe?.Dispose();
                     _errorOccuredSubscribe?.Dispose();
                     _contentInfoSubscribe?.Dispose();
-                    // Queue controls are disposed here, but the group view model is not.
+                    // The group view model and the queue controls are disposed here.
+                    CleanGroup();
                     CleanQueue();
                     _eventService.Unregister(this);
                 }
