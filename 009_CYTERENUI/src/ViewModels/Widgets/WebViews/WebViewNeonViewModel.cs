@@ -29,6 +29,7 @@ namespace CYTEREN.UI.ViewModels.Widgets.WebViews
         private bool _disposed;
         private readonly IDisposable _ownUserChangedSubscribe;
         private int _ownUserId;
+        private bool _isUriSet;
 
         public static AttachableInfo AttachableInfo { get; } = new()
         {
@@ -120,13 +121,14 @@ namespace CYTEREN.UI.ViewModels.Widgets.WebViews
 
             // State and do-not-disturb always update, but the URI is rebuilt only when the account
             // changes, so repeated state events don't reload the page.
-            if (_ownUserId == userId)
+            if (_isUriSet && _ownUserId == userId)
             {
                 // Skip this update as uri is already set
                 return;
             }
 
             _ownUserId = userId;
+            _isUriSet = true;
             // Blocks until the URI is set; _ownUserId is already updated, so a failure here is not
             // retried for the same account.
             SetAuthenticatedUriAsync(isLoggedOut).Await();
