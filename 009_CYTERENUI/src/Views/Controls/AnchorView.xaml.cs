@@ -58,7 +58,7 @@ public partial class AnchorView : ReactiveUserControl<AnchorViewModel>
         else
         {
             TextBlockTitle.Foreground = FindResource(ResourceKeys.Base100) as Brush;
-            SvgImageIcon.OverrideColor = FindResource(ResourceKeys.Base300Color) as Color?;
+            SvgImageIcon.OverrideColor = FindResource(ResourceKeys.Base100Color) as Color?;
         }
     }
 }
