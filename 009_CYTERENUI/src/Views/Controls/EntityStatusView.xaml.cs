@@ -28,10 +28,11 @@ namespace CYTEREN.UI.Views.Controls
                     .DisposeWith(disposable);
 
                 // Throttle waits until no MouseEnter has come for 250 ms, so a pointer passing
-                // over the icon does not start the command. Throttle emits on a timer thread, and
-                // InvokeCommand then runs the command from there.
+                // over the icon does not start the command. Throttle emits on a timer thread, so
+                // the value is moved back to the UI thread before InvokeCommand runs the command.
                 ImageTelephonyStatus.Events()
                     .MouseEnter.Throttle(TimeSpan.FromMilliseconds(250))
+                    .ObserveOn(RxApp.MainThreadScheduler)
                     .Select(_ => Unit.Default)
                     .InvokeCommand(ViewModel, x => x.CommandSetCallInfos)
                     .DisposeWith(disposable);
