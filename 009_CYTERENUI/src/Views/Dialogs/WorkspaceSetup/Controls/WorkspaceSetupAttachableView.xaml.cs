@@ -54,6 +54,12 @@ public partial class WorkspaceSetupAttachableView : ReactiveUserControl<Workspac
                 // in the palette.
                 DragDrop.DoDragDrop(this, ViewModel, DragDropEffects.Copy);
 
+                _isDragging = false;
+
+                DragDropHelper.RemoveDragDropFeedback();
+
+                ChangeHoverColoring((IsMouseOver, ViewModel));
+
                 break;
 
             default:
