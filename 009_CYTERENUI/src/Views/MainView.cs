@@ -134,12 +134,14 @@ namespace CYTEREN.UI.Views
                                    .Subscribe(e =>
                                               {
                                                   // Swallows every mouse-down that does not land
-                                                  // inside a button, so the ListBox never selects on
-                                                  // press. Selection happens on mouse-up instead, and
-                                                  // clicks on buttons inside an item template still
-                                                  // reach the button.
+                                                  // inside a button or a scroll bar, so the ListBox
+                                                  // never selects on press. Selection happens on
+                                                  // mouse-up instead, and clicks on buttons inside an
+                                                  // item template still reach the button.
                                                   e.Handled = ((DependencyObject)e.OriginalSource)
-                                                                .FindVisualParent<Button>() == null;
+                                                                .FindVisualParent<Button>() == null
+                                                              && ((DependencyObject)e.OriginalSource)
+                                                                .FindVisualParent<ScrollBar>() == null;
                                               })
                                    .DisposeWith(disposable);
 
