@@ -4,6 +4,7 @@ using System.Reactive;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Windows;
+using System.Windows.Input;
 
 using ReactiveUI;
 
@@ -24,6 +25,7 @@ public partial class AlwaysRedirectView
             // through the command and the IsEnabled binding below.
             this.CheckBoxRedirection
                 .Events().PreviewMouseDown
+                .Where(e => e.ChangedButton == MouseButton.Left)
                 .Select(e =>
                 {
                     // Without this the toggle would flip locally before the command runs and could
