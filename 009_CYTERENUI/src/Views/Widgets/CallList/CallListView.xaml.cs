@@ -61,6 +61,7 @@ public partial class CallListView
                 .Events()
                 .ScrollChanged
                 .Throttle(TimeSpan.FromMilliseconds(250))
+                .ObserveOn(RxApp.MainThreadScheduler)
                 .Where(e => e.IsThumbAtBottom(150))
                 .Select(_ => Unit.Default)
                 .InvokeCommand(
@@ -105,6 +106,10 @@ public partial class CallListView
     private bool IsAscending(DataGridSortingEventArgs e)
     {
         e.Handled = true;
+        if (this._sortedDataGridColumn != null && this._sortedDataGridColumn != e.Column)
+        {
+            this._sortedDataGridColumn.SortDirection = null;
+        }
         this._sortedDataGridColumn = e.Column;
         this._isDataGridSortedAscending = !this._isDataGridSortedAscending;
         this._sortedDataGridColumn.SortDirection = this._isDataGridSortedAscending ? ListSortDirection.Ascending : ListSortDirection.Descending;
