@@ -23,10 +23,11 @@ namespace CYTEREN.UI.Views.Widgets.Conferences.Dialogs;
 public partial class AddConferenceView : IDialogView
 {
     /// <summary>
-    /// Both patterns are tested against the box's current text with the typed characters appended.
+    /// Both patterns are tested against the box's text as it would be with the typed characters in
+    /// place of the selection.
     /// </summary>
-    private readonly Regex _regexHour   = new("[0-1]?[0-9]|2[0-3]");
-    private readonly Regex _regexMinute = new("[0-5][0-9]");
+    private readonly Regex _regexHour   = new(@"^(?:[0-1]?[0-9]|2[0-3])\z");
+    private readonly Regex _regexMinute = new(@"^[0-5]?[0-9]\z");
 
     public AddConferenceView()
     {
@@ -117,7 +118,7 @@ public partial class AddConferenceView : IDialogView
         if (e.Source is not TextBox textBoxSource)
             return;
 
-        var fullText = textBoxSource.Text + e.Text;
+        var fullText = textBoxSource.Text.Remove(textBoxSource.SelectionStart, textBoxSource.SelectionLength).Insert(textBoxSource.SelectionStart, e.Text);
         // Marking the event handled drops the keystroke; an unmatched candidate never reaches the
         // box.
         e.Handled = !_regexHour.IsMatch(fullText);
@@ -128,7 +129,7 @@ public partial class AddConferenceView : IDialogView
         if (e.Source is not TextBox textBoxSource)
             return;
 
-        var fullText = textBoxSource.Text + e.Text;
+        var fullText = textBoxSource.Text.Remove(textBoxSource.SelectionStart, textBoxSource.SelectionLength).Insert(textBoxSource.SelectionStart, e.Text);
         e.Handled = !_regexMinute.IsMatch(fullText);
     }
 
