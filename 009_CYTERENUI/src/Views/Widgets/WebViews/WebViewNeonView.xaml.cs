@@ -31,6 +31,8 @@ public partial class WebViewNeonView : ReactiveUserControl<WebViewNeonViewModel>
         Observable.FromEventPattern(WebView2, "CoreWebView2InitializationCompleted")
             .Subscribe(x =>
                {
+                 if (WebView2.CoreWebView2 == null)
+                   return;
                  // Expose API functions to NEON
                  WebView2.CoreWebView2.AddHostObjectToScript("WebViewApi", ViewModel!.WebViewApi);
                  WebView2.CoreWebView2.ServerCertificateErrorDetected += OnServerCertificateErrorDetected;
