@@ -116,10 +116,11 @@ namespace de.cyteren.com.rpc.services.filetransfer
 			}
 			catch (global::de.cyteren.com.rpc.RpcRuntimeException e)
 			{
-				// An error in initializeDownload itself has no transfer yet, so a transfer with
-				// null id and file is created only to report code 5 to listeners and throw.
-				new global::de.cyteren.com.rpc.services.filetransfer.common.IncomingFileTransfer(null, null, hashMethod, (global::de.cyteren.com.rpc.services.filetransfer.FileTransferEventListener)this.eventsSupport.getEventsDistributor(), false).failAndThrow(5, "An exception occurred during an XML-RPC call.", e);
-				return null;
+				// An error in initializeDownload itself has no transfer object, so the code 5 failure
+				// is built directly, sent to listeners, then thrown.
+				global::de.cyteren.com.rpc.services.filetransfer.FileTransferFailedException failure = new global::de.cyteren.com.rpc.services.filetransfer.FileTransferFailedException(5, null, "An exception occurred during an XML-RPC call.", e);
+				((global::de.cyteren.com.rpc.services.filetransfer.FileTransferEventListener)this.eventsSupport.getEventsDistributor()).fileTransferFailed(failure);
+				throw failure;
 			}
 		}
 
