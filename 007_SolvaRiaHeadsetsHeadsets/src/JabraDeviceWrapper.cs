@@ -85,7 +85,7 @@ namespace SolvaRia.Headsets.Headsets
 						break;
 
 					case SignalType.Last_Number_Redial:
-						_deviceService.SendHardwareRedialEvent();
+						_deviceService?.SendHardwareRedialEvent();
 						break;
 
 					case SignalType.Recall:
@@ -126,7 +126,7 @@ namespace SolvaRia.Headsets.Headsets
 						break;
 
 					case SignalType.RejectCall:
-						_deviceService.SendHardwareRejectCallEvent();
+						_deviceService?.SendHardwareRejectCallEvent();
 						break;
 				}
 			});
