@@ -236,9 +236,12 @@ namespace CYTEREN.UI.ViewModels.Dialogs.SendFax {
     public async Task GetSuggestionsAsync(string searchTerm) {
       _searchService.Search(searchTerm, true);
       // The lock keeps the cancel-and-replace of the token source atomic when searches overlap.
+      CancellationToken token;
       lock (_lockToken) {
         _cancellationTokenSource?.Cancel();
+        _cancellationTokenSource?.Dispose();
         _cancellationTokenSource = new CancellationTokenSource();
+        token = _cancellationTokenSource.Token;
       }
       try {
         // Waits for the first true finished signal that holds steady for 500 ms, skipping short
@@ -248,7 +251,9 @@ namespace CYTEREN.UI.ViewModels.Dialogs.SendFax {
             .Throttle(TimeSpan.FromMilliseconds(500))
             .Where(x => x)
             .Take(1)
-            .ToTask(_cancellationTokenSource.Token);
+            .ToTask(token);
+        // Completed waits are dropped before each new one is kept.
+        _searchFinishedTasks.RemoveAll(task => task is Task { IsCompleted: true });
         _searchFinishedTasks.Add(searchFinishedTask);
         await searchFinishedTask;
       }
