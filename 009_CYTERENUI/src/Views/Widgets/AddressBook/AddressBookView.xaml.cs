@@ -52,6 +52,7 @@ namespace CYTEREN.UI.Views.Widgets.AddressBook
                 DataGridAddressBookEntrySummaries.FindVisualChild<ScrollViewer>().Events()
                     .ScrollChanged
                     .Throttle(TimeSpan.FromMilliseconds(250))
+                    .ObserveOn(RxApp.MainThreadScheduler)
                     .Where(e => e.IsThumbAtBottom(150))
                     .Select(_ => Unit.Default)
                     .InvokeCommand(this,
@@ -103,6 +104,8 @@ namespace CYTEREN.UI.Views.Widgets.AddressBook
             }
             else
             {
+                foreach (var otherColumn in DataGridAddressBookEntrySummaries.Columns)
+                    otherColumn.SortDirection = null;
                 column.SortDirection = ListSortDirection.Ascending;
             }
 

@@ -34,6 +34,7 @@ public partial class FaxListView
                 .Events()
                 .ScrollChanged
                 .Throttle(TimeSpan.FromMilliseconds(250))
+                .ObserveOn(RxApp.MainThreadScheduler)
                 .Where(e => e.IsThumbAtBottom(150))
                 .Select(_ => Unit.Default)
                 .InvokeCommand(this, x => x.ViewModel!.LoadEntriesCommand)
