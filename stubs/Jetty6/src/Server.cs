@@ -47,7 +47,7 @@ namespace org.mortbay.jetty
 		}
 
 		/// <summary>Called before a server is created; nothing to do here.</summary>
-		public static void vuh()
+		public static void __clinit()
 		{
 		}
 
@@ -378,7 +378,7 @@ namespace org.mortbay.jetty.servlet
 		}
 
 		/// <summary>Called before a context is created; nothing to do here.</summary>
-		public static void wnf()
+		public static void __clinit()
 		{
 		}
 

@@ -18,7 +18,7 @@ namespace de.cyteren.com.rpc.common
 		private Thread.UncaughtExceptionHandler exceptionHandler;
 
         [System.Runtime.CompilerServices.SpecialName]
-        public static void fgh()
+        public static void __clinit()
         {
         }
 

@@ -15,7 +15,7 @@ namespace de.cyteren.com.rpc.direct {
 	public partial class DirectRpcServer : RpcServerBase {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void ehx() {
+		public static void __clinit() {
 		}
 
 		[LineNumberTable(new byte[] {

@@ -100,7 +100,7 @@ namespace de.cyteren.com.rpc.direct
         [HideFromJava]
         static DirectRpcServer()
         {
-            RpcServerBase.fib();
+            RpcServerBase.__clinit();
         }
 
         // Nested Types

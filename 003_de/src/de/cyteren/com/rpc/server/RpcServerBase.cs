@@ -47,7 +47,7 @@ namespace de.cyteren.com.rpc.server
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void fib()
+		public static void __clinit()
 		{
 		}
 

@@ -537,7 +537,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
 		/// set before they use it.
 		/// </summary>
 		[SpecialName]
-		public static void fji()
+		public static void __clinit()
 		{
 		}
 	}

@@ -34,7 +34,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void elm() {
+		public static void __clinit() {
 		}
 
 		[LineNumberTable(new byte[] {

@@ -143,7 +143,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
         [LineNumberTable(new byte[] { 127, 119, 121 })]
         private void deployRpcServlet()
         {
-            Context.wnf();
+            Context.__clinit();
             Context context = new Context(this.server, "/", 1);
             context.addServlet(new ServletHolder(servlet), serverPath);
         }
@@ -164,7 +164,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
         [LineNumberTable(new byte[] { 112, 118 })]
         private void createNewHttpServer()
         {
-            Server.vuh();
+            Server.__clinit();
             this.server = new Server(serverPort);
         }
 
@@ -359,7 +359,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
         [HideFromJava]
         static HttpXmlRpcServer()
         {
-            RpcServerBase.fib();
+            RpcServerBase.__clinit();
         }
 
         // Nested Types

@@ -243,7 +243,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 		/// </summary>
 		static XmppXmlRpcServer()
 		{
-			de.cyteren.com.rpc.server.RpcServerBase.fib();
+			de.cyteren.com.rpc.server.RpcServerBase.__clinit();
 			log = org.apache.logging.log4j.LogManager.getLogger(global::IKVM.Runtime.ClassLiteral<XmppXmlRpcServer>.Value);
 			org.jivesoftware.smack.provider.ProviderManager.addIQProvider("query", RPC_NAMESPACE, new de.cyteren.com.xmpp.smack.XmlRpcPacketProvider());
 		}
@@ -391,7 +391,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 				this.server = _enclosing;
 				this.requestExecutor = new XmlRpcRequestExecutor();
 				this.name = name;
-				global::de.cyteren.com.rpc.common.RpcThreadFactory.fgh();
+				global::de.cyteren.com.rpc.common.RpcThreadFactory.__clinit();
 				this.threadFactory = new de.cyteren.com.rpc.common.RpcThreadFactory("AsynchronousExecutor[" + name + "]");
 				// Read once per handler, so a changed property only affects handlers created
 				// afterwards.

@@ -173,7 +173,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
 		private File file;
 
 		[SpecialName]
-		public static void fjl()
+		public static void __clinit()
 		{
 		}
 	}

@@ -22,7 +22,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
 		[HideFromJava]
 		static IncomingFileTransfer()
 		{
-			FileTransferBase.fji();
+			FileTransferBase.__clinit();
 		}
 
 		public IncomingFileTransfer(string id, RpcFile rpcFile, FileTransfer.HashMethod hashMethod, FileTransferEventListener eventListener, bool isServerFile)
@@ -187,7 +187,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
 		}
 
 		[SpecialName]
-		public static void fjm()
+		public static void __clinit()
 		{
 		}
 	}

@@ -111,7 +111,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
 		}
 
 		[SpecialName]
-		public static void fjn()
+		public static void __clinit()
 		{
 		}
 	}

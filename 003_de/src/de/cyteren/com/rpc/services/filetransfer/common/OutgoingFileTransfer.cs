@@ -192,14 +192,14 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
 		public virtual File getFile() => outgoingFile.getFile();
 
 		[SpecialName]
-		public static void fjo()
+		public static void __clinit()
 		{
 		}
 
 		[HideFromJava]
 		static OutgoingFileTransfer()
 		{
-			FileTransferBase.fji();
+			FileTransferBase.__clinit();
 		}
 	}
 }
