@@ -188,13 +188,13 @@ namespace de.cyteren.com.rpc.client
             102, 102, 118, 127, 2, 98, 118, 106,
             139, 106, 106, 134, 172
         })]
-        public virtual object invoke(object proxy, Method rpcMethod, object[] prarameters)
+        public virtual object invoke(object proxy, Method rpcMethod, object[] parameters)
         {
             if (Object.instancehelper_equals(rpcMethod.getDeclaringClass(), ClassLiteral<Object>.Value))
             {
-                return rpcMethod.invoke(this, prarameters, GetOrCreateCallerId());
+                return rpcMethod.invoke(this, parameters, GetOrCreateCallerId());
             }
-            OutgoingRequest result = OutgoingRequest.createRequestWithPrefix(rpcNamePrefix, rpcInterface, rpcMethod, prarameters, targetTransportToken, rpcClient);
+            OutgoingRequest result = OutgoingRequest.createRequestWithPrefix(rpcNamePrefix, rpcInterface, rpcMethod, parameters, targetTransportToken, rpcClient);
             de.cyteren.com.rpc.common.interceptor.RequestInterceptorChain requestInterceptorChain;
             Exception ex4;
             try
