@@ -292,7 +292,7 @@ namespace de.cyteren.integration.uci.v30.client.impl
                     {
                         // Error code 5 here means the login was refused. A
                         // UciIllegalAccessException below maps to the same code.
-                        throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(5, "Could not login at UCP server.");
+                        throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(UcpConnectionFailedException.Codes.LOGIN_FAILED, "Could not login at UCP server.");
                     }
                     try
                     {
@@ -315,20 +315,20 @@ namespace de.cyteren.integration.uci.v30.client.impl
                         // Logs out so a failed subscription does not leave a session open on the
                         // server. The error is then reported with code 6.
                         this.detach();
-                        throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(6, new global::java.lang.StringBuilder().append("Could not subscribe to events ").append(((global::java.lang.Class)(object)global::IKVM.Runtime.ClassLiteral<global::de.cyteren.integration.uci.java.v30.ucp.messages.events.UcpConnectionEvents>.Value).getName()).append(" at UCP server.").toString(), ex2);
+                        throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(UcpConnectionFailedException.Codes.SUBSCRIBE_EVENTS_FAILED, new global::java.lang.StringBuilder().append("Could not subscribe to events ").append(((global::java.lang.Class)(object)global::IKVM.Runtime.ClassLiteral<global::de.cyteren.integration.uci.java.v30.ucp.messages.events.UcpConnectionEvents>.Value).getName()).append(" at UCP server.").toString(), ex2);
                     }
                     // Attached becomes true only when both login and subscription succeed. A
                     // subscription result of false logs out and is reported with code 6.
                     if (!flag)
                     {
                         this.detach();
-                        throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(6, new global::java.lang.StringBuilder().append("Could not subscribe to events ").append(((global::java.lang.Class)(object)global::IKVM.Runtime.ClassLiteral<global::de.cyteren.integration.uci.java.v30.ucp.messages.events.UcpConnectionEvents>.Value).getName()).append(" at UCP server.").toString());
+                        throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(UcpConnectionFailedException.Codes.SUBSCRIBE_EVENTS_FAILED, new global::java.lang.StringBuilder().append("Could not subscribe to events ").append(((global::java.lang.Class)(object)global::IKVM.Runtime.ClassLiteral<global::de.cyteren.integration.uci.java.v30.ucp.messages.events.UcpConnectionEvents>.Value).getName()).append(" at UCP server.").toString());
                     }
                     this.setConnectionState(flag);
                 }
                 catch (global::de.cyteren.integration.uci.java.v30.exceptions.UciIllegalAccessException exception)
                 {
-                    throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(5, "The user does not have the right to log in to UCI.", (global::System.Exception)exception);
+                    throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(UcpConnectionFailedException.Codes.LOGIN_FAILED, "The user does not have the right to log in to UCI.", (global::System.Exception)exception);
                 }
                 catch (global::de.cyteren.integration.uci.java.v30.ucp.exceptions.UcpCommunicationException exception2)
                 {
@@ -341,16 +341,16 @@ namespace de.cyteren.integration.uci.v30.client.impl
                         int num2 = ((global::de.cyteren.com.rpc.RpcException)cause2).getCode();
                         if (num2 == 2)
                         {
-                            throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(4, "Transport is connected but there is no UCP server responding.", cause2);
+                            throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(UcpConnectionFailedException.Codes.NO_UCP_SERVER, "Transport is connected but there is no UCP server responding.", cause2);
                         }
                         if (num2 == 5)
                         {
-                            throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(3, "Authentication failed at UCP server.", cause2);
+                            throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(UcpConnectionFailedException.Codes.AUTHENTICATION_FAILED, "Authentication failed at UCP server.", cause2);
                         }
                     }
                     // The underlying cause is preferred as the reported exception. The
                     // communication exception itself is used only when it has no cause.
-                    throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(1, "Failure during xml-rpc call.", (object)cause2 == null ? ((global::System.Exception)exception2) : cause2);
+                    throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Failure during xml-rpc call.", (object)cause2 == null ? ((global::System.Exception)exception2) : cause2);
                 }
             }
         }

@@ -133,7 +133,7 @@ namespace de.cyteren.integration.uci.v30.client.transport.direct
 			}
 			catch (global::de.cyteren.com.rpc.RpcException e)
 			{
-				throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(1, "Could not create RPC server", e);
+				throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not create RPC server", e);
 			}
 		}
 
@@ -221,7 +221,7 @@ namespace de.cyteren.integration.uci.v30.client.transport.direct
 			catch (global::de.cyteren.com.rpc.RpcException e)
 			{
 				this.close();
-				throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(1, "Could not create RPC proxy", e);
+				throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not create RPC proxy", e);
 			}
 			return result;
 		}

@@ -99,7 +99,7 @@ namespace de.cyteren.integration.uci.v30.client.transport.http
 			}
 			else
 			{
-				throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(1, "The HTTP transport has not been set up to allow reception of server events.");
+				throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "The HTTP transport has not been set up to allow reception of server events.");
 			}
 		}
 
@@ -131,7 +131,7 @@ namespace de.cyteren.integration.uci.v30.client.transport.http
 			}
 			catch (global::de.cyteren.com.rpc.RpcException e)
 			{
-				throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(1, new StringBuilder().append("Could not create XML-RPC proxy for interface ").append(requestsInterface.getName()).toString(), e);
+				throw new global::de.cyteren.integration.uci.v30.client.UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, new StringBuilder().append("Could not create XML-RPC proxy for interface ").append(requestsInterface.getName()).toString(), e);
 			}
 			return result;
 		}

@@ -137,7 +137,7 @@ internal partial class HttpUcpTransportServer : Object
         }
         catch (RpcException ex)
         {
-            throw new UcpConnectionFailedException(1, "Could not start http XML-RPC server", ex);
+            throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not start http XML-RPC server", ex);
         }
     }
 

@@ -64,7 +64,7 @@ namespace de.cyteren.integration.uci.v30.client.transport.xmpp
 			catch (RpcException ex)
 			{
 				string str = new global::java.lang.StringBuilder().append("Could not create XML-RPC proxy for interface ").append(requestsInterface.getName()).toString();
-				throw new UcpConnectionFailedException(1, str, ex);
+				throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, str, ex);
 			}
 		}
 
@@ -143,7 +143,7 @@ namespace de.cyteren.integration.uci.v30.client.transport.xmpp
 				catch (XmppStringprepException ex)
 				{
 					close();
-					throw new UcpConnectionFailedException(1, "Could not start XMPP transport.", ex);
+					throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not start XMPP transport.", ex);
 				}
 			}
 		}
@@ -177,7 +177,7 @@ namespace de.cyteren.integration.uci.v30.client.transport.xmpp
 				catch (RpcException ex)
 				{
 					close();
-					throw new UcpConnectionFailedException(1, "Could not create XML-RPC server", ex);
+					throw new UcpConnectionFailedException(UcpConnectionFailedException.Codes.TRANSPORT_FAILURE, "Could not create XML-RPC server", ex);
 				}
 			}
 		}
