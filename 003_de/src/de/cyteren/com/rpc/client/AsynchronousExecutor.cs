@@ -167,7 +167,7 @@ namespace de.cyteren.com.rpc.client
                         exchangeExecutor(transportToken, 100, true);
                         string threadTrace = "[" + java.lang.Thread.currentThread().getName() + "] Too many asynchronous calls awaiting execution for this RPC client. ( 1000 Tasks )";
                         string message = threadTrace;
-                        throw new RpcException(-17, message, e1);
+                        throw new RpcException(RpcException.Codes.Client.ASYNC_CALL_BUFFER_OVERFLOW, message, e1);
                     }
                     // The retry goes into the enlarged queue. A second rejection here is not
                     // caught and reaches the caller.

@@ -92,7 +92,7 @@ namespace de.cyteren.com.rpc.client
             }
             catch (java.lang.Exception e)
             {
-                throw new RpcException(-1, "Could not create proxy Instance for interface " + rpcInterface.getName(), e);
+                throw new RpcException(RpcException.Codes.Client.PROXY_CREATION_FAILED, "Could not create proxy Instance for interface " + rpcInterface.getName(), e);
             }
         }
 
@@ -108,18 +108,18 @@ namespace de.cyteren.com.rpc.client
                 }
                 catch (java.lang.Exception e)
                 {
-                    throw new RpcException(-4, "The registered auth token converter threw an exception during execution.", e);
+                    throw new RpcException(RpcException.Codes.Client.AUTH_CONVERTER_EXCEPTION, "The registered auth token converter threw an exception during execution.", e);
                 }
             }
             else
             {
-                throw new RpcException(-3, "Auth token converter not registered for the server auth token type "
+                throw new RpcException(RpcException.Codes.Client.AUTH_CONVERTER_MISSING, "Auth token converter not registered for the server auth token type "
                                            + java.lang.Object.instancehelper_getClass(authToken).getCanonicalName());
             }
 
             if (serverTransportToken == null)
             {
-                throw new RpcException(-5, "The registered auth token converter did not convert the server auth token.");
+                throw new RpcException(RpcException.Codes.Client.AUTH_UNKNOWN, "The registered auth token converter did not convert the server auth token.");
             }
 
             return serverTransportToken;
@@ -168,7 +168,7 @@ namespace de.cyteren.com.rpc.client
             }
             catch (java.lang.Exception e)
             {
-                throw new RpcException(-7, "Cannot instantiate agent", e);
+                throw new RpcException(RpcException.Codes.Client.AGENT_CREATION_FAILED, "Cannot instantiate agent", e);
             }
 
             object proxy = createRpcProxy(serviceName, agent.getProxyType(), serverTransportToken);
@@ -226,7 +226,7 @@ namespace de.cyteren.com.rpc.client
                 }
                 else
                 {
-                    throw new RpcException(-6, "No defaultServerAuthToken or no defaultServerTransportToken have been set.");
+                    throw new RpcException(RpcException.Codes.Client.DEFAULT_SERVER_TOKEN_MISSING, "No defaultServerAuthToken or no defaultServerTransportToken have been set.");
                 }
             }
         }
@@ -246,7 +246,7 @@ namespace de.cyteren.com.rpc.client
                 }
                 else
                 {
-                    throw new RpcException(-6, "No defaultServerAuthToken or no defaultServerTransportToken have been set.");
+                    throw new RpcException(RpcException.Codes.Client.DEFAULT_SERVER_TOKEN_MISSING, "No defaultServerAuthToken or no defaultServerTransportToken have been set.");
                 }
             }
         }

@@ -248,11 +248,11 @@ namespace de.cyteren.com.rpc.client
                     a = rpcExceptionConverter.convertExceptionToBeThrownOnProxy(result, request);
                     if (a == null)
                     {
-                        a = new RpcException(-17, "RpcExceptionConverter returned null instead of a valid Throwable.", result);
+                        a = new RpcException(RpcException.Codes.Client.EXCEPTION_CONVERTER_ERROR, "RpcExceptionConverter returned null instead of a valid Throwable.", result);
                     }
                     else if (!canBeThrown(a, request.getRpcMethod()))
                     {
-                        a = new RpcException(-17, "Throwable returned by RpcExceptionConverter cannot be thrown from proxy method.", a);
+                        a = new RpcException(RpcException.Codes.Client.EXCEPTION_CONVERTER_ERROR, "Throwable returned by RpcExceptionConverter cannot be thrown from proxy method.", a);
                     }
 
                     return a;
@@ -264,7 +264,7 @@ namespace de.cyteren.com.rpc.client
                         throw;
                     }
                 }
-                a = new RpcException(-17, "RpcExceptionConverter did throw an exception.", result);
+                a = new RpcException(RpcException.Codes.Client.EXCEPTION_CONVERTER_ERROR, "RpcExceptionConverter did throw an exception.", result);
             }
 
             return a;

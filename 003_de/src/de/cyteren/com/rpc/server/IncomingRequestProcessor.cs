@@ -49,11 +49,11 @@ namespace de.cyteren.com.rpc.server
                 Exception cause = invocationTargetException.getCause();
                 if (cause != null)
                 {
-                    throw new RpcException(1, "The remote procedure threw an exception during execution.", cause);
+                    throw new RpcException(RpcException.Codes.Server.APPLICATION_EXCEPTION, "The remote procedure threw an exception during execution.", cause);
                 }
 
                 log.warn("The RPC server could not execute the procedure", (Exception)invocationTargetException);
-                throw new RpcException(6, "The RPC server could not execute the procedure.", (Exception)invocationTargetException);
+                throw new RpcException(RpcException.Codes.Server.PROCEDURE_EXECUTION_FAILED, "The RPC server could not execute the procedure.", (Exception)invocationTargetException);
             }
             catch (Exception ex)
             {
@@ -64,7 +64,7 @@ namespace de.cyteren.com.rpc.server
                 }
 
                 log.warn("The RPC server could not execute the procedure", (Exception)exception);
-                throw new RpcException(6, "The RPC server could not execute the procedure", (Exception)exception);
+                throw new RpcException(RpcException.Codes.Server.PROCEDURE_EXECUTION_FAILED, "The RPC server could not execute the procedure", (Exception)exception);
             }
         }
 

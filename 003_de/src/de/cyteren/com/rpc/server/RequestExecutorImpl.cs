@@ -158,7 +158,7 @@ namespace de.cyteren.com.rpc.server
                 return rpcException;
             }
 
-            return new RpcException(7, "An unexpected error has occurred in the code of the RPC server.",
+            return new RpcException(RpcException.Codes.Server.SERVER_ERROR, "An unexpected error has occurred in the code of the RPC server.",
                 (System.Exception) e);
         }
 

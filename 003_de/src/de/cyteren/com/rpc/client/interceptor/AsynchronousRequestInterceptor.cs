@@ -51,7 +51,7 @@ namespace de.cyteren.com.rpc.client.interceptor
         private static void assertReturnTypeIsVoid(RpcRequest request)
         {
             if (!(java.lang.Void.TYPE).Equals(request.getRpcMethod().getGenericReturnType()))
-                throw new RpcException(-13, "The asynchronous procedure " + request.getRpcMethod().getName() + " of interface " + request.getRpcInterface().getName() + " must have a return type of void.");
+                throw new RpcException(RpcException.Codes.Client.RETURN_TYPE_INVALID, "The asynchronous procedure " + request.getRpcMethod().getName() + " of interface " + request.getRpcInterface().getName() + " must have a return type of void.");
         }
 
         /// <summary>

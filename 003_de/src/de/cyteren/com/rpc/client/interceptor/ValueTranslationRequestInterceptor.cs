@@ -55,7 +55,7 @@ namespace de.cyteren.com.rpc.client.interceptor
             {
                 // Any failure, including an index error, is wrapped with code -15 and the request
                 // details.
-                throw new RpcException(-15, "Could not translate given parameter values from Java objects to XML-RPC format. " + requestInfo(request), e);
+                throw new RpcException(RpcException.Codes.Client.VALUE_TRANSLATION_FAILED, "Could not translate given parameter values from Java objects to XML-RPC format. " + requestInfo(request), e);
             }
         }
 
@@ -70,7 +70,7 @@ namespace de.cyteren.com.rpc.client.interceptor
             }
             catch (System.Exception e)
             {
-                throw new RpcException(-15, "Could not translate return value from XML-RPC format to Java objects. " + requestInfo(request), e);
+                throw new RpcException(RpcException.Codes.Client.VALUE_TRANSLATION_FAILED, "Could not translate return value from XML-RPC format to Java objects. " + requestInfo(request), e);
             }
         }
 

@@ -63,7 +63,7 @@ namespace de.cyteren.com.rpc.server.interceptor
 			{
 				// Error code 3 marks a missing or mismatched converter, so the converter is never
 				// called with a token type it was not registered for.
-				throw new RpcException(3,
+				throw new RpcException(RpcException.Codes.Server.AUTH_CONVERTER_MISSING,
 				                       "Auth token converter not registered for the client auth token type " +
 				                       requiredAuthTokenType.getName() +
 				                       " and transport type " + transportTokenClass.getName());
@@ -95,13 +95,13 @@ namespace de.cyteren.com.rpc.server.interceptor
 					throw;
 				}
 				log.warn("The registered auth token converter threw an exception during execution.", ex2);
-				throw new RpcException(4,
+				throw new RpcException(RpcException.Codes.Server.AUTH_CONVERTER_EXCEPTION,
 				                       "The registered auth token converter threw an exception during execution.", ex2);
 			}
 
 			if (authToken == null)
 			{
-				throw new RpcException(5,
+				throw new RpcException(RpcException.Codes.Server.AUTH_UNKNOWN,
 				                       "The registered auth token converter did not convert the client transport token " +
 				                       requestToken);
 			}

@@ -59,7 +59,7 @@ namespace de.cyteren.com.rpc.server.interceptor
 				{
 					throw;
 				}
-				throw new RpcException(15,
+				throw new RpcException(RpcException.Codes.Server.VALUE_TRANSLATION_FAILED,
 				                       "Could not translate given parameter values from XML-RPC format to Java objects.", ex2);
 			}
 		}
@@ -85,7 +85,7 @@ namespace de.cyteren.com.rpc.server.interceptor
 				{
 					throw;
 				}
-				throw new RpcException(15,
+				throw new RpcException(RpcException.Codes.Server.VALUE_TRANSLATION_FAILED,
 				                       "Could not translate return value from Java objects to XML-RPC format.", ex2);
 			}
 		}

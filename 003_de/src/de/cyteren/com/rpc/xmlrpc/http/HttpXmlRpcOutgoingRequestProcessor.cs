@@ -91,7 +91,7 @@ public class HttpXmlRpcOutgoingRequestProcessor : global::de.cyteren.com.rpc.xml
         }
         catch (global::java.io.IOException exception)
         {
-            throw new global::de.cyteren.com.rpc.RpcException(-8, "Could not open http connection.", exception);
+            throw new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Client.TRANSPORT_FAILURE, "Could not open http connection.", exception);
         }
         
         if (log.isTraceEnabled()) {
@@ -115,12 +115,12 @@ public class HttpXmlRpcOutgoingRequestProcessor : global::de.cyteren.com.rpc.xml
         catch (global::java.lang.Exception exception)
         {
             log.debug("Could not send XML-RPC call over HTTP", exception);
-            throw new global::de.cyteren.com.rpc.RpcException(-8, "Could not send XML-RPC call over http", exception);
+            throw new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Client.TRANSPORT_FAILURE, "Could not send XML-RPC call over http", exception);
         }
         
         // Only status 200 is accepted; redirects and other success codes are errors.
         if (statusCode != 200) {
-            throw new global::de.cyteren.com.rpc.RpcException(-8, "HTTP Error: " + statusCode);
+            throw new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Client.TRANSPORT_FAILURE, "HTTP Error: " + statusCode);
         }
         
         global::de.cyteren.com.rpc.xmlrpc.http.HttpXmlRpcObjectParser parser = new global::de.cyteren.com.rpc.xmlrpc.http.HttpXmlRpcObjectParser();
@@ -145,7 +145,7 @@ public class HttpXmlRpcOutgoingRequestProcessor : global::de.cyteren.com.rpc.xml
         {
             // Parse failures surface as RpcException with code -11 from the parser, not here; only
             // stream I/O errors take this path.
-            throw new global::de.cyteren.com.rpc.RpcException(-8, "Could not parse HTTP response", exception);
+            throw new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Client.TRANSPORT_FAILURE, "Could not parse HTTP response", exception);
         }
         
         if (response != null && log.isTraceEnabled()) {
@@ -161,10 +161,10 @@ public class HttpXmlRpcOutgoingRequestProcessor : global::de.cyteren.com.rpc.xml
             request.setReturnValue(xmlRpcResponse.getResult());
         } else if (response == null) {
             // A body that parsed to nothing is reported as -9, unlike transport errors.
-            throw new global::de.cyteren.com.rpc.RpcException(-9, "No response from XML-RPC server.");
+            throw new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Client.NO_RESPONSE_FROM_SERVER, "No response from XML-RPC server.");
         } else {
             // A methodCall arriving as a response is rejected.
-            throw new global::de.cyteren.com.rpc.RpcException(-8, "HTTP response type " + global::java.lang.Object.instancehelper_getClass(response).getName() + " unexpected.");
+            throw new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Client.TRANSPORT_FAILURE, "HTTP response type " + global::java.lang.Object.instancehelper_getClass(response).getName() + " unexpected.");
         }
     }
     

@@ -46,7 +46,7 @@ namespace de.cyteren.com.rpc.xmlrpc.http {
             try {
                 XmlRpcObject call = new HttpXmlRpcObjectParser().parseStreamAsServer(request.getInputStream());
                 if (!(call is HttpXmlRpcRequest)) {
-                    throw new RpcException(-11, "The HTTP request carries no XML-RPC methodCall.");
+                    throw new RpcException(RpcException.Codes.Client.XML_PARSE_ERROR, "The HTTP request carries no XML-RPC methodCall.");
                 }
                 xmlRpcResponse = this.execute((HttpXmlRpcRequest)call, this.createSourceToken(request));
             }

@@ -65,7 +65,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty {
 				// A failed host lookup is reported as RpcException code 8.
 				return localHost.getCanonicalHostName();
 			} catch (java.net.UnknownHostException e) {
-				throw new RpcException(8, "Could not determine host name", e);
+				throw new RpcException(RpcException.Codes.Server.TRANSPORT_FAILURE, "Could not determine host name", e);
 			}
 		}
 
@@ -216,7 +216,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty {
 				if (e == null) {
 					throw;
 				}
-				throw new RpcException(8, "Could not stop Jetty server.", e);
+				throw new RpcException(RpcException.Codes.Server.TRANSPORT_FAILURE, "Could not stop Jetty server.", e);
 			} finally {
 				this.server = null;
 			}
@@ -250,7 +250,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty {
 					}
 				}
 				this.server = null;
-				throw new RpcException(8, "Could not start Jetty server.", e);
+				throw new RpcException(RpcException.Codes.Server.TRANSPORT_FAILURE, "Could not start Jetty server.", e);
 			}
 		}
 

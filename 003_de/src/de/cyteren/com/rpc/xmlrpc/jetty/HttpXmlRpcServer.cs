@@ -88,7 +88,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
             }
             catch (UnknownHostException ex)
             {
-                throw new RpcException(8, "Could not determine host name", ex);
+                throw new RpcException(RpcException.Codes.Server.TRANSPORT_FAILURE, "Could not determine host name", ex);
             }
         }
 
@@ -205,7 +205,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
                 {
                     throw;
                 }
-                throw new RpcException(8, "Could not stop Jetty server.", cause);
+                throw new RpcException(RpcException.Codes.Server.TRANSPORT_FAILURE, "Could not stop Jetty server.", cause);
             }
             finally
             {
@@ -241,7 +241,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty
                     }
                 }
                 this.server = null;
-                throw new RpcException(8, "Could not start Jetty server.", cause);
+                throw new RpcException(RpcException.Codes.Server.TRANSPORT_FAILURE, "Could not start Jetty server.", cause);
             }
         }
 

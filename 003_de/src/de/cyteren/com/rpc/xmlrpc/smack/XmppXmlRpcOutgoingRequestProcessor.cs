@@ -39,7 +39,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			}
 			catch (XmppStringprepException e)
 			{
-				throw new RpcException(-8, string.Concat("Could not Create Jid for ", targetTransportToken), (global::System.Exception)e);
+				throw new RpcException(RpcException.Codes.Client.TRANSPORT_FAILURE, string.Concat("Could not Create Jid for ", targetTransportToken), (global::System.Exception)e);
 			}
 		}
 
@@ -91,11 +91,11 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 						throw;
 					}
 					log.debug("Could not send XML-RPC call over XMPP", (global::System.Exception)e);
-					throw new RpcException(-8, "Could not send XML-RPC call over XMPP", (global::System.Exception)e);
+					throw new RpcException(RpcException.Codes.Client.TRANSPORT_FAILURE, "Could not send XML-RPC call over XMPP", (global::System.Exception)e);
 				}
 				if (!sent)
 				{
-					throw new RpcException(-8, "Could not send XML-RPC call over XMPP");
+					throw new RpcException(RpcException.Codes.Client.TRANSPORT_FAILURE, "Could not send XML-RPC call over XMPP");
 				}
 				try
 				{
@@ -105,7 +105,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 				}
 				catch (global::java.lang.InterruptedException e4)
 				{
-					throw new RpcException(-8, "No response from XML-RPC server in the given timeout", (global::System.Exception)e4);
+					throw new RpcException(RpcException.Codes.Client.TRANSPORT_FAILURE, "No response from XML-RPC server in the given timeout", (global::System.Exception)e4);
 				}
 				if (iQ != null)
 				{
@@ -148,16 +148,16 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			// uses -8.
 			if (iQ == null)
 			{
-				throw new RpcException(-9, "No response from XML-RPC server.");
+				throw new RpcException(RpcException.Codes.Client.NO_RESPONSE_FROM_SERVER, "No response from XML-RPC server.");
 			}
 			// An IQ error reply reports an XMPP-level failure rather than an XML-RPC fault.
 			if (iQ.getType() == IQ.Type.error)
 			{
-				throw new RpcException(-8, "XMPP error while sending XMl-RPC call: " + (object)iQ.getError());
+				throw new RpcException(RpcException.Codes.Client.TRANSPORT_FAILURE, "XMPP error while sending XMl-RPC call: " + (object)iQ.getError());
 			}
 			// Any other IQ type with a matching id is rejected, naming its class.
 			string text = "XMPP response type " + iQ.getClass().getName();
-			throw new RpcException(-8, text + " unexpected.");
+			throw new RpcException(RpcException.Codes.Client.TRANSPORT_FAILURE, text + " unexpected.");
 		}
 
 		[LineNumberTable(31)]

@@ -351,7 +351,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			{
 				// On synchronous startup the server is already listening and marked running when
 				// this is thrown. Only the failure of the first connect attempt is reported here.
-				throw new RpcException(8, "Could not connect to XMPP server on first try", e);
+				throw new RpcException(RpcException.Codes.Server.TRANSPORT_FAILURE, "Could not connect to XMPP server on first try", e);
 			}
 		}
 

@@ -186,7 +186,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 			catch (XmppConnectionException ex)
 			{
 				string msg = "Could not connect to XMPP server on first try";
-				throw new RpcException(8, msg, ex);
+				throw new RpcException(RpcException.Codes.Server.TRANSPORT_FAILURE, msg, ex);
 			}
 		}
 

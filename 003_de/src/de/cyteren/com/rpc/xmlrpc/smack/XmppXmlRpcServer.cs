@@ -205,7 +205,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 				de.cyteren.com.xmpp.smack.XmppConnectionException e = _ex;
 				// Only the blocking start turns a failed first connect into an RpcException; the
 				// asynchronous start just logs it.
-				throw new global::de.cyteren.com.rpc.RpcException(8, "Could not connect to XMPP server on first try", e);
+				throw new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Server.TRANSPORT_FAILURE, "Could not connect to XMPP server on first try", e);
 			}
 		}
 		
