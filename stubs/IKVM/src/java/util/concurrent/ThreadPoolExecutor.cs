@@ -156,7 +156,7 @@ namespace java.util.concurrent
 		}
 
 		/// <summary>Runs the class initializer, as the Java code does before first use.</summary>
-		public static void __n3f1040d18b54b1c2cd1e4b5e() => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ThreadPoolExecutor).TypeHandle);
+		public static void __clinit() => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ThreadPoolExecutor).TypeHandle);
 
 		public virtual void execute(java.lang.Runnable command)
 		{

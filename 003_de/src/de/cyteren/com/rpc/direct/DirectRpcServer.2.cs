@@ -111,7 +111,7 @@ namespace de.cyteren.com.rpc.direct {
 
 		[HideFromJava]
 		static DirectRpcServer() {
-			RpcServerBase.eit();
+			RpcServerBase.__clinit();
 		}
 
 		[InnerClass(null, Modifiers.Synthetic | Modifiers.Static)]

@@ -49,7 +49,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty {
 			// authentication settings survive a restart.
 			this.servlet = createXmlRpcServlet();
 			// createHttpsServerWithHostName replaces this default after construction.
-			this.serverProtocol = URL.Protocol.ekz;
+			this.serverProtocol = URL.Protocol.HTTP;
 		}
 
 		[LineNumberTable(new byte[] {
@@ -107,7 +107,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty {
 			httpXmlRpcServer.keyStorePassword = keyStorePassword;
 			httpXmlRpcServer.trustStorePath = trustStorePath;
 			httpXmlRpcServer.trustStorePassword = trustStorePassword;
-			httpXmlRpcServer.serverProtocol = URL.Protocol.ela;
+			httpXmlRpcServer.serverProtocol = URL.Protocol.HTTPS;
 			return httpXmlRpcServer;
 		}
 
@@ -121,7 +121,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty {
 		private void createNewServer() {
 			// Only these two protocol values get the SSL connector; every other value gets plain
 			// HTTP.
-			if (this.serverProtocol == URL.Protocol.ela || this.serverProtocol == URL.Protocol.elb) {
+			if (this.serverProtocol == URL.Protocol.HTTPS || this.serverProtocol == URL.Protocol.SSL) {
 				createNewHttpsServer();
 				return;
 			}
@@ -133,7 +133,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty {
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void deployRpcServlet() {
-			Context.uat();
+			Context.__clinit();
 			// Passing the server attaches the context to it, so no reference is kept. The context
 			// sits at "/" and the servlet is mapped at serverPath, so calls arrive at serverPath.
 			Context context = new Context(this.server, "/", 1);
@@ -163,7 +163,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty {
 		})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void createNewHttpServer() {
-			Server.thn();
+			Server.__clinit();
 			this.server = new Server(this.serverPort);
 		}
 
@@ -372,7 +372,7 @@ namespace de.cyteren.com.rpc.xmlrpc.jetty {
 
 		[HideFromJava]
 		static HttpXmlRpcServer() {
-			RpcServerBase.eit();
+			RpcServerBase.__clinit();
 		}
 
 		private sealed class ServerCallerID : CallerID {

@@ -396,7 +396,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 				// Read once per handler, so a changed property only affects handlers created
 				// afterwards.
 				int queueLength = java.lang.Integer.getInteger(XmppXmlRpcServer.XMPP_XML_RPC_SERVER_MAX_QUEUE_LENGTH, 30).intValue();
-				global::java.util.concurrent.ThreadPoolExecutor.__n3f1040d18b54b1c2cd1e4b5e();
+				global::java.util.concurrent.ThreadPoolExecutor.__clinit();
 				// At most one worker thread per sender, so calls from one sender run in arrival
 				// order; core size 0 with a 30 second keep-alive lets the thread end when idle.
 				// The queue holds queueLength tasks (30 unless the system property is set), and a
