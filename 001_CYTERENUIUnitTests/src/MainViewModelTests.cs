@@ -162,7 +162,7 @@ public class MainViewModelTests
             workspaceServiceMock.Setup(x => x.Connect())
                 .Returns(() => workspaces.Connect());
       
-            var wc = new MainViewModel(
+            var sut = new MainViewModel(
                 _uciConnectionServiceMock.Object,
                 _faxQueueServiceMock.Object,
                 _hotKeyServiceMock.Object,
@@ -197,10 +197,10 @@ public class MainViewModelTests
             scheduler.AdvanceTo(1);
             // Only the Id is compared here, while the second assertion compares the whole
             // instance.
-            Assert.That(wc.SelectedWorkspace.Id, Is.EqualTo(workspaceViewModel.Id));
+            Assert.That(sut.SelectedWorkspace.Id, Is.EqualTo(workspaceViewModel.Id));
 
             scheduler.AdvanceToMs(3);
-            Assert.That(wc.SelectedWorkspace, Is.EqualTo(workspace2));
+            Assert.That(sut.SelectedWorkspace, Is.EqualTo(workspace2));
             
         });
     }

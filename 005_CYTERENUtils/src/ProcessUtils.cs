@@ -26,7 +26,7 @@ public static class ProcessUtils
         CurrentProcess = Process.GetCurrentProcess();
     }
 
-    public static nint GetWHandle()
+    public static nint GetMainWindowHandle()
     {
         return CurrentProcess.MainWindowHandle;
     }
@@ -37,13 +37,13 @@ public static class ProcessUtils
         var processes = Process.GetProcesses();
         // Another instance is a process with the same name but a different id. When none is
         // running, this returns zero.
-        var meetingProcess = processes.FirstOrDefault(process => process.Id != currentProcess.Id && process.ProcessName.Equals(currentProcess.ProcessName, StringComparison.Ordinal));
-        if (meetingProcess is null)
+        var existingProcess = processes.FirstOrDefault(process => process.Id != currentProcess.Id && process.ProcessName.Equals(currentProcess.ProcessName, StringComparison.Ordinal));
+        if (existingProcess is null)
         {
             return IntPtr.Zero;
         }
 
-        return meetingProcess.MainWindowHandle;
+        return existingProcess.MainWindowHandle;
     }
 
     public static void OpenUrl(string uri)

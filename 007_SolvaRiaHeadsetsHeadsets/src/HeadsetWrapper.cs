@@ -230,7 +230,7 @@ namespace SolvaRia.Headsets.Headsets
 			}
 		}
 
-		private void HandleYealinkDevices(HeadsetAudioState headsetAudioState,string number,string name, bool isDndn)
+		private void HandleYealinkDevices(HeadsetAudioState headsetAudioState,string number,string name, bool isDnd)
 		{
 			if (_yealinkDeviceServiceWrapper is not {AnyDeviceConnected: true})
 				return;
@@ -251,7 +251,7 @@ namespace SolvaRia.Headsets.Headsets
 					_yealinkDeviceServiceWrapper.SetRinger(false, number, name);
 					// The busy light is only set in the Idle branch, so DND is shown only between
 					// calls.
-					_yealinkDeviceServiceWrapper.SetHeadsetBusyLight(isDndn);
+					_yealinkDeviceServiceWrapper.SetHeadsetBusyLight(isDnd);
 					break;
 			}
 		}

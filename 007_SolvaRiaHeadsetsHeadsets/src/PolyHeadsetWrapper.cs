@@ -551,10 +551,10 @@ namespace SolvaRia.Headsets.Headsets
                         using var localServerKey = regkey64Bit;
                         if (regkey64Bit != null)
 						{
-							var valueXX = regkey64Bit.GetValue(String.Empty) as string;
-							if (!String.IsNullOrEmpty(valueXX))
+							var localServerPath = regkey64Bit.GetValue(String.Empty) as string;
+							if (!String.IsNullOrEmpty(localServerPath))
 							{
-								return valueXX;
+								return localServerPath;
 							}
 						}
 					}

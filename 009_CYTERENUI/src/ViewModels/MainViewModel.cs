@@ -366,18 +366,18 @@ namespace CYTEREN.UI.ViewModels
 
         private void Initialized(HwndSource hwndSource)
         {
-            var windowPositionValid = false;
+            var overrideWindowState = false;
 
-            // Note the inverted flag. An invalid position sets windowPositionValid to true, which
-            // is passed on as overrideWindowState so the default window state is used along with
+            // An invalid position sets overrideWindowState to true, which
+            // is passed on so the default window state is used along with
             // the default size. The location computed by the check is kept.
             if (!ValidateWindowPosition(out var windowLocation, out var windowSize))
             {
-                windowPositionValid = true;
+                overrideWindowState = true;
                 ResetWindowPosition(ref windowSize);
             }
 
-            SetWindowPosition(windowLocation, windowSize, windowPositionValid);
+            SetWindowPosition(windowLocation, windowSize, overrideWindowState);
             AddHWndHook(hwndSource);
 
             _hotKeyService.RegisterHotkeys(_uciConnectionService?.SoftPhoneEnabled ?? false);

@@ -122,9 +122,9 @@ namespace CYTEREN.Domain.Services.Chat
         {
         }
 
-        public void subjectUpdated(string newSubject, string str2)
+        public void subjectUpdated(string newSubject, string from)
         {
-            _logger.Trace(newSubject + ", " + str2);
+            _logger.Trace(newSubject + ", " + from);
             Subject = newSubject;
         }
 
@@ -284,9 +284,9 @@ namespace CYTEREN.Domain.Services.Chat
             await Task.Run(() =>
             {
                 var subject = Subject;
-                foreach (var ccd in jabberIds.Select(ChatService.GetDisplayName))
+                foreach (var displayName in jabberIds.Select(ChatService.GetDisplayName))
                 {
-                    subject = string.IsNullOrEmpty(subject) ? ccd : string.Join(", ", subject, ccd);
+                    subject = string.IsNullOrEmpty(subject) ? displayName : string.Join(", ", subject, displayName);
                 }
                 _multiUserChat.changeSubject(subject);
             });

@@ -56,12 +56,12 @@ namespace CYTEREN.UI.Views.Controls
                 this.BindCommand(ViewModel, viewModel => viewModel.GrabCallCommand, view => view.ButtonGrabCall)
                     .DisposeWith(disposable);
 
-                this.OneWayBind(ViewModel, viewModel => viewModel.DefaultAvatar, view => view.ImageAlien.Source)
+                this.OneWayBind(ViewModel, viewModel => viewModel.DefaultAvatar, view => view.ImageDefaultAvatar.Source)
                     .DisposeWith(disposable);
 
                 // The default avatar only shows when the group is not Available; in the Available
                 // group only the round avatar is visible.
-                this.OneWayBind(ViewModel, viewModel => viewModel.Group, view => view.ImageAlien.Visibility,
+                this.OneWayBind(ViewModel, viewModel => viewModel.Group, view => view.ImageDefaultAvatar.Visibility,
                         group => group == EntityStatusGroup.Available ? Visibility.Collapsed : Visibility.Visible)
                     .DisposeWith(disposable);
 
