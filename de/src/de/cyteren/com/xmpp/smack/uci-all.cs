@@ -248,7 +248,7 @@ public class XmppConnector : global::java.lang.Object
 			connection.instantShutdown();
 			// The disconnect event is sent only if a connection was actually open, so calling this
 			// twice notifies listeners once.
-			sendConnectionEvent(2);
+			sendConnectionEvent(XmppConnectionEvent.Codes.CONNECTION_CLOSED);
 		}
 	}
 
@@ -304,7 +304,7 @@ public class XmppConnector : global::java.lang.Object
 	private void onConnectionSucceeded()
 	{
 		log.info(new java.lang.StringBuilder().append("doConnect: Successfully connected to XMPP server for user ").append(xmppUserName).toString());
-		sendConnectionEvent(1);
+		sendConnectionEvent(XmppConnectionEvent.Codes.CONNECTION_ESTABLISHED);
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]

@@ -66,7 +66,7 @@ namespace de.cyteren.com.rpc.services.filetransfer
 				// try, so no cancel is sent for it.
 				if (FileTransfer.State.REJECTED == initializeDownloadResult.getFileTransferState())
 				{
-					incomingFileTransfer.failAndThrow(1, "The file transfer request was not accepted by the server.");
+					incomingFileTransfer.failAndThrow(FileTransferFailedEvent.Codes.DENIED_BY_SERVER, "The file transfer request was not accepted by the server.");
 				}
 				// A non-RUNNING initial state is handed to the transfer so that the loop below
 				// does not start.
@@ -101,7 +101,7 @@ namespace de.cyteren.com.rpc.services.filetransfer
 				{
 					// Only failures with code 2 trigger a server-side cancel; other codes are
 					// rethrown without one.
-					if (e.getCode() == 2)
+					if (e.getCode() == FileTransferFailedEvent.Codes.ABORTED_BY_CLIENT)
 					{
 						this.cancelDownloadSilently(incomingFileTransfer);
 					}
@@ -110,7 +110,7 @@ namespace de.cyteren.com.rpc.services.filetransfer
 				catch (global::de.cyteren.com.rpc.RpcRuntimeException e)
 				{
 					this.cancelDownloadSilently(incomingFileTransfer);
-					incomingFileTransfer.failAndThrow(5, "An exception occurred during an XML-RPC call.", e);
+					incomingFileTransfer.failAndThrow(FileTransferFailedEvent.Codes.RPC_EXCEPTION, "An exception occurred during an XML-RPC call.", e);
 					return null;
 				}
 			}
@@ -118,7 +118,7 @@ namespace de.cyteren.com.rpc.services.filetransfer
 			{
 				// An error in initializeDownload itself has no transfer object, so the code 5 failure
 				// is built directly, sent to listeners, then thrown.
-				global::de.cyteren.com.rpc.services.filetransfer.FileTransferFailedException failure = new global::de.cyteren.com.rpc.services.filetransfer.FileTransferFailedException(5, null, "An exception occurred during an XML-RPC call.", e);
+				global::de.cyteren.com.rpc.services.filetransfer.FileTransferFailedException failure = new global::de.cyteren.com.rpc.services.filetransfer.FileTransferFailedException(FileTransferFailedEvent.Codes.RPC_EXCEPTION, null, "An exception occurred during an XML-RPC call.", e);
 				((global::de.cyteren.com.rpc.services.filetransfer.FileTransferEventListener)this.eventsSupport.getEventsDistributor()).fileTransferFailed(failure);
 				throw failure;
 			}

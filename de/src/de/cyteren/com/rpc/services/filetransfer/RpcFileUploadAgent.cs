@@ -59,7 +59,7 @@ namespace de.cyteren.com.rpc.services.filetransfer
 				// built directly, sent to listeners, then thrown.
 				if (global::org.apache.commons.lang3.StringUtils.isEmpty(global::java.lang.CharSequence.Cast(fileTransferId)))
 				{
-					global::de.cyteren.com.rpc.services.filetransfer.FileTransferFailedException rejection = new global::de.cyteren.com.rpc.services.filetransfer.FileTransferFailedException(1, null, "The file transfer request was not accepted by the server.");
+					global::de.cyteren.com.rpc.services.filetransfer.FileTransferFailedException rejection = new global::de.cyteren.com.rpc.services.filetransfer.FileTransferFailedException(FileTransferFailedEvent.Codes.DENIED_BY_SERVER, null, "The file transfer request was not accepted by the server.");
 					((global::de.cyteren.com.rpc.services.filetransfer.FileTransferEventListener)this.eventsSupport.getEventsDistributor()).fileTransferFailed(rejection);
 					throw rejection;
 				}
@@ -70,7 +70,7 @@ namespace de.cyteren.com.rpc.services.filetransfer
 				// no id to refer to.
 				if (FileTransfer.State.REJECTED == initializeUploadResult.getFileTransferState() || global::org.apache.commons.lang3.StringUtils.isEmpty(global::java.lang.CharSequence.Cast(fileTransferId)))
 				{
-					outgoingFileTransfer.failAndThrow(1, "The file transfer request was not accepted by the server.");
+					outgoingFileTransfer.failAndThrow(FileTransferFailedEvent.Codes.DENIED_BY_SERVER, "The file transfer request was not accepted by the server.");
 				}
 				// A non-RUNNING initial state is handed to the transfer so that the loop below
 				// does not start.
@@ -105,7 +105,7 @@ namespace de.cyteren.com.rpc.services.filetransfer
 				{
 					// Only failures with code 2 trigger a server-side cancel; other codes are
 					// rethrown without one.
-					if (e.getCode() == 2)
+					if (e.getCode() == FileTransferFailedEvent.Codes.ABORTED_BY_CLIENT)
 					{
 						this.cancelUploadSilently(outgoingFileTransfer);
 					}
@@ -114,7 +114,7 @@ namespace de.cyteren.com.rpc.services.filetransfer
 				catch (global::de.cyteren.com.rpc.RpcRuntimeException e)
 				{
 					this.cancelUploadSilently(outgoingFileTransfer);
-					outgoingFileTransfer.failAndThrow(5, "An exception occurred during an XML-RPC call.", e);
+					outgoingFileTransfer.failAndThrow(FileTransferFailedEvent.Codes.RPC_EXCEPTION, "An exception occurred during an XML-RPC call.", e);
 					return null;
 				}
 			}
@@ -122,7 +122,7 @@ namespace de.cyteren.com.rpc.services.filetransfer
 			{
 				// An error in initializeUpload has no transfer object, so the code 5 failure is
 				// built directly, sent to listeners, then thrown.
-				global::de.cyteren.com.rpc.services.filetransfer.FileTransferFailedException failure = new global::de.cyteren.com.rpc.services.filetransfer.FileTransferFailedException(5, null, "An exception occurred during an XML-RPC call.", e);
+				global::de.cyteren.com.rpc.services.filetransfer.FileTransferFailedException failure = new global::de.cyteren.com.rpc.services.filetransfer.FileTransferFailedException(FileTransferFailedEvent.Codes.RPC_EXCEPTION, null, "An exception occurred during an XML-RPC call.", e);
 				((global::de.cyteren.com.rpc.services.filetransfer.FileTransferEventListener)this.eventsSupport.getEventsDistributor()).fileTransferFailed(failure);
 				throw failure;
 			}

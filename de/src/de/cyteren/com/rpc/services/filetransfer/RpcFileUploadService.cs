@@ -319,7 +319,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
 			this.cleanUpOnAbort();
 			// Code 2 marks a client cancel. The listener is not told here;
 			// cancelFromClientAndSendEvent adds that step.
-			this.failedException = new FileTransferFailedException(2, (FileTransfer)this, "The file transfer has been candelled by the client.");
+			this.failedException = new FileTransferFailedException(FileTransferFailedEvent.Codes.ABORTED_BY_CLIENT, (FileTransfer)this, "The file transfer has been candelled by the client.");
 		}
 
 		private int getCancelFromServerFailedEventCode()
@@ -328,9 +328,9 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
 			// later ones with code 3, so this must run before state is set to CANCELED.
 			if (this.state == FileTransfer.State.INITIALIZING)
 			{
-				return 1;
+				return FileTransferFailedEvent.Codes.DENIED_BY_SERVER;
 			}
-			return 3;
+			return FileTransferFailedEvent.Codes.ABORTED_BY_SERVER;
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -364,7 +364,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
 			// caller that must stop has to throw the stored exception itself.
 			this.state = FileTransfer.State.TIMEOUT;
 			this.cleanUpOnAbort();
-			this.failedException = new FileTransferFailedException(7, (FileTransfer)this, "The client has timed out during the file transfer.");
+			this.failedException = new FileTransferFailedException(FileTransferFailedEvent.Codes.TIMEOUT, (FileTransfer)this, "The client has timed out during the file transfer.");
 			this.eventListener.fileTransferFailed(this.failedException);
 		}
 
@@ -499,7 +499,7 @@ namespace de.cyteren.com.rpc.services.filetransfer.common
 			else if (state == FileTransfer.State.FAILED)
 			{
 				// Always throws, with code 3.
-				this.failAndThrow(3, "The file transfer failed on the server.");
+				this.failAndThrow(FileTransferFailedEvent.Codes.ABORTED_BY_SERVER, "The file transfer failed on the server.");
 			}
 			else
 			{
