@@ -21,15 +21,15 @@ namespace de.cyteren.com.rpc.common
             {
                 builder.append("<null>");
             }
-            else if ((object)value is java.util.List)
+            else if (value is java.util.List)
             {
                 appendRpcList(builder, (java.util.List)value);
             }
-            else if ((object)value is java.util.Map)
+            else if (value is java.util.Map)
             {
                 appendRpcMap(builder, (java.util.Map)value);
             }
-            else if ((object)value is string)
+            else if (value is string)
             {
                 // Strings are quoted so an empty string or one holding commas stays
                 // distinguishable from neighbouring values.
@@ -37,7 +37,7 @@ namespace de.cyteren.com.rpc.common
                 builder.append(java.lang.Object.instancehelper_toString(value));
                 builder.append("\"");
             }
-            else if ((object)value is byte[])
+            else if (value is byte[])
             {
                 builder.append("<binary data>");
             }

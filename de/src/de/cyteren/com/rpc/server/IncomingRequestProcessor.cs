@@ -31,7 +31,7 @@ namespace de.cyteren.com.rpc.server
         private void tryProcessRequest(RpcRequest request)
         {
             object[] parameters = request.getParameters();
-            object returnValue = (object)this.serverMethod.invoke(parameters);
+            object returnValue = this.serverMethod.invoke(parameters);
             request.setReturnValue(returnValue);
         }
 
