@@ -114,8 +114,7 @@ public static class ProcessUtils
             // UseShellExecute lets Windows open URLs, mailto links and folders with their
             // registered handlers. Without it, .NET would try to run the string as an executable.
             var psi = new ProcessStartInfo(fileName, arguments) { UseShellExecute = true };
-            var process = Process.Start(psi);
-            return process;
+            return Process.Start(psi);
         }
         catch (Exception ex)
         {

@@ -16,8 +16,7 @@ public static class EnumUtils {
 	public static string TryGetEnumDescription<T>(T enumValue) where T : Enum {
 		try {
 			var converter = TypeDescriptor.GetConverter(enumValue);
-			var result = converter.ConvertToString(enumValue);
-			return result;
+			return converter.ConvertToString(enumValue);
 		}
 		catch (Exception exception) {
 			Logger.Error(exception);

@@ -290,8 +290,7 @@ public class ChatViewModel : WidgetViewModel, IContentFilter<ChatFilterViewModel
 
         if (chatSessionViewModel == null)
         {
-            BaseChatSession resultChatSession = await _chatService.OpenPeer2PeerChatSessionAsync(jabberId, true);
-            return resultChatSession;
+            return await _chatService.OpenPeer2PeerChatSessionAsync(jabberId, true);
         }
         else
         {

@@ -139,19 +139,16 @@ namespace de.cyteren.com.rpc.client
                         // Restores the default capacity first, so a recovered connection starts at
                         // 100 again.
                         threadPoolExecutor = exchangeExecutor(transportToken, 100, false);
-                        log.info("Client/Network reset to 100 TransportToken: " + transportToken.getIdentifierString() + " QueueSize: " + ((int)threadPoolExecutor.getQueue().size()));
+                        log.info("Client/Network reset to 100 TransportToken: " + transportToken.getIdentifierString() + " QueueSize: " + threadPoolExecutor.getQueue().size());
                     }
                     threadPoolExecutor.execute(runnable);
                     if (log.isDebugEnabled())
                     {
-                        log.debug("TransportToken: " + transportToken.getIdentifierString() + " QueueSize: " + ((int)threadPoolExecutor.getQueue().size()) + " ActiveCount: " + ((int)threadPoolExecutor.getActiveCount()) + " Registered size: " + executorSizes.get(transportToken));
+                        log.debug("TransportToken: " + transportToken.getIdentifierString() + " QueueSize: " + threadPoolExecutor.getQueue().size() + " ActiveCount: " + threadPoolExecutor.getActiveCount() + " Registered size: " + executorSizes.get(transportToken));
                     }
                 }
                 catch (java.util.concurrent.RejectedExecutionException e)
                 {
-                    java.util.concurrent.ThreadPoolExecutor threadPoolExecutor2 = threadPoolExecutor;
-                    java.util.concurrent.RejectedExecutionException rejectedExecutionException = e;
-                    java.util.concurrent.RejectedExecutionException e1 = rejectedExecutionException;
                     java.lang.Integer integer = (java.lang.Integer)executorSizes.get(transportToken);
                     // This case is reached only if the size entry was removed concurrently. It
                     // falls back to the default.
@@ -163,11 +160,10 @@ namespace de.cyteren.com.rpc.client
                     // all pending calls, resets to 100, and reports error -17.
                     if (integer.intValue() >= 1000)
                     {
-                        log.warn("Client/Network maybe to slow TransportToken: " + transportToken.getIdentifierString() + " current elements " + threadPoolExecutor2.getQueue().size() + " client will be unregistered");
+                        log.warn("Client/Network maybe to slow TransportToken: " + transportToken.getIdentifierString() + " current elements " + threadPoolExecutor.getQueue().size() + " client will be unregistered");
                         exchangeExecutor(transportToken, 100, true);
-                        string threadTrace = "[" + java.lang.Thread.currentThread().getName() + "] Too many asynchronous calls awaiting execution for this RPC client. ( 1000 Tasks )";
-                        string message = threadTrace;
-                        throw new RpcException(RpcException.Codes.Client.ASYNC_CALL_BUFFER_OVERFLOW, message, e1);
+                        string message = "[" + java.lang.Thread.currentThread().getName() + "] Too many asynchronous calls awaiting execution for this RPC client. ( 1000 Tasks )";
+                        throw new RpcException(RpcException.Codes.Client.ASYNC_CALL_BUFFER_OVERFLOW, message, e);
                     }
                     // The retry goes into the enlarged queue. A second rejection here is not
                     // caught and reaches the caller.

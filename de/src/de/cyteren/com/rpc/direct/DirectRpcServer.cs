@@ -41,8 +41,7 @@ namespace de.cyteren.com.rpc.direct
         [Modifiers(Modifiers.Static | Modifiers.Synthetic), LineNumberTable(22)]
         internal static RpcAuthTokenConverter GetAuthTokenConverter(DirectRpcServer server)
         {
-            RpcAuthTokenConverter result = server.authTokenConverter;
-            return result;
+            return server.authTokenConverter;
         }
 
         [ThrowsAttribute("de.cyteren.com.rpc.RpcException")]
@@ -73,8 +72,7 @@ namespace de.cyteren.com.rpc.direct
         [LineNumberTable(85)]
         public override DirectTransportToken getServerAddress()
         {
-            DirectTransportToken directTransportToken = new DirectTransportToken(serverName);
-            return directTransportToken;
+            return new DirectTransportToken(serverName);
         }
 
         [LineNumberTable(new byte[] { 7, 104 })]

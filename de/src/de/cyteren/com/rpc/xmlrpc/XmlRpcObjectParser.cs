@@ -108,8 +108,7 @@ namespace de.cyteren.com.rpc.xmlrpc
                     {
                         if (readingparam)
                         {
-                            var ex = new IllegalArgumentException("Malformattet params");
-                            throw ex;
+                            throw new IllegalArgumentException("Malformattet params");
                         }
                         readingparam = true;
                     }
@@ -284,8 +283,7 @@ namespace de.cyteren.com.rpc.xmlrpc
                     {
                         if (readingparam)
                         {
-                            var ex = new IllegalArgumentException("Malformattet array");
-                            throw ex;
+                            throw new IllegalArgumentException("Malformattet array");
                         }
                         readingparam = true;
                     }

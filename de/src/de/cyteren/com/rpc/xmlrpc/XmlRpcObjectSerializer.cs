@@ -114,8 +114,7 @@ namespace de.cyteren.com.rpc.xmlrpc
                 return serialize((byte[]) o);
             if (o == null)
             {
-                var ex = new IllegalArgumentException("null cannot be a parameter for xml-rpc yet!");
-                throw ex;
+                throw new IllegalArgumentException("null cannot be a parameter for xml-rpc yet!");
             }
 
             var localIllegalArgumentException = new IllegalArgumentException(

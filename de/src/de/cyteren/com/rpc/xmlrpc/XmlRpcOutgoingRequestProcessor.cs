@@ -88,26 +88,15 @@ namespace de.cyteren.com.rpc.xmlrpc
                     throw (RpcException) ex;
                 if (faultCode == 1)
                 {
-                    var ex1 = faultCode;
-                    string str1 = "The remote procedure threw an exception during execution";
-                    var ex2 = ex;
-                    throw new RpcException(ex1, str1, ex2);
+                    throw new RpcException(faultCode, "The remote procedure threw an exception during execution", ex);
                 }
                 if (faultCode == 16)
                 {
-                    var ex1 = faultCode;
-                    string str1 = "The server code prepared a throwable to be thrown on the client";
-                    var ex2 = ex;
-                    throw new RpcException(ex1, str1, ex2);
+                    throw new RpcException(faultCode, "The server code prepared a throwable to be thrown on the client", ex);
                 }
-                var code = faultCode;
-                string str = "Unexpected Exception transmission from RPC server";
-                var ex3 = ex;
-                throw new RpcException(code, str, ex3);
+                throw new RpcException(faultCode, "Unexpected Exception transmission from RPC server", ex);
             }
-            var code1 = faultCode;
-            string str2 = faultMessage;
-            throw new RpcException(code1, str2);
+            throw new RpcException(faultCode, faultMessage);
         }
     }
 }

@@ -80,8 +80,7 @@ namespace de.cyteren.integration.uci.java.v30.types
         [LineNumberTable(new byte[] { 159, 126, 162, 108 })]
         public virtual ModuleInstance active(bool active)
         {
-            int value = (active ? 1 : 0);
-            this.activeFlag = global::java.lang.Boolean.valueOf(value != 0);
+            this.activeFlag = global::java.lang.Boolean.valueOf(active);
             return this;
         }
 

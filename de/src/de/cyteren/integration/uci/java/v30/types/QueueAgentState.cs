@@ -81,8 +81,7 @@ namespace de.cyteren.integration.uci.java.v30.types
 		
 		public virtual void setLoggedIn(bool loggedIn)
 		{
-			var i = loggedIn?1:0;
-			this.loggedIn = i != 0;
+			this.loggedIn = loggedIn;
 		}
 		
 		public virtual string getName()

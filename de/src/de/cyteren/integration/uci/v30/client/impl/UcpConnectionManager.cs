@@ -508,8 +508,7 @@ namespace de.cyteren.integration.uci.v30.client.impl
         [global::IKVM.Attributes.LineNumberTable(37)]
         internal static void invokeSetConnectionState(UcpConnectionManager owner, bool value)
         {
-            int num = value ? 1 : 0;
-            owner.setConnectionState(num != 0);
+            owner.setConnectionState(value);
         }
 
         [global::IKVM.Attributes.LineNumberTable(38)]

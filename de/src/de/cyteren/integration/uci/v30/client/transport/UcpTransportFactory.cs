@@ -26,15 +26,13 @@ namespace de.cyteren.integration.uci.v30.client.transport
 
 			if (StringUtils.isEmpty(global::java.lang.CharSequence.Cast(text)))
 			{
-				var text3 = "The configuration property ucpTransportFactory.configuratorClass is not set.";
-				throw new UciProxyConfigurationFailedException(text3);
+				throw new UciProxyConfigurationFailedException("The configuration property ucpTransportFactory.configuratorClass is not set.");
 			}
 
 			var configurator =
 				(Configurator)ConfigurationUtils.getInterfaceImplementationForClassName(text,
 					ClassLiteral<Configurator>.Value);
-			var ucpTransportFactory = configurator.configureFromMap(properties);
-			return ucpTransportFactory;
+			return configurator.configureFromMap(properties);
 		}
 
 		[Throws(new string[]
@@ -123,8 +121,7 @@ namespace de.cyteren.integration.uci.v30.client.transport
 				var ex = ByteCodeHelper.MapException<global::java.io.IOException>(rootCauseThrowable,
 					ByteCodeHelper.MapFlags.NoRemapping);
 				const string message = "Could not load configuration properties from file.";
-				var cause = ex;
-				throw new UciProxyConfigurationFailedException(message, cause);
+				throw new UciProxyConfigurationFailedException(message, ex);
 			}
 			finally
 			{

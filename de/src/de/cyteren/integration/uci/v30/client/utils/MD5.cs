@@ -37,8 +37,7 @@ public class MD5 : global::java.lang.Object
         {
             var ex = ByteCodeHelper.MapException<global::java.security.NoSuchAlgorithmException>(rootCauseThrowable, ByteCodeHelper.MapFlags.NoRemapping);
             const string message = "Mesage Digest MD5 is not present";
-            var cause = ex;
-            throw new global::java.lang.IllegalStateException(message, cause);
+            throw new global::java.lang.IllegalStateException(message, ex);
         }
     }
 
