@@ -281,7 +281,7 @@ namespace de.cyteren.com.rpc.client
             if (ex is RpcException)
             {
                 var ex2 = (RpcException)ex;
-                if (ex2.getCode() == 1 || ex2.getCode() == 16 || ex2.getCode() == -16)
+                if (ex2.getCode() == RpcException.Codes.Server.APPLICATION_EXCEPTION || ex2.getCode() == RpcException.Codes.Server.PREPARED_CLIENT_THROWABLE || ex2.getCode() == RpcException.Codes.Client.PREPARED_CLIENT_THROWABLE)
                 {
                     var cause = ex2.getCause();
                     if (cause != null)
@@ -370,9 +370,8 @@ namespace de.cyteren.com.rpc.client
                 {
                     return;
                 }
-                int code = -10;
                 var detailMessage = new StringBuilder().append("RPC server returned null instead of a primitive of type: ").append(classOfType.getName()).toString();
-                throw new RpcException(code, detailMessage);
+                throw new RpcException(RpcException.Codes.Client.RETURN_TYPE_MISMATCH, detailMessage);
             }
             else
             {
@@ -381,9 +380,8 @@ namespace de.cyteren.com.rpc.client
                 {
                     return;
                 }
-                int code2 = -10;
                 var detailMessage2 = new StringBuilder().append("RPC server returned wrong result type: ").append(clazz.getName()).toString();
-                throw new RpcException(code2, detailMessage2);
+                throw new RpcException(RpcException.Codes.Client.RETURN_TYPE_MISMATCH, detailMessage2);
             }
         }
 

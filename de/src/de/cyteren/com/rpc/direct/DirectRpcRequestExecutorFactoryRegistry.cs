@@ -45,9 +45,8 @@ namespace de.cyteren.com.rpc.direct {
             // factories, never nulls.
             de.cyteren.com.rpc.server.RequestExecutorFactory factory = (de.cyteren.com.rpc.server.RequestExecutorFactory)(object)((java.util.Map)this.serverNameToExecutor).get(serverName);
             if (factory == null) {
-                int errorCode = -201;
                 string msg = new StringBuilder().append("A server with the name ").append(serverName).append(" is not available.").toString();
-                throw new de.cyteren.com.rpc.RpcException(errorCode, msg);
+                throw new de.cyteren.com.rpc.RpcException(de.cyteren.com.rpc.RpcException.Codes.Client.DIRECT_SERVER_NOT_REGISTERED, msg);
             }
             return factory;
         }
@@ -60,9 +59,8 @@ namespace de.cyteren.com.rpc.direct {
             // unregister another that reused its name; otherwise code 201 is thrown.
             bool removed = this.serverNameToExecutor.remove(serverName, factory);
             if (!removed) {
-                int errorCode = 201;
                 string msg = new StringBuilder().append("A server with the name ").append(serverName).append(" has not been registered.").toString();
-                throw new de.cyteren.com.rpc.RpcException(errorCode, msg);
+                throw new de.cyteren.com.rpc.RpcException(de.cyteren.com.rpc.RpcException.Codes.Server.DIRECT_SERVER_NOT_REGISTERED, msg);
             }
         }
 

@@ -86,11 +86,11 @@ namespace de.cyteren.com.rpc.xmlrpc
             {
                 if ((ex is RpcException))
                     throw (RpcException) ex;
-                if (faultCode == 1)
+                if (faultCode == RpcException.Codes.Server.APPLICATION_EXCEPTION)
                 {
                     throw new RpcException(faultCode, "The remote procedure threw an exception during execution", ex);
                 }
-                if (faultCode == 16)
+                if (faultCode == RpcException.Codes.Server.PREPARED_CLIENT_THROWABLE)
                 {
                     throw new RpcException(faultCode, "The server code prepared a throwable to be thrown on the client", ex);
                 }

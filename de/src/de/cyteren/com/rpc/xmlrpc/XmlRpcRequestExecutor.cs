@@ -17,8 +17,8 @@ namespace de.cyteren.com.rpc.xmlrpc
             var throwable = re.getCause();
             string exceptionClass;
             string exceptionMessage;
-            if ((re.getCode() == 1) ||
-                (re.getCode() == 16))
+            if ((re.getCode() == RpcException.Codes.Server.APPLICATION_EXCEPTION) ||
+                (re.getCode() == RpcException.Codes.Server.PREPARED_CLIENT_THROWABLE))
             {
                 exceptionClass = Object.instancehelper_getClass(throwable).getName();
                 exceptionMessage = Throwable.instancehelper_getMessage(throwable);

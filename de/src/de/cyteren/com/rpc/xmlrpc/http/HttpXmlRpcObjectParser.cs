@@ -44,7 +44,7 @@ public class HttpXmlRpcObjectParser : global::java.lang.Object
         {
             // The sign tells which side failed: positive when parsing as server, negative as
             // client.
-            int status = isServer ? 11 : -11;
+            int status = isServer ? global::de.cyteren.com.rpc.RpcException.Codes.Server.XML_PARSE_ERROR : global::de.cyteren.com.rpc.RpcException.Codes.Client.XML_PARSE_ERROR;
             throw new global::de.cyteren.com.rpc.RpcException(status, "Could not parse a valid XML-RPC methodCall or methodResponse from the transport payload", exception);
         }
     }

@@ -31,9 +31,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 				{
 					throw;
 				}
-				int errorCode = -12;
-				string pErrorMessage = "Could not serialize parameter values of RPC call to XML-RPC.";
-				throw new global::de.cyteren.com.rpc.RpcException(errorCode, pErrorMessage, e);
+				throw new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Client.XML_SERIALIZATION_ERROR, "Could not serialize parameter values of RPC call to XML-RPC.", e);
 			}
 			return xmlRpcRequestPacket;
 		}

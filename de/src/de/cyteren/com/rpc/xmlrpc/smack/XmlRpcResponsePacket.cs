@@ -73,9 +73,7 @@ namespace de.cyteren.com.rpc.xmlrpc.smack
 				{
 					throw;
 				}
-				int errorCode = 12;
-				string pErrorMessage = "Could not serialize return value of RPC call to XML-RPC.";
-				throw new global::de.cyteren.com.rpc.RpcException(errorCode, pErrorMessage, e);
+				throw new global::de.cyteren.com.rpc.RpcException(global::de.cyteren.com.rpc.RpcException.Codes.Server.XML_SERIALIZATION_ERROR, "Could not serialize return value of RPC call to XML-RPC.", e);
 			}
 			return xmlRpcResponsePacket;
 		}
