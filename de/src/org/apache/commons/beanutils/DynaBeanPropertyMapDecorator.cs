@@ -1,5 +1,8 @@
 namespace org.apache.commons.beanutils
 {
+	/// <summary>
+	/// Map view of a DynaBean in which every key is a property name.
+	/// </summary>
 	public class DynaBeanPropertyMapDecorator : BaseDynaBeanMapDecorator
 	{
 		
