@@ -52,15 +52,27 @@ namespace CYTEREN.Domain.UnitTests
             StringAssert.Contains( "XMPP: 12@127.0.0.1/", log.ToString() );
         }
 
+        [ Test ]
+        public void TestChatLoginRefusesACertificateNotIssuedForTheHost()
+        {
+            int port = TestSupport.FreePort();
+            var users = new List<UserAccount> { new UserAccount( "11", "secret", "Alice", "201" ) };
+            using var server = new XmppServer( IPAddress.Loopback, port, users, "cyteren.xmpp.uci", "uci-secret", new StringWriter() );
+            server.Start();
+
+            // The stand-in's certificate names 127.0.0.1 alone; "localhost" reaches the same server under another name.
+            Assert.ThrowsAsync<TimeoutException>( () => LoggedInAsync( "11", port, "localhost" ) );
+        }
+
         /// <summary>
         /// A chat service of its own (as in a program of its own) that the XMPP configuration event logs in.
         /// </summary>
-        private static async Task<ChatService> LoggedInAsync( string loginId, int port )
+        private static async Task<ChatService> LoggedInAsync( string loginId, int port, string host = "127.0.0.1" )
         {
             var eventService = new EventService( new List<EventType>() );
             var chatService = new ChatService( eventService, agentName: loginId );
             ( (IEventService) eventService ).Enqueue( new XmppConfigurationEvent( new ConnectionSettings
-                { NetworkHost = "127.0.0.1", UciPort = port, LoginId = loginId, Password = PasswordEncryption.StringToSecureString( "secret" ) } ) );
+                { NetworkHost = host, UciPort = port, LoginId = loginId, Password = PasswordEncryption.StringToSecureString( "secret" ) } ) );
             Assert.IsTrue( await chatService.IsLoggedInChanged.FirstAsync( loggedIn => loggedIn ).Timeout( TimeSpan.FromSeconds( 10 ) ) );
             return chatService;
         }

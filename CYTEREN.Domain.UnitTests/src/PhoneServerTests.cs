@@ -87,6 +87,22 @@ namespace CYTEREN.Domain.UnitTests
         }
 
         [ Test ]
+        public void TestCertificateNotIssuedForTheHostFailsTheLogin()
+        {
+            var eventService = new EventService( new List<EventType> { EventType.LocalEvent, EventType.Error } );
+            var receiver = new EventCollector( new List<EventTypeFilter> { EventTypeFilter.ConnectionEvents }, new List<EventType> { EventType.UciConnectionStateEvent } );
+            eventService.Register( receiver );
+
+            // The stand-in's certificate names 127.0.0.1 alone; "localhost" reaches the same server under another name.
+            new UciConnectionService( eventService ).Login( new ConnectionSettings
+            {
+                NetworkHost = "localhost", UciPort = _host.UciPort, LoginId = "11", Password = PasswordEncryption.StringToSecureString( "secret" )
+            } );
+
+            Assert.AreEqual( UciConnectionState.ConnectionStateFailed, receiver.Take<UciConnectionStateEvent>( 10000 ).ConnectionState );
+        }
+
+        [ Test ]
         public void TestCallIsPlacedRingsIsAnsweredAndHungUpOnBothSides()
         {
             var alice = Call( _alice, _bob );

@@ -293,9 +293,4 @@ namespace org.apache.http.conn.ssl
 	{
 		public bool isTrusted(java.security.cert.X509Certificate[] chain, string authType) => true;
 	}
-
-	public class NoopHostnameVerifier : java.lang.Object, javax.net.ssl.HostnameVerifier
-	{
-		public bool verify(string hostname, javax.net.ssl.SSLSession session) => true;
-	}
 }

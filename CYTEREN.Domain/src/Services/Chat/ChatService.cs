@@ -282,12 +282,13 @@ namespace CYTEREN.Domain.Services.Chat
                     // *** Configure own connection to XMPP server (Openfire) *** 
                     var connectionConfiguration = new ConnectionConfiguration(_connectionSettings.NetworkHost, _connectionSettings.UciPort);
                     connectionConfiguration.setSecurityMode(ConnectionConfiguration.SecurityMode.enabled);
+                    // The phone server's own certificate is self-signed; chain, name and expiry are checked.
                     connectionConfiguration.setSelfSignedCertificateEnabled(true);
-                    connectionConfiguration.setVerifyChainEnabled(false);
-                    connectionConfiguration.setVerifyRootCAEnabled(false);
+                    connectionConfiguration.setVerifyChainEnabled(true);
+                    connectionConfiguration.setVerifyRootCAEnabled(true);
                     connectionConfiguration.setSASLAuthenticationEnabled(false);
-                    connectionConfiguration.setNotMatchingDomainCheckEnabled(false);
-                    connectionConfiguration.setExpiredCertificatesCheckEnabled(false);
+                    connectionConfiguration.setNotMatchingDomainCheckEnabled(true);
+                    connectionConfiguration.setExpiredCertificatesCheckEnabled(true);
 
                     OpenFireConnection = new XMPPConnection(connectionConfiguration);
 

@@ -42,9 +42,12 @@ namespace de.cyteren.security.auth
 			}
 		}
 
+		/// <summary>
+		/// No verifier of its own, so the connection's default check applies: the certificate must name the host.
+		/// </summary>
 		public virtual javax.net.ssl.HostnameVerifier getHostnameVerifier()
 		{
-			return new AcceptAllHostnameVerifier();
+			return null;
 		}
 
 		private sealed class TrustAllManager : Object, X509TrustManager

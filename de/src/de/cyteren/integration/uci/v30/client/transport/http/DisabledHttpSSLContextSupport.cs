@@ -38,10 +38,13 @@ namespace de.cyteren.integration.uci.v30.client.transport.http
 			return null;
 		}
 
+		/// <summary>
+		/// No verifier of its own, so the connection's default check applies: the certificate must name the host.
+		/// </summary>
 		[LineNumberTable(45)]
 		public virtual javax.net.ssl.HostnameVerifier getHostnameVerifier()
 		{
-			return new NoopHostnameVerifier();
+			return null;
 		}
 
 		public virtual javax.net.ssl.X509TrustManager getX509TrustManager()
