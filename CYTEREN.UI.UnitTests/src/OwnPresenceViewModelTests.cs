@@ -77,6 +77,7 @@ public class OwnPresenceViewModelTests
             userStateData.setTelephonyState(TelephonyState.ACTIVE);
             userStateData.setChatPresence(ChatPresence.AVAILABLE);
             userStateData.setDoNotDisturbSetting(true);
+            userStateData.setAvatarHash(_avatarHash);
 
             _uciUserState.Update(userStateData);
         });
@@ -132,6 +133,7 @@ public class OwnPresenceViewModelTests
             userStateData.setTelephonyState(TelephonyState.ACTIVE);
             userStateData.setChatPresence(ChatPresence.AVAILABLE);
             userStateData.setDoNotDisturbSetting(true);
+            userStateData.setAvatarHash(_avatarHash);
             _uciUserState.Update(userStateData);
         });
     

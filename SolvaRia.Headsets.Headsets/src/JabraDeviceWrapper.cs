@@ -64,9 +64,10 @@ namespace SolvaRia.Headsets.Headsets
 
 			// When the call control disconnects, a new one is created and passed back through this
 			// method, so it gets its own subscriptions. That only happens if the factory still
-			// supports the device and the wrapper is not disposed.
+			// supports the device and the wrapper is not disposed. The lock went with the old one.
 			_callControl.OnDisconnect.Subscribe(async _ =>
 			{
+				LockSet = false;
 				if (_deviceService?.CallControlFactory?.SupportsCallControl(_device) != true)
 				{
 					return;

@@ -121,7 +121,7 @@ namespace CYTEREN.UI.UnitTests.Controls
         [Test]
         public void DeleteCallEntry_DeleteEntryAsyncExecuted()
         {
-            _viewModel.DeleteCallEntryCommand.Execute(Unit.Default);
+            _viewModel.DeleteCallEntryCommand.Execute(Unit.Default).Subscribe();
 
             // The delete is keyed by the entry id set in SetUp, "12345".
             _mockCallListService.Verify(x => x.DeleteEntryAsync(_callListEntry.getId()), Times.Once);

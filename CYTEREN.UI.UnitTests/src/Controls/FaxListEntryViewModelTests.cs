@@ -109,7 +109,7 @@ public class FaxListEntryViewModelTests
             // while disabled.
             if (canExecute)
             {
-                viewModel.MoveFaxCommand.Execute(FaxFolder.PRIVATE);
+                viewModel.MoveFaxCommand.Execute(FaxFolder.PRIVATE).Subscribe();
             }
 
             //Assert
@@ -145,7 +145,7 @@ public class FaxListEntryViewModelTests
             if (canExecute)
             {
                 // A null parameter is the case that must fall back to the INBOX folder.
-                viewModel.MoveFaxCommand.Execute(null);
+                viewModel.MoveFaxCommand.Execute(null).Subscribe();
             }
 
             //Assert
@@ -181,7 +181,7 @@ public class FaxListEntryViewModelTests
             if (canExecute)
             {
                 // An outgoing fax moves into the private archive, not the plain private folder.
-                viewModel.MoveFaxCommand.Execute(FaxFolder.OUTGOING);
+                viewModel.MoveFaxCommand.Execute(FaxFolder.OUTGOING).Subscribe();
             }
 
             //Assert
@@ -217,7 +217,7 @@ public class FaxListEntryViewModelTests
             if (canExecute)
             {
                 // A queued fax maps to the SCHEDULED folder on the service side.
-                viewModel.MoveFaxCommand.Execute(FaxFolder.QUEUE);
+                viewModel.MoveFaxCommand.Execute(FaxFolder.QUEUE).Subscribe();
             }
 
             //Assert
@@ -258,7 +258,7 @@ public class FaxListEntryViewModelTests
         {
             if (canExecute)
             {
-                viewModel.MoveFaxCommand.Execute(FaxFolder.PRIVATE);
+                viewModel.MoveFaxCommand.Execute(FaxFolder.PRIVATE).Subscribe();
             }
 
             //Assert
@@ -297,7 +297,7 @@ public class FaxListEntryViewModelTests
         {
             if (canExecute)
             {
-                viewModel.DeleteFaxEntryCommand.Execute(Unit.Default);
+                viewModel.DeleteFaxEntryCommand.Execute(Unit.Default).Subscribe();
             }
 
             //Assert
@@ -331,7 +331,7 @@ public class FaxListEntryViewModelTests
             if (canExecute)
             {
                 // Unit.Default is passed because the delete command takes no real parameter.
-                viewModel.DeleteFaxEntryCommand.Execute(Unit.Default);
+                viewModel.DeleteFaxEntryCommand.Execute(Unit.Default).Subscribe();
             }
 
             //Assert

@@ -115,6 +115,7 @@ namespace CYTEREN.UI.ViewModels.Controls
                 // stay in place.
                 if (!await TryUpdateVoiceMailInfoAsync())
                 {
+                    IsLoadingVoicemail = false;
                     return null;
                 }
 
@@ -145,8 +146,7 @@ namespace CYTEREN.UI.ViewModels.Controls
         }
 
         /// <summary>
-        /// Async void because it is a subscription callback; an exception thrown here is not caught
-        /// by the command.
+        /// Async void because it is a subscription callback, so a failed move is caught and logged here.
         /// </summary>
         private async void MoveVoicemailAsync(VoicemailFolder? voicemailFolder)
         {
@@ -182,13 +182,20 @@ namespace CYTEREN.UI.ViewModels.Controls
                 _ => UciVoiceFolder.New
             };
 
-            if (_voicemailListService is null)
+            try
             {
-                 await _uciVoicemailListService.MoveVoiceMailListEntryAsync(_voicemailId, folder);
+                if (_voicemailListService is null)
+                {
+                     await _uciVoicemailListService.MoveVoiceMailListEntryAsync(_voicemailId, folder);
+                }
+                else
+                {
+                    await _voicemailListService.MoveEntryAsync(_voicemailId, folder);
+                }
             }
-            else
+            catch (Exception ex)
             {
-                await _voicemailListService.MoveEntryAsync(_voicemailId, folder);
+                _logger.Error(ex);
             }
         }
 

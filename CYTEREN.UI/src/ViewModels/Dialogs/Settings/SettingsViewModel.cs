@@ -99,13 +99,6 @@ namespace CYTEREN.UI.ViewModels.Dialogs.Settings
             {
                 TrackingUtils.TrackEvent(TrackedEvent.TabChanged, "Category", settingsCategory);
 
-                // The overview view model is created anew on every return, so it is disposed here.
-                // Category view models are reused and stay alive.
-                if (SelectedSettingCategory is SettingsOverviewViewModel)
-                {
-                    SelectedSettingCategory?.Dispose();
-                }
-
                 // Single throws when no category or more than one matches. The catch then logs the
                 // error and falls back to the overview.
                 SettingsCategoryViewModel settingsTab = _settingOverviewTabs!.Single(settingsTab => settingsTab.SettingsCategory == settingsCategory);
@@ -113,6 +106,13 @@ namespace CYTEREN.UI.ViewModels.Dialogs.Settings
                 // If the category refuses navigation, the current selection is kept unchanged.
                 if (settingsTab.CanNavigate())
                 {
+                    // The overview view model is created anew on every return, so it is disposed here.
+                    // Category view models are reused and stay alive.
+                    if (SelectedSettingCategory is SettingsOverviewViewModel)
+                    {
+                        SelectedSettingCategory?.Dispose();
+                    }
+
                     settingsTab.SelectSection(settingsSection);
                     SelectedSettingCategory = settingsTab;
                 }

@@ -64,14 +64,14 @@ public class SettingsRedirectionsViewModel : SettingsSectionViewModel
                                                                                        .ObserveOn(scheduler ?? RxApp.MainThreadScheduler)
                                                                                        .Select(FilterRedirectSettings);
 
-        // Rows are created and disposed as the service list changes; DisposeMany disposes rows
-        // removed from the source.
+        // Rows are created and disposed as the service list changes; DisposeMany, ahead of the
+        // filter, disposes rows removed from the source and not those the filter hides.
         _uciRedirectSettingViewModelsSubscribe = _uciRedirectService
                                                  .Connect()
                                                  .Transform(uciRedirectSetting => new SettingsRedirectSettingViewModel(uciRedirectSetting))
+                                                 .DisposeMany()
                                                  .Filter(redirectTypeFilter)
                                                  .Bind(out _uciRedirectSettingViewModels)
-                                                 .DisposeMany()
                                                  .Subscribe();
     }
 

@@ -2,8 +2,10 @@ using ReactiveUI;
 using CYTEREN.Domain.Models.Chat;
 using CYTEREN.UI.Models;
 using CYTEREN.UI.Models.Chat;
+using CYTEREN.UI.Various;
 using CYTEREN.Utils;
 using System;
+using System.IO;
 using System.Reactive;
 
 namespace CYTEREN.UI.ViewModels.Widgets.Chat.Controls;
@@ -54,6 +56,12 @@ public class ChatMessageViewModel : DisposableReactiveObject
     private void ExecuteChatMessageAction()
     {
         if (ChatMessageTextType == ChatMessageTextType.Default)
+        {
+            return;
+        }
+
+        // A link that came in opens only from the folder that received files are saved to.
+        if (!Outbound && !string.Equals(CommonUtils.GetFolderPathFromUri(MessageText), Path.TrimEndingDirectorySeparator(SettingsManager.Settings.ReceivedFilesFolder ?? string.Empty), StringComparison.OrdinalIgnoreCase))
         {
             return;
         }
